@@ -1,0 +1,754 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+namespace OpenSea
+{
+    /// <summary>
+    /// Static town screen shared by both colonies; a scene change swaps asset names, positions and
+    /// label boxes in place rather than building new sprites.
+    /// </summary>
+    class TownScene
+    {
+        #region Sprites
+
+        static Sprite townBg;
+        static AnimatedSprite nationFlag1, nationFlag2;
+        static Sprite waves;
+
+        //Buildings sprites:
+        static Sprite bank, church, cityHall, decoration, prison, shipyard, store, tavern;
+
+
+        /// <summary>
+        /// Single hover label reused for every building; SplashBoxAndEntry moves it and swaps its
+        /// asset to whichever building is under the mouse.
+        /// </summary>
+        static Sprite shpashBox;
+
+        #endregion
+        #region Fields
+
+        //subinterfaces freeze
+        static bool freezeSubinterface;
+
+        //Town mode entrys area X and Y fields:
+        static int bankSplashBoxX, bankSplashBoxY, churchSplashBoxX, churchSplashBoxY, cityHallSplashBoxX, cityHallSplashBoxY, prisonSplashBoxX, prisonSplashBoxY, shipyardSplashBoxX, shipyardSplashBoxY, storeSplashBoxX, storeSplashBoxY, tavernSplashBoxX, tavernSplashBoxY;
+
+        //Timers to control various movements;
+        static float waveTimer, waveInterval;
+
+        //No acees fields
+        static bool noAccess;
+        #endregion
+
+        #region Sync - props
+
+        /// <summary>
+        /// Set true by sliding windows while they are open, so hovering and clicking buildings does
+        /// nothing behind them; their Hide sets it back to false.
+        /// </summary>
+        public static bool FreezeSubinterface
+        {
+            get
+            {
+                return freezeSubinterface;
+            }
+            set
+            {
+                freezeSubinterface = value;
+            }
+        }
+        /// <summary>
+        /// Set from outside to block building entry; SetAccess clears it only once the left button
+        /// is released, so a click that set it cannot also open a building.
+        /// </summary>
+        public static bool NoAccess
+        {
+            get
+            {
+                return noAccess;
+            }
+            set
+            {
+                noAccess = value;
+            }
+        }
+        #endregion
+        #region Constructor
+        /// <summary>
+        /// Everything starts hidden with no events registered; nothing is drawn or updated until a
+        /// ChangeSceneTo... call runs ShowContent.
+        /// </summary>
+        static TownScene()
+        {
+            #region Instancies
+
+            //Sprites:
+            townBg = new Sprite(0.11f);
+
+            bank = new Sprite(0.1f);
+            church = new Sprite(0.1f);
+            cityHall = new Sprite(0.1f);
+            decoration = new Sprite(0.1f);
+            prison = new Sprite(0.1f);
+            shipyard = new Sprite(0.1f);
+            store = new Sprite(0.1f);
+            tavern = new Sprite(0.1f);
+
+            // The 1 passed to AnimatedSprite is kept as given; both flags share the same settings
+            // and only differ by position.
+            nationFlag1 = new AnimatedSprite(0.09f, 1);
+            nationFlag2 = new AnimatedSprite(0.09f, 1);
+
+            waves = new Sprite(0.1f);
+
+            // Layer 0.07 is lower than the buildings' 0.1, so the label is given a different draw
+            // depth from them.
+            shpashBox = new Sprite(0.07f);
+
+            #endregion
+            #region Fields declararion
+
+            noAccess = false;
+            shpashBox.Hide();
+
+            waveTimer = 0;
+            // In milliseconds; one wave step happens about every 19 ms of game time.
+            waveInterval = 19;
+
+
+            freezeSubinterface = false;
+
+            #endregion
+
+            // Must match the waves.Y start of 500 set for both colonies, or the bounce limits in
+            // Waves would never be hit exactly.
+            waveHeight = 500;
+
+            Hide();
+        }
+        #endregion
+        #region Private subproccess - events update and waves
+
+        /// <summary>
+        /// Update is hooked only while the town is shown; ShowContent and Hide keep this pairing,
+        /// so registering twice would run Update twice per frame.
+        /// </summary>
+        static void RegisterEvents()
+        {
+            Engine.GameUpdated += Update;
+        }
+
+        static void KillEvents()
+        {
+            Engine.GameUpdated -= Update;
+        }
+
+        static short waveHeight;
+
+        /// <summary>
+        /// Bobs the wave sprite one pixel per step between 500 and 530; the direction flag flips
+        /// only at exactly those values, so waveHeight must start on one of them.
+        /// </summary>
+        static void Waves()
+        {
+            // Adds one frame's elapsed milliseconds; the timer resets to 0 after each step, so
+            // leftover time beyond the interval is dropped.
+            waveTimer += Constants.ContentConsts.gameTimeMilleseconds;
+
+            if (waveTimer > waveInterval)
+            {
+                // At 500 the direction turns downward on screen (Y grows); at 530 it turns back.
+                // Example: 500→501…→530, then 529…→500.
+                if (waveHeight == 500)
+                {
+                    MainDatabase.Waves.santoDomingoBeach = 1;
+                }
+                else if (waveHeight == 530)
+                {
+                    MainDatabase.Waves.santoDomingoBeach = 0;
+                }
+
+                // The direction is kept in the shared database field rather than locally, and both
+                // colonies' waves use the same field.
+                switch (MainDatabase.Waves.santoDomingoBeach)
+                {
+
+                    case 0:
+
+                        waveHeight -= 1;
+                        waves.Y = waveHeight;
+
+                        break;
+
+                    case 1:
+
+                        waveHeight += 1;
+                        waves.Y = waveHeight;
+
+                        break;
+
+                }
+
+                waveTimer = 0;
+            }
+        }
+        #endregion
+        #region Santo Domingo change scene proccess
+        /// <summary>
+        /// Fresh arrival: resets stores, taverns and prayer and rebuilds the layout after the fade.
+        /// Setting placement to 0 comes before the fade.
+        /// </summary>
+        public static void ChangeSceneToSantoDomingo()
+        {/*Use ChangeSceneToSantoDomingoButKeepInfo to keep info. */
+
+            MainDatabase.InterfaceStatus.placement = 0;
+            FadeScene.Fade();
+
+            // Polled every frame until the fade has covered the screen, so the swap happens while
+            // the screen is dark; the handler removes itself after one run.
+            Engine.GameUpdated += SantoDomingoFadeWait;
+        }
+
+        /// <summary>
+        /// Returning to the town without refreshing store, tavern or church state; relies on
+        /// objects and label boxes still holding Santo Domingo's values from an earlier full
+        /// change.
+        /// </summary>
+        public static void ChangeSceneToSantoDomingoButKeepInfo()
+        {
+           
+            MainDatabase.InterfaceStatus.placement = 0;
+            FadeScene.Fade();
+
+            Engine.GameUpdated += SantoDomingoFadeWaitKeepInfo;
+        }
+
+        static void SantoDomingoFadeWait()
+        {
+            if (FadeScene.Faded)
+            {
+                SetSantoDomingoObjects();
+                // Label boxes must be set together with the objects; left alone, hover labels
+                // would keep the previous colony's positions.
+                SetDantoDomingoSplashBoxes();
+                UpdateSantoDomingoInfo();
+                SantoDomingoChangeBase();
+                Engine.GameUpdated -= SantoDomingoFadeWait;
+            }
+        }
+
+        static void SantoDomingoFadeWaitKeepInfo()
+        {
+            if (FadeScene.Faded)
+            {
+                SantoDomingoChangeBase();
+                Engine.GameUpdated -= SantoDomingoFadeWaitKeepInfo;
+            }
+        }
+
+        /// <summary>
+        /// Shared tail of both Santo Domingo paths: marks colony 0 as current, switches the
+        /// interface and shows the town over the other scenes.
+        /// </summary>
+        static void SantoDomingoChangeBase()
+        {
+            MainDatabase.currentColony = 0;
+
+            GameInterface.ChangeToTownMode();
+
+            GameInterface.locationNameBagde.AssetName = "Sprites/interface/names/Santo_Domingo";
+            GameInterface.locationNameBagde.Show();
+
+            ShowContent();
+
+            WorldMapScene.Hide();
+            MainMenuScene.Hide();
+        }
+
+        static void SetSantoDomingoObjects()
+        {
+            townBg.AssetName = "Sprites/scenes/santoDomingo";
+
+            bank.AssetName = "Sprites/scenes/colonyObjects/buildings/bank1";
+            bank.X = 530;
+            bank.Y = 145;
+
+            church.AssetName = "Sprites/scenes/colonyObjects/buildings/church1";
+            church.X = 325;
+            church.Y = 225;
+
+            cityHall.AssetName = "Sprites/scenes/colonyObjects/buildings/cityHall1";
+            cityHall.X = 591;
+            cityHall.Y = 217;
+
+            decoration.AssetName = "Sprites/scenes/colonyObjects/buildings/decoration1";
+            decoration.X = 545;
+            decoration.Y = 353;
+
+            prison.AssetName = "Sprites/scenes/colonyObjects/buildings/prison1";
+            prison.X = 210;
+            prison.Y = 210;
+
+            shipyard.AssetName = "Sprites/scenes/colonyObjects/buildings/shipyard1";
+            shipyard.X = 250;
+            shipyard.Y = 450;
+
+            store.AssetName = "Sprites/scenes/colonyObjects/buildings/store1";
+            store.X = 330;
+            store.Y = 365;
+
+            tavern.AssetName = "Sprites/scenes/colonyObjects/buildings/tavern1";
+            tavern.X = 460;
+            tavern.Y = 390;
+
+            nationFlag1.AnimationFolderName = "Sprites/scenes/colonyObjects/spanishFlag/";
+            nationFlag1.X = 635;
+            nationFlag1.Y = 218;
+
+            nationFlag2.AnimationFolderName = "Sprites/scenes/colonyObjects/spanishFlag/";
+            nationFlag2.X = 695;
+            nationFlag2.Y = 315;
+
+            waves.AssetName = "Textures/wave";
+            waves.X = -5;
+            waves.Y = 500;
+        }
+
+        /// <summary>
+        /// Top-left corners of each building's hover label in Santo Domingo, in screen pixels.
+        /// </summary>
+        static void SetDantoDomingoSplashBoxes()
+        {
+            bankSplashBoxX = 529;
+            bankSplashBoxY = 180;
+
+            churchSplashBoxX = 330;
+            churchSplashBoxY = 170;
+
+            cityHallSplashBoxX = 609;
+            cityHallSplashBoxY = 187;
+
+            shipyardSplashBoxX = 220;
+            shipyardSplashBoxY = 400;
+
+            storeSplashBoxX = 310;
+            storeSplashBoxY = 330;
+
+            tavernSplashBoxX = 447;
+            tavernSplashBoxY = 334;
+
+            prisonSplashBoxX = 180;
+            prisonSplashBoxY = 150;
+        }
+
+        static void UpdateSantoDomingoInfo()
+        {
+            MainDatabase.Stores.SantoDomingoStore.Update();
+            MainDatabase.Taverns.Update();
+            
+            WindowChurch.ResumePray();
+        }
+         #endregion
+        #region Port Royal Scene Change proccess
+
+
+        /// <summary>
+        /// Same flow as the Santo Domingo change but loads Port Royal, colony 1.
+        /// </summary>
+        public static void ChangeSceneToPortRoyal()
+        {/*Use ChangeSceneToPortRoyalButKeepInfo to keep info. */
+            MainDatabase.InterfaceStatus.placement = 0;
+
+            FadeScene.Fade();
+
+            Engine.GameUpdated += PortRoyalFadeWait;
+        }
+
+        /// <summary>
+        /// Keeps store, tavern and church state and reuses the last layout, so it only looks right
+        /// if Port Royal was the last colony fully loaded.
+        /// </summary>
+        public static void ChangeSceneToPortRoyalButKeepInfo()
+        {
+            MainDatabase.InterfaceStatus.placement = 0;
+
+            FadeScene.Fade();
+
+            Engine.GameUpdated += PortRoyalFadeWaitKeepInfo;
+        }
+
+        static void PortRoyalFadeWait()
+        {
+            if (FadeScene.Faded)
+            {
+                SetPortRoyalObjects();
+                SetPortRoyalSplashBoxes();
+                UpdatePortRoyalInfo();
+                PortRoyalChangeBase();
+
+                Engine.GameUpdated -= PortRoyalFadeWait;
+            }
+        }
+
+        static void PortRoyalFadeWaitKeepInfo()
+        {
+            if (FadeScene.Faded)
+            {
+                PortRoyalChangeBase();
+
+                Engine.GameUpdated -= PortRoyalFadeWaitKeepInfo;
+            }
+        }
+
+        /// <summary>
+        /// Marks colony 1 as current; the order of the two Hide calls does not matter here.
+        /// </summary>
+        static void PortRoyalChangeBase()
+        {
+            MainDatabase.currentColony = 1;
+
+            GameInterface.ChangeToTownMode();
+
+            GameInterface.locationNameBagde.AssetName = "Sprites/interface/names/portRoyalBadge";
+            GameInterface.locationNameBagde.Show();
+
+            ShowContent();
+
+            MainMenuScene.Hide();
+            WorldMapScene.Hide();
+        }
+
+        static void SetPortRoyalObjects()
+        {
+            townBg.AssetName = "Sprites/scenes/portRoyal";
+
+            bank.AssetName = "Sprites/scenes/colonyObjects/buildings/bank2";
+            bank.X = 690;
+            bank.Y = 274;
+
+            church.AssetName = "Sprites/scenes/colonyObjects/buildings/church2";
+            church.X = 245;
+            church.Y = 170;
+
+            cityHall.AssetName = "Sprites/scenes/colonyObjects/buildings/cityHall2";
+            cityHall.X = 377;
+            cityHall.Y = 200;
+
+            // Port Royal reuses Santo Domingo's decoration1 asset, only moved.
+            decoration.AssetName = "Sprites/scenes/colonyObjects/buildings/decoration1";
+            decoration.X = 420;
+            decoration.Y = 435;
+
+            prison.AssetName = "Sprites/scenes/colonyObjects/buildings/prison2";
+            prison.X = 74;
+            prison.Y = 313;
+
+            shipyard.AssetName = "Sprites/scenes/colonyObjects/buildings/shipyard2";
+            shipyard.X = 250;
+            shipyard.Y = 450;
+
+            store.AssetName = "Sprites/scenes/colonyObjects/buildings/store2";
+            store.X = 550;
+            store.Y = 378;
+
+            tavern.AssetName = "Sprites/scenes/colonyObjects/buildings/tavern2";
+            tavern.X = 230;
+            tavern.Y = 280;
+
+            nationFlag1.AnimationFolderName = "Sprites/scenes/colonyObjects/englishFlag/";
+            nationFlag1.X = 372;
+            nationFlag1.Y = 238;
+
+            nationFlag2.AnimationFolderName = "Sprites/scenes/colonyObjects/englishFlag/";
+            nationFlag2.X = 482;
+            nationFlag2.Y = 273;
+
+            waves.AssetName = "Textures/wave2";
+            waves.X = -5;
+            waves.Y = 500;
+        }
+
+        /// <summary>
+        /// Top-left corners of the hover labels for Port Royal's buildings.
+        /// </summary>
+        static void SetPortRoyalSplashBoxes()
+        {
+            bankSplashBoxX = 700;
+            bankSplashBoxY = 325;
+
+            churchSplashBoxX = 235;
+            churchSplashBoxY = 130;
+
+            cityHallSplashBoxX = 425;
+            cityHallSplashBoxY = 165;
+
+            shipyardSplashBoxX = 545;
+            shipyardSplashBoxY = 350;
+
+            storeSplashBoxX = 240;
+            storeSplashBoxY = 415;
+
+            tavernSplashBoxX = 253;
+            tavernSplashBoxY = 360;
+
+            prisonSplashBoxX = 50;
+            prisonSplashBoxY = 278;
+        }
+
+        static void UpdatePortRoyalInfo()
+        {
+            MainDatabase.Stores.PortRoyalStore.Update();
+            MainDatabase.Taverns.Update();
+
+            WindowChurch.ResumePray();
+        }
+        #endregion
+        #region Town scene Entries
+
+        /// <summary>
+        /// Runs before SplashBoxAndEntry each frame, so access comes back on the first frame the
+        /// button is up and the next press can open a building.
+        /// </summary>
+        static void SetAccess()
+        {
+            if (Mouse.GetState().LeftButton == ButtonState.Released)
+            {
+                noAccess = false;
+            }
+        }
+
+        /// <summary>
+        /// Does nothing while a window is open or access is blocked. Each building moves the shared
+        /// label and opens its window on click unless that window is already active.
+        /// </summary>
+        static void SplashBoxAndEntry()
+        {
+            if (!freezeSubinterface && !noAccess)
+            {
+                if (bank.MouseOver())
+                { // Bank
+
+                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/bank";
+                    shpashBox.X = bankSplashBoxX;
+                    shpashBox.Y = bankSplashBoxY;
+
+                    // The freeze check here always passes because the outer if has already checked
+                    // it.
+                    if (!shpashBox.Visible && !freezeSubinterface)
+                    {
+                        shpashBox.Show();
+                    }
+
+                    // The active flag stops a second Show while the window is open, in case a
+                    // click is read again.
+                    if (bank.OnClick() && !MainDatabase.InterfaceStatus.windowBankActive)
+                    {
+                        WindowBank.Show();
+                        shpashBox.Hide();
+                    }
+                }
+
+                if (church.MouseOver())
+                { //Church
+
+                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/church";
+                    shpashBox.X = churchSplashBoxX;
+                    shpashBox.Y = churchSplashBoxY;
+
+                    if (!shpashBox.Visible && !freezeSubinterface)
+                    {
+                        shpashBox.Show();
+                    }
+
+                    if (church.OnClick() && !MainDatabase.InterfaceStatus.windowChurchActive)
+                    {
+                        WindowChurch.Show();
+                        shpashBox.Hide();
+                    }
+                }
+
+                if (cityHall.MouseOver())
+                { // City hall
+
+                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/hall";
+                    shpashBox.X = cityHallSplashBoxX;
+                    shpashBox.Y = cityHallSplashBoxY;
+
+                    if (!shpashBox.Visible && !freezeSubinterface)
+                    {
+                        shpashBox.Show();
+                    }
+
+                    if (cityHall.OnClick() && !MainDatabase.InterfaceStatus.windowGovernorActive)
+                    {
+                        WindowGovernor.Show();
+                        shpashBox.Hide();
+                    }
+                }
+
+                if (shipyard.MouseOver())
+                { // Shipyard
+
+                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/shipyard";
+                    shpashBox.X = shipyardSplashBoxX;
+                    shpashBox.Y = shipyardSplashBoxY;
+
+                    if (!shpashBox.Visible && !freezeSubinterface)
+                    {
+                        shpashBox.Show();
+                    }
+
+                    if (shipyard.OnClick() && !MainDatabase.InterfaceStatus.windowShipyardActive)
+                    {
+                        WindowShipyard.Show();
+                        shpashBox.Hide();
+                    }
+                }
+
+                if (store.MouseOver())
+                { // Store
+
+                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/store";
+                    shpashBox.X = storeSplashBoxX;
+                    shpashBox.Y = storeSplashBoxY;
+
+                    if (!shpashBox.Visible && !freezeSubinterface)
+                    {
+                        shpashBox.Show();
+                    }
+
+                    if (store.OnClick() && !MainDatabase.InterfaceStatus.windowStoreActive)
+                    {
+                        WindowStore.Show();
+                        shpashBox.Hide();
+                    }
+                }
+
+                if (tavern.MouseOver())
+                { // Tavern
+
+                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/tavern";
+                    shpashBox.X = tavernSplashBoxX;
+                    shpashBox.Y = tavernSplashBoxY;
+
+                    if (!shpashBox.Visible && !freezeSubinterface)
+                    {
+                        shpashBox.Show();
+                    }
+
+                    if (tavern.OnClick() && !MainDatabase.InterfaceStatus.windowTavernActive)
+                    {
+                        WindowTavern.Show();
+                        shpashBox.Hide();
+                    }
+                }
+
+                if (prison.MouseOver())
+                { // Prison
+
+                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/prison";
+                    shpashBox.X = prisonSplashBoxX;
+                    shpashBox.Y = prisonSplashBoxY;
+
+                    if (!shpashBox.Visible && !freezeSubinterface)
+                    {
+                        shpashBox.Show();
+                    }
+
+                    if (prison.OnClick() && !MainDatabase.InterfaceStatus.windowPrisonActive)
+                    {
+                        WindowPrison.Show();
+                        shpashBox.Hide();
+                    }
+                }
+
+                // Clicking the sea sprite leaves for the world map; that scene change is
+                // responsible for hiding this one.
+                if (waves.OnClick() && !freezeSubinterface)
+                {
+                    WorldMapScene.ChangeSceneToWorldMap();
+                }
+                //Hide splash box
+                if (!church.MouseOver() && !prison.MouseOver() && !tavern.MouseOver() && !store.MouseOver() && !shipyard.MouseOver() && !bank.MouseOver() && !cityHall.MouseOver() && shpashBox.Visible)
+                {
+
+                    shpashBox.Hide();
+                }
+            }
+        }
+        #endregion
+
+        #region Update
+
+        /// <summary>
+        /// Order: move waves, then restore access, then handle hover and clicks, so a release this
+        /// frame already allows entry.
+        /// </summary>
+        static void Update()
+        {
+            Waves();
+            SetAccess();
+            SplashBoxAndEntry();
+        }
+        #endregion
+        #region Show/Hide
+        /// <summary>
+        /// Also registers Update, so it should not be called while the town is already shown. It
+        /// clears the freeze so buildings respond at once.
+        /// </summary>
+        public static void ShowContent()
+        {
+            RegisterEvents();
+
+            bank.Show();
+            church.Show();
+            cityHall.Show();
+            decoration.Show();
+            prison.Show();
+            shipyard.Show();
+            store.Show();
+            tavern.Show();
+
+            nationFlag1.Show();
+            nationFlag2.Show();
+
+            waves.Show();
+
+            townBg.Show();
+
+            freezeSubinterface = false;
+        }
+
+        /// <summary>
+        /// Sets the freeze to true, so leftover input cannot reach buildings while the town is off
+        /// screen.
+        /// </summary>
+        public static void Hide()
+        {
+            KillEvents();
+
+            townBg.Hide();
+
+            bank.Hide();
+            church.Hide();
+            cityHall.Hide();
+            decoration.Hide();
+            prison.Hide();
+            shipyard.Hide();
+            store.Hide();
+            tavern.Hide();
+
+            nationFlag1.Hide();
+            nationFlag2.Hide();
+
+            waves.Hide();
+
+            freezeSubinterface = true;
+        }
+        #endregion
+        
+    }
+}

@@ -1,0 +1,212 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Content;
+
+namespace OpenSea
+{
+    /// <summary>
+    /// A church window for praying, which raises respect once until ResumePray, and for donating in
+    /// steps of 100.
+    /// </summary>
+    static class WindowChurch
+    {
+        static Sprite windowImage;
+        static Button closeButton;
+
+        static Button prayButton;
+        static Button prayPassiveButton;
+
+        static StringSprite prayText;
+
+        static int donationSum = 0;
+        static Button donateButton;
+        static Button increaseButton;
+        static Button decreaseButton;
+        static StringSprite donationSumText;
+        static StringSprite donationText;
+
+        /// <summary>
+        /// True after a prayer. It keeps the passive pray button up, even across Show and Hide,
+        /// until ResumePray.
+        /// </summary>
+        static bool stopPraying = false;
+
+        static WindowChurch()
+        {
+
+            windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/church", 0.08f);
+            windowImage.Hide();
+
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)5);
+            closeButton.Hide();
+
+            prayButton = new Button("Sprites/interface/buttons/window/pray", "Sprites/interface/buttons/window/pray", "Sprites/interface/buttons/window/prayOverlay", 357, 450, (byte)37);
+            prayButton.Hide();
+
+            prayPassiveButton =  new Button("Sprites/interface/buttons/window/prayPassive", "Sprites/interface/buttons/window/prayPassive", 357, 450, (byte)38);
+            prayPassiveButton.Hide();
+
+            prayText = new StringSprite(328, 380, "Come in, my son.\r\nWould you pray?", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+            prayText.Hide();
+
+            donationSumText = new StringSprite(520, 410, "Total: " + donationSum.ToString() + " gp", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+            donationSumText.Hide();
+
+            donationText = new StringSprite(500, 360, "Donate money to \r\n      the church", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+            donationText.Hide();
+
+            increaseButton = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", 610, 460, (byte)39);
+            increaseButton.Hide();
+
+            decreaseButton = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", 575, 460, (byte)40);
+            decreaseButton.Hide();
+
+            donateButton = new Button("Sprites/interface/buttons/window/donate", "Sprites/interface/buttons/window/donate", 490, 450, (byte)41);
+            donateButton.Hide();
+        }
+
+        public static void RegisterEvents()
+        {
+            Engine.GameUpdated += new Engine.DelegateGameUpdated(UpdateContent);
+        }
+
+        public static void KillEvents()
+        {
+            Engine.GameUpdated -= new Engine.DelegateGameUpdated(UpdateContent);
+        }
+
+        private static void UpdateContent()
+        {
+            // Only the close button is polled here; the pray and donate actions come through their
+            // public methods.
+            if (closeButton.OnClick)
+            {
+                Hide();
+            }
+        }
+
+        public static void Pray()
+        {
+            prayButton.Hide();
+            prayPassiveButton.Show();
+
+            stopPraying = true;
+
+            // Tavern willingness is kept as a multiple of playerRespect: divide by the old value,
+            // change respect, multiply by the new one. Integer division loses the remainder, and a
+            // respect of zero would divide by zero.
+            MainDatabase.Taverns.willingToServePortRoyal /= MainDatabase.playerRespect;
+            MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
+            // Respect rises by one, capped at 10.
+            if (MainDatabase.playerRespect + 1 < 11) MainDatabase.playerRespect ++;
+            else MainDatabase.playerRespect = 10;
+            MainDatabase.Taverns.willingToServePortRoyal *= MainDatabase.playerRespect;
+            MainDatabase.Taverns.willingToServeSantoDomingo *= MainDatabase.playerRespect;
+        }
+
+        public static void ResumePray()
+        {
+            if (stopPraying)
+            {
+                stopPraying = false;
+                // Respect only drops while it stays above 1. Taverns are not rescaled here, so
+                // willingness no longer matches the new respect.
+                if (MainDatabase.playerRespect - 1 > 0) MainDatabase.playerRespect --;
+            }
+        }
+
+        public static void Show()
+        {
+            RegisterEvents();
+
+            MainDatabase.InterfaceStatus.windowChurchActive = true;
+            TownScene.FreezeSubinterface = true;
+
+            closeButton.Show();
+            windowImage.Show();
+
+            prayText.Show();
+            donationSumText.Show();
+
+            if(!stopPraying) prayButton.Show();
+            else prayPassiveButton.Show();
+
+            increaseButton.Show();
+            decreaseButton.Show();
+
+            donateButton.Show();
+            donationText.Show();
+        }
+
+        public static void Hide()
+        {
+            KillEvents();
+
+            MainDatabase.InterfaceStatus.windowChurchActive = false;
+            TownScene.FreezeSubinterface = false;
+
+            closeButton.Hide();
+            windowImage.Hide();
+
+            prayText.Hide();
+            donationSumText.Hide();
+
+            prayButton.Hide();
+            prayPassiveButton.Hide();
+
+            increaseButton.Hide();
+            decreaseButton.Hide();
+
+            donateButton.Hide();
+            donationText.Hide();
+
+            donationSum = 0;
+            donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
+        }
+
+        public static void DonateDonationSum()
+        {
+            // The sum must be strictly below the balance, so the whole balance can never be
+            // donated. A failed donation still resets the sum.
+            if (donationSum < MainDatabase.currentBalance)
+            {
+                MainDatabase.currentBalance -= donationSum;
+                MoneyStatus.UpdateBalance();
+
+                MainDatabase.Taverns.willingToServePortRoyal /= MainDatabase.playerRespect;
+                MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
+                // Each full 100 adds one respect, capped at 10; e.g. 350 adds 3. The byte cast
+                // wraps for sums of 25600 and more.
+                if (MainDatabase.playerRespect + ((byte)(donationSum / 100)) < 11) MainDatabase.playerRespect += ((byte)(donationSum / 100));
+                else MainDatabase.playerRespect = 10;
+                MainDatabase.Taverns.willingToServePortRoyal *= MainDatabase.playerRespect;
+                MainDatabase.Taverns.willingToServeSantoDomingo *= MainDatabase.playerRespect;
+            }
+
+            donationSum = 0;
+            donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
+        }
+
+        public static void IncreaseDonationSum()
+        {
+            // The check runs before the add, so the sum can end up to 99 above the balance, and
+            // the donation then fails.
+            if (donationSum < MainDatabase.currentBalance)
+            {
+                donationSum += 100;
+                donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
+            }
+        }
+
+        public static void DecreaseDonationSum()
+        {
+            // Steps are always 100 from 0, so the sum stays a non-negative multiple of 100.
+            if (donationSum > 0)
+            {
+                donationSum -= 100;
+                donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
+            }
+        }
+    }
+    
+}

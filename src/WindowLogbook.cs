@@ -1,0 +1,326 @@
+using System;
+
+using Microsoft.Xna.Framework.Graphics;
+
+namespace OpenSea
+{
+    /// <summary>
+    /// Sliding logbook window. State 0 lists subjects four at a time, from indexStart to
+    /// indexFinish; state 1 shows one entry's text with a back button.
+    /// </summary>
+    static class WindowLogbook
+    {
+        #region Fields
+        //Interface:
+        static Sprite windowImage;
+        static Button closeButton;
+
+        //0-show, 1-active, 2-hlude, 3-hidden
+        static byte windowMode, currentState;
+
+        static StringSprite theLog;
+        static Button back;
+
+        static Button backward, forward;
+
+        /// <summary>
+        /// A page of indices, inclusive at both ends (0 to 3 is four subjects). Public so other
+        /// code can change the page; ListDrawing assumes both are inside noteBase.
+        /// </summary>
+        public static int indexStart, indexFinish;
+
+        #endregion
+        #region Constructor
+        static WindowLogbook()
+        {
+            windowMode = 3;
+
+            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/logbook", 0.07f);
+            windowImage.Hide();
+
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+            closeButton.Hide();
+
+            back = new Button("Sprites/interface/buttons/window/backToLogbook", "Sprites/interface/buttons/window/backToLogbook", windowImage.X + 50, windowImage.Y + 320, 7);
+            back.Hide();
+
+            theLog = new StringSprite(windowImage.X + 70, windowImage.Y + 140, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+            theLog.Hide();
+
+            currentState = 0;
+
+            // Y 999 puts the buttons out of view until ListDrawing places them relative to the
+            // window.
+            backward = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backwardOverlay", windowImage.X + 50, 999, 11);
+            backward.Hide();
+
+            forward = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forwardOverlay", windowImage.X + 90, 999, 12);
+            forward.Hide();
+
+            indexStart = 0;
+            // Inclusive upper index; ShowHideSubjects reads noteBase up to this value, so the list
+            // needs at least indexFinish + 1 entries.
+            indexFinish = 3;
+        }
+        #endregion
+        #region Event handling
+
+        public static void RegisterEvents()
+        {
+            Engine.GameUpdated += UpdateContent;
+        }
+
+        public static void KillEvents()
+        {
+            Engine.GameUpdated -= UpdateContent;
+        }
+
+        static void UpdateContent()
+        {
+            if (windowMode != 3)
+            {
+                switch (windowMode)
+                {
+                    case 0:
+                        //Inicial animation:
+                        windowImage.Y -= 5;
+
+                        if (windowImage.Y <= 180)
+                        {
+                            windowMode = 1;
+                        }
+
+                        DrawContent();
+
+                        break;
+
+                    case 1:
+                        //Buttons:
+                        if (closeButton.OnClick)
+                        {
+                            windowMode = 2;
+                        }
+
+                        DrawContent();
+
+                        break;
+
+                    case 2:
+                        //Close action
+                        windowImage.Y += 5;
+
+                        if (windowImage.Y > Constants.ContentConsts.gameHeight)
+                        {
+                            Hide();
+                            windowMode = 3;
+                        }
+
+                        DrawContent();
+
+                        break;
+                }
+            }
+        }
+        #endregion
+        #region Drawing
+
+        /// <summary>
+        /// Repositions only the controls of the current state while the window slides.
+        /// </summary>
+        static void DrawContent()
+        {
+            closeButton.ButtonImage.Y = windowImage.Y + 50;
+
+            switch (currentState)
+            {
+                case 0:
+                    ListDrawing();
+                    break;
+                case 1:
+                    LogDrawing();
+                    break;
+            }
+        }
+        #endregion
+        #region Sub Interfaces access
+
+        public static void ShowSubjectsList()
+        {
+            theLog.Hide();
+            back.Hide();
+
+            ShowHideSubjects(true);
+
+            currentState = 0;
+        }
+
+        /// <summary>
+        /// num indexes noteBase directly; the caller must pass an existing index.
+        /// </summary>
+        public static void ShowLog(Int16 num)
+        {
+            // Positions the text and back button before showing them, so they appear in the right
+            // place on the first frame.
+            LogDrawing();
+            backward.Hide();
+            forward.Hide();
+
+            back.Show();
+
+            theLog.Text = MainDatabase.Logbook.noteBase[num].Log;
+
+            ShowHideSubjects(false);
+
+            currentState = 1;
+
+            theLog.Show();
+        }
+
+        #endregion
+        #region Show/Hide
+        public static void OpenAnimated()
+        {
+            windowMode = 0;
+
+            Show();
+        }
+
+        static void Show()
+        {
+            RegisterEvents();
+
+            MainDatabase.InterfaceStatus.windowLogbookActive = true;
+            TownScene.FreezeSubinterface = true;
+
+            closeButton.Show();
+            windowImage.Show();
+
+            ShowHideSubjects(true);
+            ListDrawing();
+        }
+
+        /// <summary>
+        /// Resets to the first page and the list state, and hides every subject, not just the
+        /// visible page, so the next open starts clean.
+        /// </summary>
+        public static void Hide()
+        {
+            KillEvents();
+
+            MainDatabase.InterfaceStatus.windowLogbookActive = false;
+            TownScene.FreezeSubinterface = false;
+
+            closeButton.Hide();
+            windowImage.Hide();
+
+            currentState = 0;
+
+            indexStart = 0;
+            indexFinish = 3;
+
+            foreach (LogbookSubject log in MainDatabase.Logbook.noteBase)
+            {
+                log.Hide();
+            }
+
+            back.Hide();
+
+            backward.Hide();
+            forward.Hide();
+
+            theLog.Hide();
+
+            windowImage.Y = Constants.ContentConsts.gameHeight;
+            windowMode = 3;
+        }
+        #endregion
+
+        #region Logbook Functions
+        static void LogDrawing()
+        {
+            theLog.X = windowImage.X + 70;
+            theLog.Y = windowImage.Y + 140;
+
+            back.ButtonImage.X = windowImage.X + 50;
+            back.ButtonImage.Y = windowImage.Y + 320;
+        }
+
+        /// <summary>
+        /// Shows subjects indexStart..indexFinish in 40 px rows and hides the others. Forward is
+        /// hidden only when indexFinish is exactly the last index.
+        /// </summary>
+        static void ListDrawing()
+        {
+            backward.ButtonImage.Y = windowImage.Y + 100;
+            forward.ButtonImage.Y = windowImage.Y + 100;
+
+            int offset = 0;
+            int i = indexStart;
+
+            if (indexFinish == MainDatabase.Logbook.noteBase.Count - 1)
+            {
+                forward.Hide();
+            }
+            else
+            {
+                forward.Show();
+            }
+
+            if (indexStart == 0)
+            {
+                backward.Hide();
+            }
+            else
+            {
+                backward.Show();
+            }
+
+            // Row n of the page sits at window Y + 130 + 40n; for example the third row (n = 2) is
+            // at +210.
+            while (i >= indexStart && i <= indexFinish)
+            {
+                MainDatabase.Logbook.noteBase[i].Show();
+
+                MainDatabase.Logbook.noteBase[i].ButtonImage.X = windowImage.X + 50;
+                MainDatabase.Logbook.noteBase[i].ButtonImage.Y = windowImage.Y + 130 + offset;
+
+                MainDatabase.Logbook.noteBase[i].Title.X = windowImage.X + 55;
+                MainDatabase.Logbook.noteBase[i].Title.Y = windowImage.Y + 134 + offset;
+
+                offset += 40;
+                i++;
+            }
+
+            // Hides anything after the page end left visible from another page.
+            while (i > indexFinish && i < MainDatabase.Logbook.noteBase.Count)
+            {
+                MainDatabase.Logbook.noteBase[i].Hide();
+                i++;
+            }
+
+            for (int k = 0; k < indexStart; k++)
+            {
+                MainDatabase.Logbook.noteBase[k].Hide();
+            }
+        }
+
+        /// <summary>
+        /// Starts from 0, not indexStart, so earlier pages are shown too when state is true;
+        /// ListDrawing then hides them again.
+        /// </summary>
+        static void ShowHideSubjects(bool state)
+        {
+            int i = 0;
+
+            if (state)
+            {
+                while (i <= indexFinish) { MainDatabase.Logbook.noteBase[i].Show(); i++; }
+            }
+            else
+            {
+                while (i <= indexFinish) { MainDatabase.Logbook.noteBase[i].Hide(); i++; }
+            }
+        }
+        #endregion
+    }
+}

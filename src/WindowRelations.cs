@@ -1,0 +1,193 @@
+using Microsoft.Xna.Framework.Graphics;
+
+namespace OpenSea
+{
+    /// <summary>
+    /// Sliding window showing each nation's relation text, drawn through the shared per-frame
+    /// update event.
+    /// </summary>
+    static class WindowRelations
+    {
+        #region Fields
+
+        //Interface
+        static Sprite windowImage;
+        static Button closeButton;
+
+        //0-show, 1-active, 2-hlude, 3-hidden
+        static byte windowMode;
+
+        //Relations info:
+        static StringSprite spainStatus, hollandStatus, englandStatus, franceStatus;
+
+        #endregion
+        #region Constructor
+        static WindowRelations()
+        {
+            // Starts hidden (mode 3); nothing moves until OpenAnimated sets mode 0.
+            windowMode = 3;
+
+            // Starts at Y 650, below the visible area, so opening slides it up from there.
+            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/relations", 0.07f);
+            windowImage.Hide();
+
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+            closeButton.Hide();
+
+            // Text is read once at startup; later changes to MainDatabase.Relations are not shown
+            // by these sprites.
+            spainStatus = new StringSprite(0, windowImage.Y, MainDatabase.Relations.Spain, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_1);
+            spainStatus.Hide();
+
+            hollandStatus = new StringSprite(0, windowImage.Y, MainDatabase.Relations.Holland, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_1);
+            hollandStatus.Hide();
+
+            englandStatus = new StringSprite(0, windowImage.Y, MainDatabase.Relations.England, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_1);
+            englandStatus.Hide();
+
+            franceStatus = new StringSprite(0, windowImage.Y, MainDatabase.Relations.France, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_1);
+            franceStatus.Hide();
+        }
+        #endregion
+        #region Event handling
+
+        public static void RegisterEvents()
+        {
+            Engine.GameUpdated += UpdateContent;
+        }
+
+        public static void KillEvents()
+        {
+            Engine.GameUpdated -= UpdateContent;
+        }
+
+        /// <summary>
+        /// Mode machine: 0 slides up 5 px per frame to Y 180, 1 waits for close, 2 slides down
+        /// until off screen, then Hide goes back to 3.
+        /// </summary>
+        static void UpdateContent()
+        {
+            if (windowMode != 3)
+            {
+                switch (windowMode)
+                {
+                    case 0:
+                        //Inicial animation:
+                        windowImage.Y -= 5;
+
+                        // Uses <= so a start Y that is not 180 plus a multiple of 5 still stops;
+                        // from 650 it takes 94 frames.
+                        if (windowImage.Y <= 180)
+                        {
+                            windowMode = 1;
+                        }
+
+                        DrawContent();
+
+                        break;
+
+                    case 1:
+                        //Buttons:
+                        if (closeButton.OnClick)
+                        {
+                            windowMode = 2;
+                        }
+
+                        DrawContent();
+
+                        break;
+
+                    case 2:
+                        //Close action
+                        windowImage.Y += 5;
+
+                        if (windowImage.Y > Constants.ContentConsts.gameHeight)
+                        {
+                            // Hide already sets mode 3 and removes this handler; setting it again
+                            // here does no harm.
+                            Hide();
+                            windowMode = 3;
+                        }
+
+                        DrawContent();
+
+                        break;
+                }
+            }
+        }
+        #endregion
+        #region Drawing
+
+        /// <summary>
+        /// Runs every frame because the window moves. Centres each status in its column: X + 177 −
+        /// half the text width. Example: 60 px text at window X 250 gives 250 + 177 − 30 = 397.
+        /// </summary>
+        static void DrawContent()
+        {
+            closeButton.ButtonImage.Y = windowImage.Y + 50;
+
+            spainStatus.X = windowImage.X + 144 + 33 - (int)spainStatus.Font.MeasureString(spainStatus.Text).X / 2;
+            spainStatus.Y = windowImage.Y + 180;
+
+            hollandStatus.X = windowImage.X + 144 + 33 - (int)hollandStatus.Font.MeasureString(hollandStatus.Text).X / 2;
+            hollandStatus.Y = windowImage.Y + 273;
+
+            englandStatus.X = windowImage.X + 325 + 33 - (int)englandStatus.Font.MeasureString(englandStatus.Text).X / 2;
+            englandStatus.Y = windowImage.Y + 180;
+
+            franceStatus.X = windowImage.X + 325 + 33 - (int)franceStatus.Font.MeasureString(franceStatus.Text).X / 2;
+            franceStatus.Y = windowImage.Y + 273;
+        }
+        #endregion
+        #region Show/Hide
+
+        public static void OpenAnimated()
+        {
+            windowMode = 0;
+
+            Show();
+        }
+
+        static void Show()
+        {
+            RegisterEvents();
+
+            // Freezes the town while open; Hide releases it, so every open must end in a Hide.
+            TownScene.FreezeSubinterface = true;
+
+            MainDatabase.InterfaceStatus.windowRelationsActive = true;
+
+            closeButton.Show();
+            windowImage.Show();
+
+            spainStatus.Show();
+            hollandStatus.Show();
+            englandStatus.Show();
+            franceStatus.Show();
+
+            DrawContent();
+        }
+
+        public static void Hide()
+        {
+            KillEvents();
+
+            MainDatabase.InterfaceStatus.windowRelationsActive = false;
+
+            TownScene.FreezeSubinterface = false;
+
+            closeButton.Hide();
+            windowImage.Hide();
+
+            spainStatus.Hide();
+            hollandStatus.Hide();
+            englandStatus.Hide();
+            franceStatus.Hide();
+
+            // Puts the window back at the bottom so the next open slides in again.
+            windowImage.Y = Constants.ContentConsts.gameHeight;
+            windowMode = 3;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,231 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace OpenSea
+{
+	/// <summary>
+	/// Ship status window that slides up from below the screen, stays while open and slides back
+	/// down when closed. All state is static, so only one instance of the window exists.
+	/// </summary>
+	internal static class WindowShip
+	{
+		private static Sprite windowImage;
+
+		private static Button closeButton;
+
+		/// <summary>
+		/// 0 = sliding up, 1 = open and waiting for the close button, 2 = sliding down, 3 = hidden
+		/// and idle. UpdateContent does nothing in state 3.
+		/// </summary>
+		private static byte windowMode;
+
+		private static StringSprite crew;
+
+		private static StringSprite health;
+
+		private static StringSprite cargo;
+
+		private static StringSprite cannons;
+
+		private static StringSprite crewText;
+
+		private static StringSprite healthText;
+
+		private static StringSprite cargoText;
+
+		private static StringSprite cannonsText;
+
+		private static StringSprite shipType;
+
+		private static Sprite shipIcon;
+
+		public static void RegisterEvents()
+		{
+			// Each call adds another handler, so calling it twice without KillEvents would run
+			// UpdateContent twice per frame and double the slide speed.
+			Engine.GameUpdated += UpdateContent;
+		}
+
+		public static void KillEvents()
+		{
+			Engine.GameUpdated -= UpdateContent;
+		}
+
+		private static void UpdateContent()
+		{
+			if (windowMode != 3)
+			{
+				switch (windowMode)
+				{
+					case 0:
+						// Moves 5 pixels per update, so from the starting Y of 650 it takes 94
+						// updates to reach 180.
+						windowImage.Y -= 5;
+						// The check is "<=" because the step can pass 180 without landing on it
+						// exactly.
+						if (windowImage.Y <= 180)
+						{
+							windowMode = 1;
+						}
+						DrawContent();
+						return;
+					case 2:
+						windowImage.Y += 5;
+						// Uses ">" so the window is fully below the bottom edge before it is
+						// hidden.
+						if (windowImage.Y > Constants.ContentConsts.gameHeight)
+						{
+							// Hide also sets windowMode to 3 and unhooks this handler, so the next
+							// assignment only repeats that.
+							Hide();
+							windowMode = 3;
+						}
+						DrawContent();
+						return;
+					case 1:
+						if (closeButton.OnClick)
+						{
+							windowMode = 2;
+						}
+						DrawContent();
+						return;
+				}
+				return;
+			}
+		}
+
+		/// <summary>
+		/// Positions every child relative to windowImage, so it must run after every change to
+		/// windowImage.Y or the labels stay behind while the window slides.
+		/// </summary>
+		private static void DrawContent()
+		{
+			closeButton.ButtonImage.Y = windowImage.Y + 50;
+			// Centres the value on x = window + 355 by subtracting half its measured width. For
+			// example, a 60-pixel-wide string starts at window + 325.
+			crew.X = windowImage.X + 325 + 30 - (int)crew.Font.MeasureString(crew.Text).X / 2;
+			crew.Y = windowImage.Y + 145;
+			health.X = windowImage.X + 325 + 30 - (int)health.Font.MeasureString(health.Text).X / 2;
+			health.Y = windowImage.Y + 187;
+			cargo.X = windowImage.X + 325 + 30 - (int)cargo.Font.MeasureString(cargo.Text).X / 2;
+			cargo.Y = windowImage.Y + 232;
+			cannons.X = windowImage.X + 325 + 30 - (int)cannons.Font.MeasureString(cannons.Text).X / 2;
+			cannons.Y = windowImage.Y + 275;
+			crewText.X = windowImage.X + 220;
+			crewText.Y = windowImage.Y + 145;
+			healthText.X = windowImage.X + 220;
+			healthText.Y = windowImage.Y + 187;
+			cargoText.X = windowImage.X + 220;
+			cargoText.Y = windowImage.Y + 232;
+			cannonsText.X = windowImage.X + 220;
+			cannonsText.Y = windowImage.Y + 275;
+			// Centres the ship name on x = window + 125, under the icon at window + 75.
+			shipType.X = windowImage.X + 50 + 75 - (int)shipType.Font.MeasureString(shipType.Text).X / 2;
+			shipType.Y = windowImage.Y + 280;
+			shipIcon.X = windowImage.X + 75;
+			shipIcon.Y = windowImage.Y + 158;
+		}
+
+		public static void OpenAnimated()
+		{
+			windowMode = 0;
+			// Show sets windowMode to nothing itself, so OpenAnimated must set it to 0 first to
+			// get the slide-up. Otherwise Show would keep whatever mode the window was left in.
+			Show();
+		}
+
+		private static void Show()
+		{
+			RegisterEvents();
+			// RefreshData recalculates cargo on the next line as well, so this earlier call only
+			// matters if something between the two depends on it.
+			MainDatabase.PlayerShip.ClaculateCurrentCargo();
+			RefreshData();
+			MainDatabase.InterfaceStatus.windowShipActive = true;
+			// Freezes the town's sub-interface so that clicks do not reach it while this window is
+			// open. Hide clears the flag again.
+			TownScene.FreezeSubinterface = true;
+			closeButton.Show();
+			windowImage.Show();
+			crew.Show();
+			health.Show();
+			cargo.Show();
+			cannons.Show();
+			crewText.Show();
+			healthText.Show();
+			cargoText.Show();
+			cannonsText.Show();
+			shipType.Show();
+			shipIcon.Show();
+			DrawContent();
+		}
+
+		public static void Hide()
+		{
+			KillEvents();
+			MainDatabase.InterfaceStatus.windowShipActive = false;
+			TownScene.FreezeSubinterface = false;
+			closeButton.Hide();
+			windowImage.Hide();
+			crewText.Hide();
+			healthText.Hide();
+			cargoText.Hide();
+			cannonsText.Hide();
+			crew.Hide();
+			health.Hide();
+			cargo.Hide();
+			cannons.Hide();
+			shipType.Hide();
+			shipIcon.Hide();
+			// Resets the window below the screen so that the next OpenAnimated starts its slide
+			// from the bottom edge.
+			windowImage.Y = Constants.ContentConsts.gameHeight;
+			windowMode = 3;
+		}
+
+		public static void RefreshData()
+		{
+			MainDatabase.PlayerShip.ClaculateCurrentCargo();
+			crew.Text = MainDatabase.PlayerShip.currentCrew.ToString() + " / " + MainDatabase.PlayerShip.maxCrew.ToString();
+			health.Text = PlayerShip.Health.ToString() + " / " + MainDatabase.PlayerShip.maxHealth.ToString();
+			cargo.Text = MainDatabase.PlayerShip.currentCargo.ToString() + " / " + MainDatabase.PlayerShip.maxCargo.ToString();
+			cannons.Text = MainDatabase.PlayerShip.cannonsPower.ToString();
+			shipType.Text = MainDatabase.PlayerShip.shipType;
+			// The icon is always set to the billander sprite, whatever the value of shipType.
+			shipIcon.AssetName = "Sprites/interface/ships/billander";
+		}
+
+		// Constructors
+		static WindowShip()
+		{
+			// Starts hidden (mode 3). Handlers are only hooked up when Show runs.
+			windowMode = 3;
+			windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/ship", 0.07f);
+			windowImage.Hide();
+			closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+			closeButton.Hide();
+			// The label texts are read from the player ship when the class is first used. The
+			// values shown later come from RefreshData.
+			crew = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.currentCrew.ToString() + " / " + MainDatabase.PlayerShip.maxCrew.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			crew.Hide();
+			health = new StringSprite(0, windowImage.Y, PlayerShip.Health.ToString() + " / " + MainDatabase.PlayerShip.maxHealth.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			health.Hide();
+			cargo = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.currentCargo.ToString() + " / " + MainDatabase.PlayerShip.maxCargo.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			cargo.Hide();
+			cannons = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.cannonsPower.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			cannons.Hide();
+			crewText = new StringSprite(0, windowImage.Y, "Crew", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			crewText.Hide();
+			healthText = new StringSprite(0, windowImage.Y, "Health", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			healthText.Hide();
+			cargoText = new StringSprite(0, windowImage.Y, "Cargo", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			cargoText.Hide();
+			cannonsText = new StringSprite(0, windowImage.Y, "Cannons power", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			cannonsText.Hide();
+			shipType = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.shipType, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_1);
+			shipType.Hide();
+			shipIcon = new Sprite(0, windowImage.Y, "Sprites/interface/ships/billander", 0.06f);
+			shipIcon.Hide();
+		}
+	}
+}
