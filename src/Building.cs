@@ -1,4 +1,4 @@
-using OpenSea.Constants;
+using static OpenSea.Constants;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;

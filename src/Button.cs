@@ -1,5 +1,4 @@
 using System;
-using BoundingBoxEngine;
 using Microsoft.Xna.Framework.Input;
 
 namespace OpenSea

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using OpenSea.Constants;
+using static OpenSea.Constants;
 
 namespace OpenSea
 {
@@ -27,7 +27,7 @@ namespace OpenSea
 
         private void InitDataMembers(Vector2 position, Vector2 velocity)
         {
-            cannonballSprite = new Sprite((int)position.X, (int)position.Y, "Textures/cannonball", 0.05f, (byte)DrawType.FadeInnerAlpha);
+            cannonballSprite = new Sprite((int)position.X, (int)position.Y, "Textures/cannonball", 0.05f, (byte)Draws.Camera2D);
             this.velocity = velocity;
             
             // Pixel arrays are copied once per cannonball so each frame's collision test reads

@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 
-using OpenSea.Constants;
+using static OpenSea.Constants;
 
 namespace OpenSea
 {
@@ -126,19 +126,19 @@ namespace OpenSea
         {
             active = false;
             health = MainDatabase.EnemyShip.maxHealth;
-            battleState =(byte) BattleStates.CurrentPlayerPosition;
+            battleState =(byte) EnemyShipStates.ReachingOpponent;
             speed = MainDatabase.EnemyShip.maxSpeed;
 
-            sprite = new Sprite(200, 200, "Textures/ship", 0.09f, (byte)DrawType.FadeInnerAlpha);
+            sprite = new Sprite(200, 200, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
             sprite.Hide();
 
             timer = 0f;
             interval = 10f;
             trackList = new List<WaterTrackParticle>();
 
-            cannonsRangeLeft = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)DrawType.FadeInnerAlpha);
+            cannonsRangeLeft = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
             cannonsRangeLeft.Hide();
-            cannonsRangeRight = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)DrawType.FadeInnerAlpha);
+            cannonsRangeRight = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
             cannonsRangeRight.Hide();
 
             // Initial heading with rotation 0 points up the screen; Move later replaces this with
@@ -189,17 +189,17 @@ namespace OpenSea
         {
             switch (battleState)
             {
-                case (byte)BattleStates.CurrentPlayerPosition:
+                case (byte)EnemyShipStates.ReachingOpponent:
                     // The aim is 100,50 from the player, rotated by the player's heading, so the
                     // ship heads for a point beside the player rather than at it.
                     SetDirectionAndGo(100, 50, PlayerShip.Rotation);
                     break;
-                case (byte)BattleStates.StopShipInTheMiddle:
+                case (byte)EnemyShipStates.Boarding:
                     // The aim here is the player's own position, so the ship steers straight at
                     // the player.
                     SetDirectionAndGo(0, 0, 0f);
                     break;
-                case (byte)BattleStates.LockOnShip:
+                case (byte)EnemyShipStates.RunningAway:
                     {
                         velocity.X = (float)Math.Cos((double)sprite.Rotation);
                         velocity.Y = (float)Math.Sin((double)sprite.Rotation);
@@ -452,20 +452,20 @@ namespace OpenSea
             sprite.Show();
             health = MainDatabase.EnemyShip.maxHealth;
 
-            // Tactic: fewer player crew than enemy picks StopShipInTheMiddle; else lower player
-            // health or not-stronger player cannons picks CurrentPlayerPosition; otherwise
-            // LockOnShip.
+            // Tactic: fewer player crew than enemy picks Boarding; else lower player
+            // health or not-stronger player cannons picks ReachingOpponent; otherwise
+            // RunningAway.
             if (MainDatabase.PlayerShip.currentCrew < MainDatabase.EnemyShip.currentCrew)
             {
-                battleState = (byte)BattleStates.StopShipInTheMiddle;
+                battleState = (byte)EnemyShipStates.Boarding;
             }
             else if ((PlayerShip.Health<health) || (MainDatabase.PlayerShip.cannonsPower<= MainDatabase.EnemyShip.cannonsPower))
             {
-                battleState = (byte)BattleStates.CurrentPlayerPosition;
+                battleState = (byte)EnemyShipStates.ReachingOpponent;
             }
             else
             {
-                battleState = (byte)BattleStates.LockOnShip;
+                battleState = (byte)EnemyShipStates.RunningAway;
             }
 
             RegisterEvents();

@@ -138,11 +138,11 @@ namespace OpenSea
             #region BARS
             //three bars in boarding interface
             leftCannonsBar = new ProgressBar("Textures/left1", "Textures/right1", "Textures/middle1",
-                init_x: 105, init_y: 651);
+                x: 105, y: 651);
             rightCannonsBar = new ProgressBar("Textures/left1", "Textures/right1", "Textures/middle1",
-                init_x: 624, init_y: 651);
+                x: 624, y: 651);
             healthBar = new ProgressBar("Textures/left2", "Textures/right2", "Textures/middle2",
-                init_x: 366, init_y: 651);
+                x: 366, y: 651);
 
             leftCannonsBar.Hide();
             rightCannonsBar.Hide();

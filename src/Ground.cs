@@ -15,7 +15,7 @@ namespace OpenSea
         VertexPositionTexture[] vertices;
         VertexBuffer vertexBuffer;
              
-        public Ground(int x, int z, Effect effect):base(effect,x,z)
+        public Ground(int x, int z, Effect effect):base(effect,x,z,0)
         {
             InitDataMembers();
             SetUpVertices();

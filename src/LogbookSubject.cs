@@ -1,5 +1,4 @@
 using System.Linq;
-using BoundingBoxEngine;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace OpenSea

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using OpenSea.Constants;
+using static OpenSea.Constants;
 using System.Collections.Generic;
 
 namespace OpenSea
@@ -25,7 +25,7 @@ namespace OpenSea
             stopFiringRight = false;
             health = MainDatabase.PlayerShip.maxHealth;
             velocity = Vector2.Zero;
-            sprite = new Sprite(0, 0, "Textures/ship", 0.09f, (byte)RenderBatches.GamePlay);
+            sprite = new Sprite(0, 0, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
             sprite.Hide();
         }
 

@@ -1,4 +1,3 @@
-using BoundingBoxEngine;
 
 namespace OpenSea
 {

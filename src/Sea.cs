@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-using OpenSea.Constants;
+using static OpenSea.Constants;
 
 namespace OpenSea
 {

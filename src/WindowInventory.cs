@@ -148,7 +148,7 @@ namespace OpenSea
 			back.Hide();
 			// Every item in inventoryBase is shown, including any past the nine that ListDrawing
 			// lays out.
-			for( int i = 0; i < MainDatabase.Items.inventoryBase.Length; ++i)
+			for( int i = 0; i < MainDatabase.Items.inventoryBase.Count; ++i)
 			{
 				MainDatabase.Items.inventoryBase[i].Show();	
 			}
@@ -167,7 +167,7 @@ namespace OpenSea
 			back.ButtonImage.X = windowImage.X + Constants.InterfaceConsts.backX;
 			back.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.backY;
 
-			for( int i = 0; i < MainDatabase.Items.inventoryBase.Length; ++i)
+			for( int i = 0; i < MainDatabase.Items.inventoryBase.Count; ++i)
 			{
 				MainDatabase.Items.inventoryBase[i].Hide();	
 			}
@@ -192,7 +192,7 @@ namespace OpenSea
 		    // Sets the active flag and freezes the town UI so clicks do not reach buildings under
 		    // the window.
 		    RegisterEvents();            MainDatabase.InterfaceStatus.windowInventoryActive = true;			TownScene.FreezeSubinterface = true;			closeButton.Show();			windowImage.Show();
-			for( int i = 0; i < MainDatabase.Items.inventoryBase.Length; ++i)
+			for( int i = 0; i < MainDatabase.Items.inventoryBase.Count; ++i)
 			{
 				MainDatabase.Items.inventoryBase[i].Show();	
 			}
@@ -207,7 +207,7 @@ namespace OpenSea
 		{
             // Resets to the list state and puts the window back at gameHeight, so the next opening
             // slides up from the bottom.
-            KillEvents();            MainDatabase.InterfaceStatus.windowInventoryActive = false;			TownScene.FreezeSubinterface = false;			closeButton.Hide();			windowImage.Hide();			for( int i = 0; i < MainDatabase.Items.inventoryBase.Length; ++i)			{
+            KillEvents();            MainDatabase.InterfaceStatus.windowInventoryActive = false;			TownScene.FreezeSubinterface = false;			closeButton.Hide();			windowImage.Hide();			for( int i = 0; i < MainDatabase.Items.inventoryBase.Count; ++i)			{
 				MainDatabase.Items.inventoryBase[i].Hide();				}			back.Hide();			theItemInfo.Hide();			currentState = (byte)Constants.InventoryStates.InventoryList;			windowImage.Y = Constants.ContentConsts.gameHeight;			windowMode = (byte)Constants.WindowModes.Closed;		
 		}
 		/// <summary>

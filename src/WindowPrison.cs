@@ -1,4 +1,3 @@
-using BoundingBoxEngine;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace OpenSea
