@@ -115,7 +115,7 @@ namespace OpenSea
                             WindowGovernor.issueText.Text = "You have the letter of marque.\r\nNow you are a privateer.";
                             if (MainDatabase.Quests.destoryedFrenchShip == false) //mission not completed
                             {
-                                WindowGovernor.acquireText.Text = "I will pay you 1000 gold pieces\r\nif you will a French ship.";
+                                WindowGovernor.acquireText.Text = "I will pay you 1000 gold pieces\r\nif you sink a French ship.";
                                 if (MainDatabase.Quests.destoryFrenchShip == false) //no acquired
                                 {
                                     WindowGovernor.acquireSpain.Show();

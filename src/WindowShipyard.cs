@@ -359,9 +359,9 @@ namespace OpenSea
             {
                 MainDatabase.PlayerShip.currentCrew = MainDatabase.PlayerShip.maxCrew;
             }
-            // A bought ship starts at full health. repairCostSum is not recomputed here, so the
-            // main view keeps the old repair cost until Show() runs again.
+            // A bought ship starts at full health, so there is nothing left to repair.
             PlayerShip.Health = MainDatabase.PlayerShip.maxHealth;
+            repairCostSum = 0;
             // Re-evaluating the trade view now disables the buy button, because the player owns
             // this type.
             ShowTradeMode();
@@ -379,11 +379,13 @@ namespace OpenSea
         /// </summary>
         public static void RepairShip()
         {
-            // The balance is not checked and the health is not changed here. Zeroing repairCostSum
-            // stops a second click from charging again until Show() recomputes it.
+            // The balance is not checked. The ship gets its full health back, and zeroing
+            // repairCostSum stops a second click from charging again; the texts show both.
             MainDatabase.currentBalance -= repairCostSum;
             MoneyStatus.UpdateBalance();
             repairCostSum = 0;
+            PlayerShip.Health = MainDatabase.PlayerShip.maxHealth;
+            ShowShipyard();
         }
         /// <summary>
         /// Uses to show window and start current mode in graphic interface for the shipyard window.

@@ -181,10 +181,9 @@ namespace OpenSea
                                 hireNum++;
                                 hireMoneySum += 10;
                                 int number = MainDatabase.Taverns.willingToServeSantoDomingo - hireNum;
-                                // When this pick takes the last willing sailor, number is 0 and
-                                // the labels are not refreshed, so the text still shows the
-                                // previous count even though hireNum and the price went up.
-                                if (number > 0)
+                                // The labels show the pick just made, also when it takes the
+                                // last willing sailor and number is 0.
+                                if (number >= 0)
                                 {
                                     WindowTavern.hire.Text = "Hire " + hireNum.ToString() + " of " +
                                                              (MainDatabase.PlayerShip.maxCrew - MainDatabase.PlayerShip.currentCrew - hireNum).ToString() + " free. Price " +
@@ -203,7 +202,7 @@ namespace OpenSea
                                 hireNum++;
                                 hireMoneySum += 10;
                                 int number = MainDatabase.Taverns.willingToServePortRoyal - hireNum;
-                                if (number > 0)
+                                if (number >= 0)
                                 {
                                     WindowTavern.hire.Text = "Hire " + hireNum.ToString() + " of " +
                                                              (MainDatabase.PlayerShip.maxCrew - MainDatabase.PlayerShip.currentCrew - hireNum).ToString() + " free. Price " +
@@ -235,7 +234,7 @@ namespace OpenSea
                             hireMoneySum -= 10;
                             int number = MainDatabase.Taverns.willingToServeSantoDomingo - hireNum;
                             // Labels are refreshed only while sailors remain in the pool beyond
-                            // the pick; the same rule as IncreaseHiring.
+                            // the pick.
                             if (number > 0)
                             {
                                 WindowTavern.hire.Text = "Hire " + hireNum.ToString() + " of " +
