@@ -50,11 +50,12 @@ namespace OpenSea
             {
                 monthN.Hide();
             }
-            // Month 13 wraps to January; the year itself is not advanced here.
+            // Month 13 wraps to January of the next year.
             if (MainDatabase.currentMonth > 12)
             {
                 MainDatabase.currentDay = 1;
                 MainDatabase.currentMonth = 1;
+                MainDatabase.currentYear++;
             }
             monthN = new Sprite(115 + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + 5 + indentX, 65, "Sprites/interface/months/" + MainDatabase.currentMonth, 0.09f);
 

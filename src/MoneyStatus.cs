@@ -55,7 +55,8 @@ namespace OpenSea
             DigitN4.AssetName = "Sprites/interface/numbers/" + money[4].ToString();
             DigitN5.AssetName = "Sprites/interface/numbers/" + money[5].ToString();
 
-            // DigitN0.X is never moved here, so IndentX shifts only digits 1 to 5.
+            // IndentX shifts all six digits.
+            DigitN0.X = indentX + 310;
             DigitN1.X = indentX + 310 + DigitN0.SpriteTexture.Width;
             DigitN2.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width;
             DigitN3.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width;
