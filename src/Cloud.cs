@@ -30,10 +30,8 @@ namespace OpenSea
         /// <param name="codeNum">Code name number</param>
         public Cloud(int x, int y, int codeNum)
         {
-            // Sprites must exist before UpdateCloud is subscribed, because it reads their
-            // positions.
+            // UpdateCloud is subscribed by Show, once the cloud is shown.
             InitDataMembers(x, y, codeNum);
-            RegisterEvents();
         }
 
         /// <summary>

@@ -451,6 +451,10 @@ namespace OpenSea
         {
             sprite.Show();
             health = MainDatabase.EnemyShip.maxHealth;
+            // Undoes what Hide took away, as PlayerShip.Show does.
+            speed = MainDatabase.EnemyShip.maxSpeed;
+            stopFiringRight = false;
+            stopFiringLeft = false;
 
             // Tactic: fewer player crew than enemy picks Boarding; else lower player
             // health or not-stronger player cannons picks ReachingOpponent; otherwise

@@ -31,8 +31,6 @@ namespace OpenSea
         //events
         private void RegisterEvents()
         {
-            // The handler is never removed here, so the particle keeps receiving updates after it
-            // fades.
             Engine.GameUpdated += new Engine.DelegateGameUpdated(UpdateParticle);
         }
 
@@ -45,11 +43,16 @@ namespace OpenSea
         private void UpdateParticle()
         {
             // From 255, alpha falls by 15 per update and reaches 0 after 17 updates, while scale
-            // grows by about 0.51 in total. After that nothing changes.
+            // grows by about 0.51 in total. Then the faded particle goes.
             if (trackTexture.AlphaValue <= 255 && trackTexture.AlphaValue != 0)
             {
                 trackTexture.AlphaValue -= 15;
                 trackTexture.Scale += 0.03f;
+            }
+            else
+            {
+                trackTexture.Hide();
+                KillEvents();
             }
           
         }
