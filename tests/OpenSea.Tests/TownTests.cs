@@ -247,4 +247,70 @@ public class TownTests
         }
         Assert.Fail("the enemy never hit");
     }
+
+    /// <summary>
+    /// Empties the hold, then sails to and fro trading coconuts and fruits, the goods whose price
+    /// runs highest where they are scarce: buys 25 where one is cheap, sells the hold where it is
+    /// dear, until the balance reaches gold. False when the game was lost or gold never came.
+    /// </summary>
+    static bool TradeUntil(GameRun game, int gold)
+    {
+        var store = () => Has(game.Screen(), "names/portRoyalBadge") ? "click 560 388" : "click 340 375";
+        game.Do(store(), "click 495 320").Do(Enumerable.Repeat("click 320 318", 15).ToArray())
+            .Do("click 310 540", "click 495 420").Do(Enumerable.Repeat("click 320 318", 20).ToArray())
+            .Do("click 310 540", "click 580 420").Do(Enumerable.Repeat("click 320 318", 10).ToArray()).Do("click 310 540", Close);
+        for (int visit = 0; visit < 150; visit++)
+        {
+            game.Do(store());
+            foreach (var good in new[] { "click 580 320", "click 410 420" })
+            {
+                var view = game.Do(good).Screen();
+                int price = Number(view, 600, 310), stock = Number(view, 600, 348), hold = Number(view, 600, 385);
+                if (price >= 40) game.Do(Enumerable.Repeat("click 320 318", hold).ToArray());
+                else if (price <= 20 && hold == 0) game.Do(Enumerable.Repeat("click 320 350", Math.Min(25, stock)).ToArray());
+                game.Do("click 310 540");
+            }
+            var town = game.Do(Close).Screen();
+            if (Money(town) >= gold) return true;
+            bool inPortRoyal = Has(town, "names/portRoyalBadge");
+            OpenMap(game);
+            if (!Voyage(game.Do(inPortRoyal ? SantoDomingoMark : PortRoyalMark), inPortRoyal ? "names/Santo_Domingo" : "names/portRoyalBadge")) return false;
+            game.Do("wait 60");
+        }
+        return false;
+    }
+
+    [Fact]
+    public void ShipyardSellsAnotherTypeForEnoughGoldAtFullHealth()
+    {
+        // A damaged barque, then trade until a caravel can be paid.
+        for (int attempt = 0; attempt < 10; attempt++)
+        {
+            using var game = Battle(t => t.Contains("barque."));
+            Assert.NotNull(game);
+            var hit = Abeam(game, 3000, s => Where(s, "Textures/right2") is { X: < 414 });
+            if (Where(hit, "Textures/right2") is not { X: < 414 }) continue;
+            // Out of the battle area by the nearest edge (x ±1000, y -1000 or 2000).
+            Play(game, 3000, (p, h, e, eh, w) =>
+                (new[] { (1000 - p.X, 0f), (p.X + 1000, MathF.PI), (p.Y + 1000, -MathF.PI / 2), (2000 - p.Y, MathF.PI / 2) }.Min().Item2, null));
+            if (!Voyage(game, "names/portRoyalBadge") || !TradeUntil(game.Do("wait 60"), 5000)) continue;
+            var yard = game.Do("click 260 460").Screen();
+            Assert.DoesNotContain("Repair cost: 0", Texts(yard));
+            int money = Money(yard);
+            var caravel = game.Do("click 400 340").Screen();
+            Assert.Contains("Sprites/interface/buttons/window/shipyardIcons/buy 310,490", caravel);
+            var bought = game.Do("click 320 500").Screen();
+            Assert.Equal(money - 5000, Money(bought));
+            Assert.Contains("Sprites/interface/buttons/window/shipyardIcons/buyPassive 310,490", bought);
+            var main = game.Do("click 380 500").Screen();
+            Assert.Contains("Ship's health: 300 / 300", Texts(main));
+            Assert.Contains("Repair cost: 0", Texts(main));
+            Assert.Equal(money - 5000, Money(game.Do("click 560 490").Screen()));
+            var ship = game.Do(Close, "click 788 56", "wait 120").Screen();
+            foreach (var text in new[] { "caravel", "300 / 300", "10" })
+                Assert.Contains(text, Texts(ship));
+            return;
+        }
+        Assert.Fail("no damaged barque traded its way to a caravel");
+    }
 }
