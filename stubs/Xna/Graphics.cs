@@ -169,21 +169,26 @@ namespace Microsoft.Xna.Framework.Graphics
         public void SetValue(Texture value) { Value = value; }
     }
 
-    public class EffectParameterCollection
+    /// <summary>
+    /// Holds an item for any name asked, made on the first ask.
+    /// </summary>
+    public class NamedCollection<T> where T : new()
     {
-        readonly Dictionary<string, EffectParameter> parameters = new Dictionary<string, EffectParameter>();
+        readonly Dictionary<string, T> items = new Dictionary<string, T>();
 
-        public EffectParameter this[string name]
+        public T this[string name]
         {
             get
             {
-                EffectParameter parameter;
-                if (!parameters.TryGetValue(name, out parameter))
-                    parameters[name] = parameter = new EffectParameter();
-                return parameter;
+                T item;
+                if (!items.TryGetValue(name, out item))
+                    items[name] = item = new T();
+                return item;
             }
         }
     }
+
+    public class EffectParameterCollection : NamedCollection<EffectParameter> { }
 
     public class EffectPass
     {
@@ -202,21 +207,7 @@ namespace Microsoft.Xna.Framework.Graphics
         public EffectPassCollection Passes { get { return passes; } }
     }
 
-    public class EffectTechniqueCollection
-    {
-        readonly Dictionary<string, EffectTechnique> techniques = new Dictionary<string, EffectTechnique>();
-
-        public EffectTechnique this[string name]
-        {
-            get
-            {
-                EffectTechnique technique;
-                if (!techniques.TryGetValue(name, out technique))
-                    techniques[name] = technique = new EffectTechnique();
-                return technique;
-            }
-        }
-    }
+    public class EffectTechniqueCollection : NamedCollection<EffectTechnique> { }
 
     /// <summary>
     /// Its techniques, passes and parameters exist for any name asked.
