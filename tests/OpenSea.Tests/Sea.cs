@@ -80,12 +80,13 @@ static class Sea
     /// <summary>With a port's mark clicked on the map: sails on until the town named by its badge shows.</summary>
     public static bool Voyage(GameRun game, string badge) => Sail(game, s => Has(s, badge), 60);
 
-    /// <summary>Plays new games until the voyage from Santo Domingo to Port Royal arrives, and gives that game.</summary>
-    public static GameRun InPortRoyal(List<List<string>> seen = null)
+    /// <summary>Plays new games, made ready by prepare, until the voyage from Santo Domingo to Port Royal arrives.</summary>
+    public static GameRun InPortRoyal(Action<GameRun> prepare = null, List<List<string>> seen = null)
     {
         for (int i = 0; i < 20; i++)
         {
             var game = InSantoDomingo();
+            prepare?.Invoke(game);
             OpenMap(game);
             seen?.Clear();
             if (Sail(game.Do(PortRoyalMark), s => { seen?.Add(s); return Has(s, "names/portRoyalBadge"); }, 60)) return game.Do("wait 60");
@@ -106,6 +107,10 @@ static class Sea
         return (Enumerable.Range(0, 126).Select(i => i * 0.05f)
                     .OrderByDescending(a => (Math.Abs(wind - a) < 1.9f ? 3 : 1.5) * Math.Cos(a - away)).First(), null);
     }
+
+    /// <summary>Heads out of the battle area by its nearest edge (x -1000 or 1000, y -1000 or 2000).</summary>
+    public static (float Want, string Fire) Escape((float X, float Y) p, float h, (float X, float Y) e, float eh, float wind) =>
+        (new[] { (1000 - p.X, 0f), (p.X + 1000, MathF.PI), (p.Y + 1000, -MathF.PI / 2), (2000 - p.Y, MathF.PI / 2) }.Min().Item2, null);
 
     static float Turn(float angle) => (float)Math.IEEERemainder(angle, 2 * Math.PI);
 
@@ -163,11 +168,12 @@ static class Sea
         return (h + turn, Math.Abs(turn) < 0.08f ? (usePort ? "A" : "D") : null);
     }
 
-    /// <summary>Keeps 100 px abeam of the enemy, where its cannons reach.</summary>
+    /// <summary>Keeps 100 px abeam of the enemy, where its cannons reach, and clear of its hull.</summary>
     public static List<string> Abeam(GameRun game, int frames, Func<List<string>, bool> stop) =>
         Play(game, frames, (p, h, e, eh, w) =>
         {
             var spot = (e.X - MathF.Sin(eh) * 100, e.Y + MathF.Cos(eh) * 100);
+            if (Distance(p, e) < 60) return (Towards(e, p), null);
             return (Distance(p, spot) < 15 ? eh : Towards(p, spot), null);
         }, stop);
 }

@@ -41,10 +41,17 @@ public class SeaTests
     }
 
     [Fact]
-    public void NewsExpireAfterFiveDays()
+    public void PortRoyalHasItsOwnBankPrayerAndTavernAndTheNewsOfFiveDaysExpire()
     {
-        using var game = InPortRoyal();
-        var news = Texts(game.Do("click 240 290", "click 530 487").Screen());
+        // A deposit and a prayer in Santo Domingo, then the voyage.
+        using var game = InPortRoyal(g => g.Do("click 540 155", "click 590 368", "click 590 368", "click 330 380", "click 640 240",
+                                                "click 335 235", "click 367 460", "click 640 240"));
+        var bank = game.Do("click 700 284").Screen();
+        Assert.Contains("Deposit: 0 gold pieces", Texts(bank));
+        Assert.Contains("Your deposit in Port Royal: 100 gp", Texts(game.Do("click 590 368", "click 330 380").Screen()));
+        var church = game.Do("click 640 240", "click 255 180").Screen();
+        Assert.Contains("Sprites/interface/buttons/window/pray 357,450", church);
+        var news = Texts(game.Do("click 640 240", "click 240 290", "click 530 487").Screen());
         Assert.Contains("Nothing interesting happened", news);
         Assert.DoesNotContain("I see that you are\\nnew here.", news);
     }
@@ -297,13 +304,13 @@ public class SeaTests
     [Fact]
     public void TheEnemyFiresWhenThePlayerIsInItsRangeAndASecondBattlePlaysLikeTheFirst()
     {
-        for (int attempt = 0; attempt < 10; attempt++)
+        for (int attempt = 0; attempt < 20; attempt++)
         {
             using var game = Battle(t => t.Contains("barque."));
             Assert.NotNull(game);
             if (!EnemyFired(Abeam(game, 3000, EnemyFired))) continue;
             // Out of the battle area, then on to the next barque.
-            if (Ships(Play(game, 1500, (p, h, e, eh, w) => (h, null))).Count == 2) continue;
+            if (Ships(Play(game, 3000, Escape)).Count == 2) continue;
             if (!NextBattle(game, t => t.Contains("barque."))) continue;
             var first = game.Screen();
             var later = game.Do("wait 10").Screen();

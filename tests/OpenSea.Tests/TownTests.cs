@@ -290,9 +290,7 @@ public class TownTests
             Assert.NotNull(game);
             var hit = Abeam(game, 3000, s => Where(s, "Textures/right2") is { X: < 414 });
             if (Where(hit, "Textures/right2") is not { X: < 414 }) continue;
-            // Out of the battle area by the nearest edge (x ±1000, y -1000 or 2000).
-            Play(game, 3000, (p, h, e, eh, w) =>
-                (new[] { (1000 - p.X, 0f), (p.X + 1000, MathF.PI), (p.Y + 1000, -MathF.PI / 2), (2000 - p.Y, MathF.PI / 2) }.Min().Item2, null));
+            Play(game, 3000, Escape);
             if (!Voyage(game, "names/portRoyalBadge") || !TradeUntil(game.Do("wait 60"), 5000)) continue;
             var yard = game.Do("click 260 460").Screen();
             Assert.DoesNotContain("Repair cost: 0", Texts(yard));
