@@ -83,6 +83,9 @@ public sealed class GameRun : IDisposable
         screen.Select(l => Drawn.Match(l)).Where(m => m.Success && m.Groups[1].Value.StartsWith('"'))
               .Select(m => m.Groups[1].Value.Trim('"')).ToList();
 
+    /// <summary>The number written at x,y.</summary>
+    public static int Number(List<string> screen, int x, int y) => int.Parse(Texts(screen.Where(l => l.EndsWith($" {x},{y}")).ToList()).Single());
+
     /// <summary>The number drawn by the digit sprites on row y (money 62, date 65), read left to right.</summary>
     public static List<(float X, int Digit)> Digits(List<string> screen, string folder, int y) =>
         screen.Select(l => Drawn.Match(l))

@@ -149,9 +149,9 @@ static class Sea
         return screen;
     }
 
-    static float Towards((float X, float Y) from, (float X, float Y) to) => MathF.Atan2(to.Y - from.Y, to.X - from.X);
+    public static float Towards((float X, float Y) from, (float X, float Y) to) => MathF.Atan2(to.Y - from.Y, to.X - from.X);
 
-    static float Distance((float X, float Y) a, (float X, float Y) b) => MathF.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y));
+    public static float Distance((float X, float Y) a, (float X, float Y) b) => MathF.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y));
 
     /// <summary>Heads straight for the enemy.</summary>
     public static List<string> Ram(GameRun game, int frames = 2000) =>
@@ -176,4 +176,36 @@ static class Sea
             if (Distance(p, e) < 60) return (Towards(e, p), null);
             return (Distance(p, spot) < 15 ? eh : Towards(p, spot), null);
         }, stop);
+
+    /// <summary>
+    /// Empties the hold, then sails to and fro trading coconuts and fruits, the goods whose price
+    /// runs highest where they are scarce: buys 25 where one is cheap, sells the hold where it is
+    /// dear, until the balance reaches gold. False when the game was lost or gold never came.
+    /// </summary>
+    public static bool TradeUntil(GameRun game, int gold)
+    {
+        var store = () => Has(game.Screen(), "names/portRoyalBadge") ? "click 560 388" : "click 340 375";
+        game.Do(store(), "click 495 320").Do(Enumerable.Repeat("click 320 318", 15).ToArray())
+            .Do("click 310 540", "click 495 420").Do(Enumerable.Repeat("click 320 318", 20).ToArray())
+            .Do("click 310 540", "click 580 420").Do(Enumerable.Repeat("click 320 318", 10).ToArray()).Do("click 310 540", "click 640 240");
+        for (int visit = 0; visit < 150; visit++)
+        {
+            game.Do(store());
+            foreach (var good in new[] { "click 580 320", "click 410 420" })
+            {
+                var view = game.Do(good).Screen();
+                int price = Number(view, 600, 310), stock = Number(view, 600, 348), hold = Number(view, 600, 385);
+                if (price >= 40) game.Do(Enumerable.Repeat("click 320 318", hold).ToArray());
+                else if (price <= 20 && hold == 0) game.Do(Enumerable.Repeat("click 320 350", Math.Min(25, stock)).ToArray());
+                game.Do("click 310 540");
+            }
+            var town = game.Do("click 640 240").Screen();
+            if (Money(town) >= gold) return true;
+            bool inPortRoyal = Has(town, "names/portRoyalBadge");
+            OpenMap(game);
+            if (!Voyage(game.Do(inPortRoyal ? SantoDomingoMark : PortRoyalMark), inPortRoyal ? "names/Santo_Domingo" : "names/portRoyalBadge")) return false;
+            game.Do("wait 60");
+        }
+        return false;
+    }
 }

@@ -37,7 +37,7 @@ public class SeaTests
         Assert.Equal(new[] { 2, 3 }, Digits(town, "Sprites/interface/numbers/", 65).Take(2).Select(d => d.Digit));
         Assert.Contains("Sprites/interface/months/3 168,65", town);
         var store = game.Do("click 560 388", "click 320 320").Screen();
-        Assert.InRange(int.Parse(Texts(store.Where(l => l.EndsWith(" 600,348")).ToList()).Single()), 50, 99);
+        Assert.InRange(Number(store, 600, 348), 50, 99);
     }
 
     [Fact]
@@ -329,5 +329,53 @@ public class SeaTests
             return;
         }
         Assert.Fail("no two battles with barques were played to the end");
+    }
+
+    /// <summary>Whether the enemy sailed with the wind (as the clouds drift) between the two screens.</summary>
+    static bool RunsBeforeTheWind(List<string> first, List<string> later)
+    {
+        var (from, to) = (Ships(first)[1], Ships(later)[1]);
+        var cloud = first.First(l => l.StartsWith("Textures/cloud"));
+        var name = cloud[..cloud.LastIndexOf(' ')];
+        var (c0, c1) = (Where(first, name)!.Value, Where(later, name)!.Value);
+        return Math.Abs(Turned(MathF.Atan2(c1.Y - c0.Y, c1.X - c0.X), MathF.Atan2(to.Y - from.Y, to.X - from.X))) < 0.05f;
+    }
+
+    [Fact]
+    public void AShipRunningBeforeTheWindSailsOnInTheNextBattleToo()
+    {
+        // A galleon (cannons 20, health 500) with no fewer hands than the enemy makes it run
+        // before the wind instead of fighting. The galleon circles, clear of it, until it has run
+        // out of the battle area; then the next enemy that runs must sail as well.
+        for (int attempt = 0; attempt < 5; attempt++)
+        {
+            using var game = InSantoDomingo();
+            if (!TradeUntil(game, 10000)) continue;
+            var tavern = Has(game.Screen(), "names/portRoyalBadge") ? "click 240 290" : "click 470 400";
+            game.Do("click 260 460", "click 580 340", "click 320 500", "click 640 240", tavern)
+                .Do(Enumerable.Repeat("click 585 365", 20).ToArray()).Do("click 558 398", "click 640 240");
+            Assert.Contains("galleon", Texts(game.Do("click 788 56", "wait 120").Screen()));
+            OpenMap(game.Do("click 640 240", "wait 120"));
+            game.Do(Has(game.Screen(), "activeMark 511,470") ? PortRoyalMark : SantoDomingoMark);
+            bool ranOut = false;
+            for (int battle = 0; battle < 40 && NextBattle(game, t => true); battle++)
+            {
+                var first = game.Screen();
+                var later = game.Do("wait 30").Screen();
+                Assert.DoesNotContain(first.Concat(later), l => l.Contains("NaN"));
+                Assert.Equal(2, Ships(first).Count);
+                if (Ships(later).Count < 2) break;
+                bool runs = RunsBeforeTheWind(first, later);
+                if (runs && ranOut)
+                {
+                    var (from, to) = (Ships(first)[1], Ships(later)[1]);
+                    Assert.InRange(MathF.Sqrt((to.X - from.X) * (to.X - from.X) + (to.Y - from.Y) * (to.Y - from.Y)), 30 * 1.5f, 30 * 3.01f);
+                    return;
+                }
+                var end = runs ? Play(game, 3000, (p, h, e, eh, w) => (Distance(p, e) < 100 ? Towards(e, p) : h + 0.1f, null)) : Play(game, 3000, Escape);
+                ranOut = runs && Ships(end).Count == 0 && !Has(end, "windowsBg/boarding");
+            }
+        }
+        Assert.Fail("no two enemies in a row ran before the wind");
     }
 }

@@ -8,8 +8,6 @@ public class TownTests
 {
     const string Close = "click 640 240";
 
-    static int Number(List<string> screen, int x, int y) => int.Parse(Texts(screen.Where(l => l.EndsWith($" {x},{y}")).ToList()).Single());
-
     [Fact]
     public void HoveringShowsTheLabelClickingOpensTheWindowAndTheXClosesIt()
     {
@@ -246,38 +244,6 @@ public class TownTests
             return;
         }
         Assert.Fail("the enemy never hit");
-    }
-
-    /// <summary>
-    /// Empties the hold, then sails to and fro trading coconuts and fruits, the goods whose price
-    /// runs highest where they are scarce: buys 25 where one is cheap, sells the hold where it is
-    /// dear, until the balance reaches gold. False when the game was lost or gold never came.
-    /// </summary>
-    static bool TradeUntil(GameRun game, int gold)
-    {
-        var store = () => Has(game.Screen(), "names/portRoyalBadge") ? "click 560 388" : "click 340 375";
-        game.Do(store(), "click 495 320").Do(Enumerable.Repeat("click 320 318", 15).ToArray())
-            .Do("click 310 540", "click 495 420").Do(Enumerable.Repeat("click 320 318", 20).ToArray())
-            .Do("click 310 540", "click 580 420").Do(Enumerable.Repeat("click 320 318", 10).ToArray()).Do("click 310 540", Close);
-        for (int visit = 0; visit < 150; visit++)
-        {
-            game.Do(store());
-            foreach (var good in new[] { "click 580 320", "click 410 420" })
-            {
-                var view = game.Do(good).Screen();
-                int price = Number(view, 600, 310), stock = Number(view, 600, 348), hold = Number(view, 600, 385);
-                if (price >= 40) game.Do(Enumerable.Repeat("click 320 318", hold).ToArray());
-                else if (price <= 20 && hold == 0) game.Do(Enumerable.Repeat("click 320 350", Math.Min(25, stock)).ToArray());
-                game.Do("click 310 540");
-            }
-            var town = game.Do(Close).Screen();
-            if (Money(town) >= gold) return true;
-            bool inPortRoyal = Has(town, "names/portRoyalBadge");
-            OpenMap(game);
-            if (!Voyage(game.Do(inPortRoyal ? SantoDomingoMark : PortRoyalMark), inPortRoyal ? "names/Santo_Domingo" : "names/portRoyalBadge")) return false;
-            game.Do("wait 60");
-        }
-        return false;
     }
 
     [Fact]
