@@ -13,6 +13,13 @@ static class Sea
         News = { "wait 1", "click 560 510" }, ContinueAfterBooty = { "wait 1", "click 535 537" };
     public const string PortRoyalMark = "click 410 502", SantoDomingoMark = "click 521 480";
 
+    /// <summary>The goods in a store's list.</summary>
+    public const string Beef = "click 495 320", Weapons = "click 495 420", Cannonballs = "click 580 420", Coconut = "click 580 320", Fruits = "click 410 420";
+
+    /// <summary>In a store's list: picks the good, sells, then buys, one a click, and goes back to the list.</summary>
+    public static GameRun Deal(GameRun game, string good, int sell, int buy) =>
+        game.Do(good).Do(Enumerable.Repeat("click 320 318", sell).Concat(Enumerable.Repeat("click 320 350", buy)).Append("click 310 540").ToArray());
+
     public static bool Has(List<string> screen, string part) => screen.Any(l => l.Contains(part));
 
     /// <summary>In a town: clicks the waves, wherever they bob, and waits for the map.</summary>
@@ -185,19 +192,15 @@ static class Sea
     public static bool TradeUntil(GameRun game, int gold)
     {
         var store = () => Has(game.Screen(), "names/portRoyalBadge") ? "click 560 388" : "click 340 375";
-        game.Do(store(), "click 495 320").Do(Enumerable.Repeat("click 320 318", 15).ToArray())
-            .Do("click 310 540", "click 495 420").Do(Enumerable.Repeat("click 320 318", 20).ToArray())
-            .Do("click 310 540", "click 580 420").Do(Enumerable.Repeat("click 320 318", 10).ToArray()).Do("click 310 540", "click 640 240");
+        Deal(Deal(Deal(game.Do(store()), Beef, 15, 0), Weapons, 20, 0), Cannonballs, 10, 0).Do("click 640 240");
         for (int visit = 0; visit < 150; visit++)
         {
             game.Do(store());
-            foreach (var good in new[] { "click 580 320", "click 410 420" })
+            foreach (var good in new[] { Coconut, Fruits })
             {
                 var view = game.Do(good).Screen();
                 int price = Number(view, 600, 310), stock = Number(view, 600, 348), hold = Number(view, 600, 385);
-                if (price >= 40) game.Do(Enumerable.Repeat("click 320 318", hold).ToArray());
-                else if (price <= 20 && hold == 0) game.Do(Enumerable.Repeat("click 320 350", Math.Min(25, stock)).ToArray());
-                game.Do("click 310 540");
+                Deal(game.Do("click 310 540"), good, price >= 40 ? hold : 0, price <= 20 && hold == 0 ? Math.Min(25, stock) : 0);
             }
             var town = game.Do("click 640 240").Screen();
             if (Money(town) >= gold) return true;

@@ -117,14 +117,11 @@ public class SeaTests
 
     /// <summary>Sells the beef and the weapons and fills the hold with cannonballs.</summary>
     public static void StockCannonballs(GameRun game) =>
-        game.Do(new[] { "click 340 375", "click 495 320" }.Concat(Enumerable.Repeat("click 320 318", 15))
-            .Concat(new[] { "click 310 540", "click 495 420" }).Concat(Enumerable.Repeat("click 320 318", 20))
-            .Concat(new[] { "click 310 540", "click 580 420" }).Concat(Enumerable.Repeat("click 320 350", 40)).Append("click 640 240").ToArray());
+        Deal(Deal(Deal(game.Do("click 340 375"), Beef, 15, 0), Weapons, 20, 0), Cannonballs, 0, 40).Do("click 640 240");
 
     /// <summary>Sells the beef for twenty more weapons.</summary>
     public static void StockWeapons(GameRun game) =>
-        game.Do(new[] { "click 340 375", "click 495 320" }.Concat(Enumerable.Repeat("click 320 318", 15))
-            .Concat(new[] { "click 310 540", "click 495 420" }).Concat(Enumerable.Repeat("click 320 350", 20)).Append("click 640 240").ToArray());
+        Deal(Deal(game.Do("click 340 375"), Beef, 15, 0), Weapons, 0, 20).Do("click 640 240");
 
     [Fact]
     public void ThePlayerSteersWithTheArrowsAndFiresBroadsidesWhileCannonballsLast()
