@@ -485,11 +485,11 @@ namespace OpenSea
             cityHallSplashBoxX = 425;
             cityHallSplashBoxY = 165;
 
-            shipyardSplashBoxX = 545;
-            shipyardSplashBoxY = 350;
+            shipyardSplashBoxX = 240;
+            shipyardSplashBoxY = 415;
 
-            storeSplashBoxX = 240;
-            storeSplashBoxY = 415;
+            storeSplashBoxX = 545;
+            storeSplashBoxY = 350;
 
             tavernSplashBoxX = 253;
             tavernSplashBoxY = 360;

@@ -361,6 +361,7 @@ namespace OpenSea
             }
             // A bought ship starts at full health, so there is nothing left to repair.
             PlayerShip.Health = MainDatabase.PlayerShip.maxHealth;
+            GameInterface.HealthBar.SetToMax();
             repairCostSum = 0;
             // Re-evaluating the trade view now disables the buy button, because the player owns
             // this type.
@@ -385,6 +386,7 @@ namespace OpenSea
             MoneyStatus.UpdateBalance();
             repairCostSum = 0;
             PlayerShip.Health = MainDatabase.PlayerShip.maxHealth;
+            GameInterface.HealthBar.SetToMax();
             ShowShipyard();
         }
         /// <summary>

@@ -46,6 +46,9 @@ public class SeaTests
         // A deposit and a prayer in Santo Domingo, then the voyage.
         using var game = InPortRoyal(g => g.Do("click 540 155", "click 590 368", "click 590 368", "click 330 380", "click 640 240",
                                                 "click 335 235", "click 367 460", "click 640 240"));
+        // Each hover label sits just above and left of its own building.
+        Assert.Contains("Sprites/scenes/colonyObjects/subinterface/shipyard 240,415", game.Do("move 260 460").Screen());
+        Assert.Contains("Sprites/scenes/colonyObjects/subinterface/store 545,350", game.Do("move 560 388").Screen());
         var bank = game.Do("click 700 284").Screen();
         Assert.Contains("Deposit: 0 gold pieces", Texts(bank));
         Assert.Contains("Your deposit in Port Royal: 100 gp", Texts(game.Do("click 590 368", "click 330 380").Screen()));
@@ -289,7 +292,7 @@ public class SeaTests
         Assert.Fail("no voyage home after the French ship");
     }
 
-    static bool NextBattle(GameRun game, Func<List<string>, bool> meeting)
+    public static bool NextBattle(GameRun game, Func<List<string>, bool> meeting)
     {
         if (!Sail(game, s => Has(s, "window/attack") && meeting(Texts(s)))) return false;
         game.Do(Attack).Do("wait 60");

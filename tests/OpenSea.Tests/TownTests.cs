@@ -222,6 +222,17 @@ public class TownTests
         Assert.Fail("no voyage after a boarding arrived with fewer sailors willing than free places");
     }
 
+    /// <summary>
+    /// From the town, sails on to the next battle and gives where the health bar ends as it starts:
+    /// a full bar ends 200 px past its left cap (366, 24 px wide).
+    /// </summary>
+    static float? HealthBarAtTheNextBattle(GameRun game)
+    {
+        OpenMap(game.Do(Close, "wait 60"));
+        SeaTests.NextBattle(game.Do(SantoDomingoMark), t => true);
+        return Where(game.Screen(), "Textures/right2")?.X;
+    }
+
     [Fact]
     public void ShipyardRepairsTheDamageAndTheTextsFollow()
     {
@@ -241,6 +252,7 @@ public class TownTests
             Assert.Contains("Repair cost: 0", Texts(screen));
             Assert.Equal(money - cost, Money(screen));
             Assert.Equal(money - cost, Money(game.Do("click 560 490").Screen()));
+            Assert.Equal(366 + 24 + 200, HealthBarAtTheNextBattle(game));
             return;
         }
         Assert.Fail("the enemy never hit");
@@ -273,6 +285,7 @@ public class TownTests
             var ship = game.Do(Close, "click 788 56", "wait 120").Screen();
             foreach (var text in new[] { "caravel", "300 / 300", "10" })
                 Assert.Contains(text, Texts(ship));
+            Assert.Equal(366 + 24 + 200, HealthBarAtTheNextBattle(game));
             return;
         }
         Assert.Fail("no damaged barque traded its way to a caravel");
