@@ -39,9 +39,9 @@ static class Sea
     /// keeping on past peaceful meetings, until a ship at war is met that meeting accepts; then
     /// attacks it. Null when none turned up.
     /// </summary>
-    public static GameRun Battle(Func<List<string>, bool> meeting, Action<GameRun> prepare = null, int games = 60)
+    public static GameRun Battle(Func<List<string>, bool> meeting, Action<GameRun> prepare = null)
     {
-        for (int i = 0; i < games; i++)
+        for (int i = 0; i < 200; i++)
         {
             var game = InSantoDomingo();
             prepare?.Invoke(game);
@@ -65,8 +65,9 @@ static class Sea
 
     /// <summary>
     /// Sails on, from port to port, until the screen shows what until looks for: keeps on past
-    /// peaceful meetings, attacks ships at war and flees out of the battle area, and continues
-    /// after a won boarding. False when the game was lost, or nothing turned up within the steps.
+    /// the meetings that let it, attacks the other ships and flees out of the battle area, and
+    /// continues after a won boarding. False when the game was lost, or nothing turned up within
+    /// the steps.
     /// </summary>
     public static bool Sail(GameRun game, Func<List<string>, bool> until, int steps = 3000)
     {
@@ -75,8 +76,8 @@ static class Sea
             var screen = game.Do("wait 50").Screen();
             if (until(screen)) return true;
             if (Has(screen, "gameOver")) return false;
-            if (Has(screen, "window/attack")) Play(game.Do(Attack).Do("wait 60"), 3000, Flee);
-            else if (Has(screen, "window/keepSailing")) game.Do(KeepSailing);
+            if (Has(screen, "window/keepSailing")) game.Do(KeepSailing);
+            else if (Has(screen, "window/attack")) Play(game.Do(Attack).Do("wait 60"), 3000, Flee);
             else if (Has(screen, "windowsBg/booty")) game.Do(ContinueAfterBooty);
             else if (Has(screen, "names/portRoyalBadge")) { OpenMap(game); game.Do(SantoDomingoMark); }
             else if (Has(screen, "names/Santo_Domingo")) { OpenMap(game); game.Do(PortRoyalMark); }
@@ -105,14 +106,18 @@ static class Sea
     public delegate (float Want, string Fire) Aim((float X, float Y) player, float heading, (float X, float Y) enemy, float enemyHeading, float wind);
 
     /// <summary>
-    /// Runs from the enemy: a ship sails at full speed (3) with its heading (0 to 2π) less than 2
-    /// from the wind's, else at 1.5; the heading that gains the most distance.
+    /// Runs from the enemy: a ship sails at full speed with its heading less than 2 from the
+    /// wind's, as the player reads its heading (0 to 2π) and as the enemy does (-π to π), else at
+    /// 1.5. Of the headings away from the enemy, the one where the player outsails an enemy
+    /// following on it, then the one that gains the most distance.
     /// </summary>
     public static (float Want, string Fire) Flee((float X, float Y) p, float h, (float X, float Y) e, float eh, float wind)
     {
         float away = Towards(e, p);
-        return (Enumerable.Range(0, 126).Select(i => i * 0.05f)
-                    .OrderByDescending(a => (Math.Abs(wind - a) < 1.9f ? 3 : 1.5) * Math.Cos(a - away)).First(), null);
+        float Mine(float a) => Math.Abs(wind - a) < 1.9f ? 3 : 1.5f;
+        return (Enumerable.Range(0, 126).Select(i => i * 0.05f).Where(a => Math.Cos(a - away) > 0.5)
+                    .OrderByDescending(a => Mine(a) - (Math.Abs(wind - Turn(a)) < 2.5f ? 3 : 1.5f))
+                    .ThenByDescending(a => Mine(a) * Math.Cos(a - away)).First(), null);
     }
 
     /// <summary>Heads out of the battle area by its nearest edge (x -1000 or 1000, y -1000 or 2000).</summary>

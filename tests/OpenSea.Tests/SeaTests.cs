@@ -196,9 +196,9 @@ public class SeaTests
     /// </summary>
     public static GameRun WonBoarding(Func<List<string>, bool> meeting, Action<GameRun> prepare, List<string> crews = null)
     {
-        for (int attempt = 0; attempt < 30; attempt++)
+        for (int attempt = 0; attempt < 40; attempt++)
         {
-            var game = Battle(meeting, prepare, 200);
+            var game = Battle(meeting, prepare);
             if (game == null) return null;
             var screen = Ram(game);
             for (int i = 0; i < 60 && Has(screen, "windowsBg/boarding") && !Has(screen, "windowsBg/booty") && !Has(screen, "gameOver"); i++)
@@ -304,7 +304,7 @@ public class SeaTests
     [Fact]
     public void TheEnemyFiresWhenThePlayerIsInItsRangeAndASecondBattlePlaysLikeTheFirst()
     {
-        for (int attempt = 0; attempt < 20; attempt++)
+        for (int attempt = 0; attempt < 30; attempt++)
         {
             using var game = Battle(t => t.Contains("barque."));
             Assert.NotNull(game);
@@ -331,34 +331,40 @@ public class SeaTests
         Assert.Fail("no two battles with barques were played to the end");
     }
 
-    /// <summary>Whether the enemy sailed with the wind (as the clouds drift) between the two screens.</summary>
+    /// <summary>
+    /// Whether the enemy sailed with the wind (as the clouds drift) between the two screens, and
+    /// not at the player, as a boarding ship does.
+    /// </summary>
     static bool RunsBeforeTheWind(List<string> first, List<string> later)
     {
         var (from, to) = (Ships(first)[1], Ships(later)[1]);
         var cloud = first.First(l => l.StartsWith("Textures/cloud"));
         var name = cloud[..cloud.LastIndexOf(' ')];
         var (c0, c1) = (Where(first, name)!.Value, Where(later, name)!.Value);
-        return Math.Abs(Turned(MathF.Atan2(c1.Y - c0.Y, c1.X - c0.X), MathF.Atan2(to.Y - from.Y, to.X - from.X))) < 0.05f;
+        float heading = Towards(from, to);
+        return Math.Abs(Turned(Towards(c0, c1), heading)) < 0.05f &&
+               Math.Abs(Turned(Towards(from, Ships(first)[0]), heading)) > 0.3f && Math.Abs(Turned(Towards(to, Ships(later)[0]), heading)) > 0.3f;
     }
 
     [Fact]
     public void AShipRunningBeforeTheWindSailsOnInTheNextBattleToo()
     {
-        // A galleon (cannons 20, health 500) with no fewer hands than the enemy makes it run
-        // before the wind instead of fighting. The galleon circles, clear of it, until it has run
-        // out of the battle area; then the next enemy that runs must sail as well.
-        for (int attempt = 0; attempt < 5; attempt++)
+        // A galleon (cannons 20, health 500) makes a barque (cannons 5, health 100, no more hands
+        // than the 50 the player starts with) run before the wind instead of fighting. Caravels
+        // and fleuts, which may have more hands, are left sailing; galleons are escaped from, and
+        // a weapon for each hand wins a boarding. The galleon circles, clear of a runner, until it
+        // has run out of the battle area; then the next enemy that runs must sail as well.
+        for (int attempt = 0; attempt < 10; attempt++)
         {
             using var game = InSantoDomingo();
             if (!TradeUntil(game, 10000)) continue;
-            var tavern = Has(game.Screen(), "names/portRoyalBadge") ? "click 240 290" : "click 470 400";
-            game.Do("click 260 460", "click 580 340", "click 320 500", "click 640 240", tavern)
-                .Do(Enumerable.Repeat("click 585 365", 20).ToArray()).Do("click 558 398", "click 640 240");
+            var store = Has(game.Screen(), "names/portRoyalBadge") ? "click 560 388" : "click 340 375";
+            Deal(game.Do("click 260 460", "click 580 340", "click 320 500", "click 640 240", store), Weapons, 0, 50).Do("click 640 240");
             Assert.Contains("galleon", Texts(game.Do("click 788 56", "wait 120").Screen()));
             OpenMap(game.Do("click 640 240", "wait 120"));
             game.Do(Has(game.Screen(), "activeMark 511,470") ? PortRoyalMark : SantoDomingoMark);
             bool ranOut = false;
-            for (int battle = 0; battle < 40 && NextBattle(game, t => true); battle++)
+            for (int battle = 0; battle < 40 && NextBattle(game, t => t.Contains("barque.") || t.Contains("galleon.")); battle++)
             {
                 var first = game.Screen();
                 var later = game.Do("wait 30").Screen();
@@ -369,7 +375,7 @@ public class SeaTests
                 if (runs && ranOut)
                 {
                     var (from, to) = (Ships(first)[1], Ships(later)[1]);
-                    Assert.InRange(MathF.Sqrt((to.X - from.X) * (to.X - from.X) + (to.Y - from.Y) * (to.Y - from.Y)), 30 * 1.5f, 30 * 3.01f);
+                    Assert.InRange(Distance(from, to), 30 * 1.5f, 30 * 3.01f);
                     return;
                 }
                 var end = runs ? Play(game, 3000, (p, h, e, eh, w) => (Distance(p, e) < 100 ? Towards(e, p) : h + 0.1f, null)) : Play(game, 3000, Escape);

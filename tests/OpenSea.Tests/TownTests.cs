@@ -236,7 +236,7 @@ public class TownTests
     [Fact]
     public void ShipyardRepairsTheDamageAndTheTextsFollow()
     {
-        for (int attempt = 0; attempt < 20; attempt++)
+        for (int attempt = 0; attempt < 30; attempt++)
         {
             using var game = Battle(t => t.Contains("barque."));
             Assert.NotNull(game);
@@ -262,7 +262,7 @@ public class TownTests
     public void ShipyardSellsAnotherTypeForEnoughGoldAtFullHealth()
     {
         // A damaged barque, then trade until a caravel can be paid.
-        for (int attempt = 0; attempt < 10; attempt++)
+        for (int attempt = 0; attempt < 30; attempt++)
         {
             using var game = Battle(t => t.Contains("barque."));
             Assert.NotNull(game);
