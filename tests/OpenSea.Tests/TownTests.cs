@@ -233,6 +233,9 @@ public class TownTests
         return Where(game.Screen(), "Textures/right2")?.X;
     }
 
+    /// <summary>Whether the health bar shows a hit: it ends short of where a first battle starts it.</summary>
+    static bool Damaged(List<string> screen) => Where(screen, "Textures/right2") is { X: < 414 };
+
     [Fact]
     public void ShipyardRepairsTheDamageAndTheTextsFollow()
     {
@@ -240,8 +243,7 @@ public class TownTests
         {
             using var game = Battle(t => t.Contains("barque."));
             Assert.NotNull(game);
-            var hit = Abeam(game, 3000, s => Where(s, "Textures/right2") is { X: < 414 });
-            if (Where(hit, "Textures/right2") is not { X: < 414 } || !Voyage(game, "names/portRoyalBadge")) continue;
+            if (!Damaged(Abeam(game, 3000, Damaged)) || !Voyage(game, "names/portRoyalBadge")) continue;
             var screen = game.Do("wait 60", "click 260 460").Screen();
             var health = Texts(screen).Single(t => t.StartsWith("Ship's health: "));
             int left = int.Parse(health.Split(' ')[2]), cost = 2 * (100 - left), money = Money(screen);
@@ -266,8 +268,7 @@ public class TownTests
         {
             using var game = Battle(t => t.Contains("barque."));
             Assert.NotNull(game);
-            var hit = Abeam(game, 3000, s => Where(s, "Textures/right2") is { X: < 414 });
-            if (Where(hit, "Textures/right2") is not { X: < 414 }) continue;
+            if (!Damaged(Abeam(game, 3000, Damaged))) continue;
             Play(game, 3000, Escape);
             if (!Voyage(game, "names/portRoyalBadge") || !TradeUntil(game.Do("wait 60"), 5000)) continue;
             var yard = game.Do("click 260 460").Screen();
