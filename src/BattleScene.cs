@@ -2,9 +2,8 @@
 namespace OpenSea
 {
     /// <summary>
-    /// Draws the battle sea as a grid of 1000-unit water tiles from -2000 to 1000 on both axes,
-    /// with the (1000, 2000) tile also placed. The grid covers the area the 2D camera can move
-    /// across.
+    /// Draws the battle sea as a grid of 1000-unit water tiles from -2000 to 1000 in X and from
+    /// -2000 to 2000 in Y. The grid covers the area the 2D camera can move across.
     /// </summary>
     class BattleScene
     {
@@ -29,6 +28,7 @@ namespace OpenSea
             waterTerrain16 = new WaterSprite(0, 2000, "Textures/waterTexture", 0);
             waterTerrain17 = new WaterSprite(-1000, 2000, "Textures/waterTexture", 0);
             waterTerrain18 = new WaterSprite(-2000, 2000, "Textures/waterTexture", 0);
+            waterTerrain19 = new WaterSprite(1000, -2000, "Textures/waterTexture", 0);
         }
 
         /// <summary>
@@ -77,6 +77,7 @@ namespace OpenSea
                 BattleScene.waterTerrain16.Show();
                 BattleScene.waterTerrain17.Show();
                 BattleScene.waterTerrain18.Show();
+                BattleScene.waterTerrain19.Show();
                 Engine.GameUpdated -= new Engine.DelegateGameUpdated(BattleFadeWait);
             }
         }
@@ -105,13 +106,15 @@ namespace OpenSea
             BattleScene.waterTerrain16.Hide();
             BattleScene.waterTerrain17.Hide();
             BattleScene.waterTerrain18.Hide();
+            BattleScene.waterTerrain19.Hide();
             CloudsEngine.Hide();
         }
 
         #region FieldsAndProperties
         private static WaterSprite waterTerrain, waterTerrain1, waterTerrain2, waterTerrain3, waterTerrain4,
             waterTerrain5, waterTerrain6, waterTerrain7, waterTerrain8, waterTerrain9, waterTerrain10, waterTerrain11,
-            waterTerrain12, waterTerrain13, waterTerrain14, waterTerrain15, waterTerrain16, waterTerrain17, waterTerrain18;
+            waterTerrain12, waterTerrain13, waterTerrain14, waterTerrain15, waterTerrain16, waterTerrain17, waterTerrain18,
+            waterTerrain19;
        #endregion
     }
 }

@@ -72,15 +72,14 @@ namespace OpenSea
         {
             moveSpeed = PlayerShip.Speed;
 
-            // The matrix is built before origin is refreshed, so it uses the origin from the
-            // previous call. On the first call origin is still zero.
+            // Origin is refreshed before the matrix is built, so the first call is centred too.
+            origin = screenCenter / scale;
+
             transform = Matrix.Identity *
                         Matrix.CreateTranslation(-Position.X, -Position.Y, 0) *
                         Matrix.CreateRotationZ(rotation) *
                         Matrix.CreateTranslation(origin.X, origin.Y, 0) *
                         Matrix.CreateScale(new Vector3(scale,scale,scale));
-
-            origin = screenCenter / scale;
 
             float elTime = (float)Constants.ContentConsts.gameTime.ElapsedGameTime.TotalSeconds;
 

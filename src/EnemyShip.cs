@@ -211,10 +211,10 @@ namespace OpenSea
           
             sprite.Position += velocity * speed;
 
-            float diff = (float)Math.Abs(MainDatabase.Nautre.windDirection - sprite.Rotation);
-            // Speed is divided by half the heading-wind difference: a difference of 4 radians
-            // doubles speed, under 2 radians reduces it, and zero difference divides by zero; the
-            // clamps below bound the result to 1.5..maxSpeed.
+            float diff = (float)Math.Abs(Math.IEEERemainder(MainDatabase.Nautre.windDirection - sprite.Rotation, MathHelper.TwoPi));
+            // Speed is divided by half the heading-wind difference, taken the short way round (0
+            // to π): a difference of 1 radian doubles speed, over 2 radians reduces it, and zero
+            // difference divides by zero; the clamps below bound the result to 1.5..maxSpeed.
             speed = speed / (diff / 2.0f);
 
             if (speed < 1.5f)
@@ -342,9 +342,10 @@ namespace OpenSea
         {
             timer += ContentConsts.gameTimeMilleseconds;
             // A wake particle is added every interval of accumulated game time, and none once the
-            // ship is sunk.
+            // ship is sunk. Faded particles leave the list.
             if ((timer > interval) && (health > 0))
             {
+                trackList.RemoveAll(particle => particle.Faded);
                 trackList.Add(new WaterTrackParticle(sprite.X, sprite.Y, sprite.Rotation));
                 timer = 0;
             }

@@ -210,11 +210,11 @@ namespace OpenSea
             if (!turning)
                 speed += MainDatabase.PlayerShip.accelerationRate;
 
-            // Speed is divided by half the angle between heading and wind. A gap under 2 radians
-            // raises speed, and a gap over 2 lowers it. For example, a gap of 1 doubles speed and
-            // a gap of 4 halves it. A gap of exactly 0 gives infinity, which the maxSpeed clamp
-            // below caps.
-            float difference = Math.Abs(MainDatabase.Nautre.windDirection - sprite.Rotation);
+            // Speed is divided by half the angle between heading and wind, taken the short way
+            // round (0 to π). A gap under 2 radians raises speed, and a gap over 2 lowers it. For
+            // example, a gap of 1 doubles speed and a gap of 3 takes a third off. A gap of exactly
+            // 0 gives infinity, which the maxSpeed clamp below caps.
+            float difference = Math.Abs((float)Math.IEEERemainder(MainDatabase.Nautre.windDirection - sprite.Rotation, MathHelper.TwoPi));
             speed = speed / (difference / 2);
             // The floor of 1.5 means the ship never stops while sailing. Only CheckHealth and Hide
             // set speed to 0.
@@ -290,13 +290,14 @@ namespace OpenSea
 
         /// <summary>
         /// A wake particle is added once the accumulated milliseconds exceed interval, which is 10.
-        /// No wake is added after the ship is sunk.
+        /// No wake is added after the ship is sunk. Faded particles leave the list.
         /// </summary>
         private static void AddWaterTrack()
         {
             timer += ContentConsts.gameTimeMilleseconds;
             if (timer > interval && health > 0)
             {
+                trackList.RemoveAll(particle => particle.Faded);
                 trackList.Add(new WaterTrackParticle(sprite.X, sprite.Y, sprite.Rotation));
                 timer = 0;
             }

@@ -73,7 +73,10 @@ namespace OpenSea
             verticesWater[5].TextureCoordinate.X = 1;
             verticesWater[5].TextureCoordinate.Y = 1;
 
-            // The buffer is write-only and refilled with the six vertices.
+            // The buffer is write-only and refilled with the six vertices. The previous one is
+            // released first, since Draw makes a new buffer every frame.
+            if (waterVertexBuffer != null)
+                waterVertexBuffer.Dispose();
             waterVertexBuffer = new VertexBuffer(ContentConsts.device, verticesWater.Length * VertexPositionTexture.SizeInBytes,BufferUsage.WriteOnly);
             waterVertexBuffer.SetData(verticesWater);
         }
@@ -87,7 +90,7 @@ namespace OpenSea
         private void Draw()
         {
             // Vertices are rebuilt each frame so changes to LengthY move the water height; this
-            // makes a new buffer every draw.
+            // makes a new buffer every draw and releases the old one.
             SetUpVertices();
             effect.CurrentTechnique = effect.Techniques["Textured"];
 

@@ -123,6 +123,7 @@ namespace OpenSea
             this.layer = layer;
             rotation = 0f;
             origin = Vector2.Zero;
+            scale = 1f;
             // Draw type 0 is the default cropped draw subscribed to Engine.Draw2D.
             drawType = 0;
         }
@@ -190,10 +191,10 @@ namespace OpenSea
         {
             if (image != null)
             {
-                // The destination width works out to widthLimit; for example a 200 wide image with
-                // widthLimit 80 is drawn 80 wide using the left 80 source columns.
+                // The destination size works out to widthLimit by heightLimit; for example a 200
+                // wide image with widthLimit 80 is drawn 80 wide using the left 80 source columns.
                 spriteBatch.Draw(image, new Rectangle(
-                    (int)position.X, (int)position.Y, image.Width - (image.Width - widthLimit), image.Height), new Rectangle(0, 0, widthLimit, heightLimit), new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
+                    (int)position.X, (int)position.Y, image.Width - (image.Width - widthLimit), heightLimit), new Rectangle(0, 0, widthLimit, heightLimit), new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
             }
         }
 
@@ -227,11 +228,11 @@ namespace OpenSea
         }
         /// <summary>
         /// First checks the texture's bounding box, then the pixel alpha, so clicks on transparent
-        /// parts of the image miss.
+        /// parts of the image miss. A sprite with no texture yet is never under the mouse.
         /// </summary>
         public bool MouseOver()
         {
-            if (visible)
+            if (visible && image != null)
             {
                 if ((double)Mouse.GetState().X <= (double)this.X + (double)this.image.Width && (double)Mouse.GetState().X >= (double)this.X && (double)Mouse.GetState().Y >= (double)this.Y && (double)Mouse.GetState().Y <= (double)this.Y + (double)this.image.Height)
                 {

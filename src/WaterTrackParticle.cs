@@ -9,6 +9,12 @@ namespace OpenSea
     class WaterTrackParticle
     {
         Sprite trackTexture;
+
+        public bool Faded
+        {
+            get { return trackTexture.AlphaValue == 0; }
+        }
+
         public WaterTrackParticle (int x, int y, float rotation)
         {
             InitDataMembers(x, y, rotation);

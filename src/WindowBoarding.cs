@@ -270,6 +270,8 @@ namespace OpenSea
         {
             UpdateText();
 
+            // Every boarding grows the window again from one tenth of its size.
+            windowImage.Scale = 0.1f;
             windowImage.Show();
 
             //show that locations are unactive

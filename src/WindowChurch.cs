@@ -109,9 +109,16 @@ namespace OpenSea
             if (stopPraying)
             {
                 stopPraying = false;
-                // Respect only drops while it stays above 1. Taverns are not rescaled here, so
-                // willingness no longer matches the new respect.
-                if (MainDatabase.playerRespect - 1 > 0) MainDatabase.playerRespect --;
+                // Respect only drops while it stays above 1. Taverns are rescaled as in Pray, so
+                // willingness stays a multiple of the new respect.
+                if (MainDatabase.playerRespect - 1 > 0)
+                {
+                    MainDatabase.Taverns.willingToServePortRoyal /= MainDatabase.playerRespect;
+                    MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
+                    MainDatabase.playerRespect --;
+                    MainDatabase.Taverns.willingToServePortRoyal *= MainDatabase.playerRespect;
+                    MainDatabase.Taverns.willingToServeSantoDomingo *= MainDatabase.playerRespect;
+                }
             }
         }
 
@@ -166,18 +173,17 @@ namespace OpenSea
 
         public static void DonateDonationSum()
         {
-            // The sum must be strictly below the balance, so the whole balance can never be
-            // donated. A failed donation still resets the sum.
-            if (donationSum < MainDatabase.currentBalance)
+            // The sum may be up to the whole balance. A failed donation still resets the sum.
+            if (donationSum <= MainDatabase.currentBalance)
             {
                 MainDatabase.currentBalance -= donationSum;
                 MoneyStatus.UpdateBalance();
 
                 MainDatabase.Taverns.willingToServePortRoyal /= MainDatabase.playerRespect;
                 MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
-                // Each full 100 adds one respect, capped at 10; e.g. 350 adds 3. The byte cast
-                // wraps for sums of 25600 and more.
-                if (MainDatabase.playerRespect + ((byte)(donationSum / 100)) < 11) MainDatabase.playerRespect += ((byte)(donationSum / 100));
+                // Each full 100 adds one respect, capped at 10; e.g. 350 adds 3. The sum is compared
+                // before the byte cast, so a large one still reaches the cap.
+                if (MainDatabase.playerRespect + donationSum / 100 < 11) MainDatabase.playerRespect += ((byte)(donationSum / 100));
                 else MainDatabase.playerRespect = 10;
                 MainDatabase.Taverns.willingToServePortRoyal *= MainDatabase.playerRespect;
                 MainDatabase.Taverns.willingToServeSantoDomingo *= MainDatabase.playerRespect;
@@ -189,9 +195,8 @@ namespace OpenSea
 
         public static void IncreaseDonationSum()
         {
-            // The check runs before the add, so the sum can end up to 99 above the balance, and
-            // the donation then fails.
-            if (donationSum < MainDatabase.currentBalance)
+            // The sum grows only while the next 100 still fits in the balance.
+            if (donationSum + 100 <= MainDatabase.currentBalance)
             {
                 donationSum += 100;
                 donationSumText.Text = "Total: " + donationSum.ToString() + " gp";

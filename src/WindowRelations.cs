@@ -34,8 +34,7 @@ namespace OpenSea
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
             closeButton.Hide();
 
-            // Text is read once at startup; later changes to MainDatabase.Relations are not shown
-            // by these sprites.
+            // Show reads each text again from MainDatabase.Relations, so later changes are shown.
             spainStatus = new StringSprite(0, windowImage.Y, MainDatabase.Relations.Spain, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_1);
             spainStatus.Hide();
 
@@ -159,6 +158,11 @@ namespace OpenSea
 
             closeButton.Show();
             windowImage.Show();
+
+            spainStatus.Text = MainDatabase.Relations.Spain;
+            hollandStatus.Text = MainDatabase.Relations.Holland;
+            englandStatus.Text = MainDatabase.Relations.England;
+            franceStatus.Text = MainDatabase.Relations.France;
 
             spainStatus.Show();
             hollandStatus.Show();

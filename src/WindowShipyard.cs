@@ -380,8 +380,10 @@ namespace OpenSea
         /// </summary>
         public static void RepairShip()
         {
-            // The balance is not checked. The ship gets its full health back, and zeroing
-            // repairCostSum stops a second click from charging again; the texts show both.
+            // A cost above the balance repairs nothing. The ship gets its full health back, and
+            // zeroing repairCostSum stops a second click from charging again; the texts show both.
+            if (repairCostSum > MainDatabase.currentBalance)
+                return;
             MainDatabase.currentBalance -= repairCostSum;
             MoneyStatus.UpdateBalance();
             repairCostSum = 0;

@@ -170,12 +170,12 @@ namespace OpenSea
         /// <summary>
         /// Buys one unit of the good picked by tradeState from the store of the current colony.
         /// Order inside each branch: the store's stock drops by one, the hold gains one, and the
-        /// store's price comes off the balance. The stock check comes first, so a store with zero
-        /// units leaves stock, cargo and gold unchanged.
+        /// store's price comes off the balance. The stock and gold checks come first, so a store
+        /// with zero units, or a balance below the price, leaves stock, cargo and gold unchanged.
         /// </summary>
         public static void Buy()
         {
-            // This is the only gate on the whole purchase. When currentCargo has reached maxCargo,
+            // This hold gate covers the whole purchase. When currentCargo has reached maxCargo,
             // nothing runs, not even the balance or label refresh below. Example: with maxCargo
             // 100, a buy goes through at currentCargo 99 and is refused at 100.
             if (MainDatabase.PlayerShip.currentCargo < MainDatabase.PlayerShip.maxCargo)
@@ -189,7 +189,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
-                                if (MainDatabase.Stores.SantoDomingoStore.weaponsQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.weaponsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.weaponsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.weaponsQuantity--;
                                     MainDatabase.CargoGoods.weaponsQuantity++;
@@ -197,7 +197,7 @@ namespace OpenSea
                                 }
                                 break;
                             case 1: // Port Royal
-                                if (MainDatabase.Stores.PortRoyalStore.weaponsQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.weaponsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.weaponsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.weaponsQuantity--;
                                     MainDatabase.CargoGoods.weaponsQuantity++;
@@ -210,7 +210,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
-                                if (MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.cannonballsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity--;
                                     MainDatabase.CargoGoods.cannonballsQuantity++;
@@ -218,7 +218,7 @@ namespace OpenSea
                                 }
                                 break;
                             case 1: // Port Royal
-                                if (MainDatabase.Stores.PortRoyalStore.cannonballsQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.cannonballsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.cannonballsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.cannonballsQuantity--;
                                     MainDatabase.CargoGoods.cannonballsQuantity++;
@@ -231,7 +231,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
-                                if (MainDatabase.Stores.SantoDomingoStore.bricksQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.bricksQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.bricksPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.bricksQuantity--;
                                     MainDatabase.CargoGoods.bricksQuantity++;
@@ -239,7 +239,7 @@ namespace OpenSea
                                 }
                                 break;
                             case 1: // Port Royal
-                                if (MainDatabase.Stores.PortRoyalStore.bricksQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.bricksQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.bricksPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.bricksQuantity--;
                                     MainDatabase.CargoGoods.bricksQuantity++;
@@ -252,7 +252,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
-                                if (MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.tobaccoPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity--;
                                     MainDatabase.CargoGoods.tobaccoQuantity++;
@@ -260,7 +260,7 @@ namespace OpenSea
                                 }
                                 break;
                             case 1: // Port Royal
-                                if (MainDatabase.Stores.PortRoyalStore.tobaccoQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.tobaccoQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.tobaccoPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.tobaccoQuantity--;
                                     MainDatabase.CargoGoods.tobaccoQuantity++;
@@ -273,7 +273,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
-                                if (MainDatabase.Stores.SantoDomingoStore.beefQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.beefQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.beefPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.beefQuantity--;
                                     MainDatabase.CargoGoods.beefQuantity++;
@@ -281,7 +281,7 @@ namespace OpenSea
                                 }
                                 break;
                             case 1: // Port Royal
-                                if (MainDatabase.Stores.PortRoyalStore.beefQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.beefQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.beefPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.beefQuantity--;
                                     MainDatabase.CargoGoods.beefQuantity++;
@@ -294,7 +294,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
-                                if (MainDatabase.Stores.SantoDomingoStore.fruitsQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.fruitsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.fruitsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.fruitsQuantity--;
                                     MainDatabase.CargoGoods.fruitsQuantity++;
@@ -302,7 +302,7 @@ namespace OpenSea
                                 }
                                 break;
                             case 1: // Port Royal
-                                if (MainDatabase.Stores.PortRoyalStore.fruitsQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.fruitsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.fruitsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.fruitsQuantity--;
                                     MainDatabase.CargoGoods.fruitsQuantity++;
@@ -315,7 +315,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
-                                if (MainDatabase.Stores.SantoDomingoStore.rumQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.rumQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.rumPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.rumQuantity--;
                                     MainDatabase.CargoGoods.rumQuantity++;
@@ -323,7 +323,7 @@ namespace OpenSea
                                 }
                                 break;
                             case 1: // Port Royal
-                                if (MainDatabase.Stores.PortRoyalStore.rumQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.rumQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.rumPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.rumQuantity--;
                                     MainDatabase.CargoGoods.rumQuantity++;
@@ -336,7 +336,7 @@ namespace OpenSea
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
-                                if (MainDatabase.Stores.SantoDomingoStore.coconutQuantity > 0)
+                                if (MainDatabase.Stores.SantoDomingoStore.coconutQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.coconutPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.coconutQuantity--;
                                     MainDatabase.CargoGoods.coconutQuantity++;
@@ -344,7 +344,7 @@ namespace OpenSea
                                 }
                                 break;
                             case 1: // Port Royal
-                                if (MainDatabase.Stores.PortRoyalStore.coconutQuantity > 0)
+                                if (MainDatabase.Stores.PortRoyalStore.coconutQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.coconutPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.coconutQuantity--;
                                     MainDatabase.CargoGoods.coconutQuantity++;
@@ -356,7 +356,7 @@ namespace OpenSea
                 }
                 // The balance display and the price, stock and hold labels are redrawn after every
                 // accepted buy. This includes a buy that changed nothing because the store was
-                // empty.
+                // empty or the balance was short.
                 MoneyStatus.UpdateBalance();
                 UpdateTrade();
             }

@@ -116,11 +116,13 @@ namespace OpenSea
         }
 
         /// <summary>
-        /// Pays for and adds the picked recruits. The balance is charged with no funds check, and
-        /// with hireNum 0 the call changes nothing but the labels.
+        /// Pays for and adds the picked recruits. A price above the balance hires no one and keeps
+        /// the pick, and with hireNum 0 the call changes nothing but the labels.
         /// </summary>
         public static void HireCrew()
         {
+            if (hireMoneySum > MainDatabase.currentBalance)
+                return;
             MainDatabase.currentBalance -= hireMoneySum;
             MoneyStatus.UpdateBalance();
             // Only colonies 0 and 1 have a tavern pool; for any other colony the money and crew

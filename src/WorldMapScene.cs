@@ -141,9 +141,11 @@ namespace OpenSea
                 sceneBg.Show();
                 freezeWorldMap = false;
                 lockButtons = false;
-                // A voyage left at a meeting is resumed here.
+                // A voyage left at a meeting is resumed here, and the marks stay frozen until it
+                // arrives.
                 if (routeCount > 0)
                 {
+                    freezeWorldMap = true;
                     ContinueSailingRoute();
                 }
                 Engine.GameUpdated -= new Engine.DelegateGameUpdated(WorldMapFadeWait);

@@ -265,6 +265,7 @@ namespace Microsoft.Xna.Framework.Graphics
         public int SizeInBytes { get; private set; }
 
         public void SetData<T>(T[] data) where T : struct { }
+        public void Dispose() { }
     }
 
     public struct VertexPositionTexture

@@ -22,6 +22,9 @@ static class Sea
 
     public static bool Has(List<string> screen, string part) => screen.Any(l => l.Contains(part));
 
+    /// <summary>Whether the health bar shows a hit: it ends short of where a first battle starts it.</summary>
+    public static bool Damaged(List<string> screen) => Where(screen, "Textures/right2") is { X: < 414 };
+
     /// <summary>In a town: clicks the waves, wherever they bob, and waits for the map.</summary>
     public static List<string> OpenMap(GameRun game)
     {
@@ -107,17 +110,15 @@ static class Sea
 
     /// <summary>
     /// Runs from the enemy: a ship sails at full speed with its heading less than 2 from the
-    /// wind's, as the player reads its heading (0 to 2π) and as the enemy does (-π to π), else at
-    /// 1.5. Of the headings away from the enemy, the one where the player outsails an enemy
-    /// following on it, then the one that gains the most distance.
+    /// wind's, either way round, else at 1.5. Of the headings away from the enemy, the one that
+    /// gains the most distance.
     /// </summary>
     public static (float Want, string Fire) Flee((float X, float Y) p, float h, (float X, float Y) e, float eh, float wind)
     {
         float away = Towards(e, p);
-        float Mine(float a) => Math.Abs(wind - a) < 1.9f ? 3 : 1.5f;
+        float Speed(float a) => Math.Abs(Turn(wind - a)) < 1.9f ? 3 : 1.5f;
         return (Enumerable.Range(0, 126).Select(i => i * 0.05f).Where(a => Math.Cos(a - away) > 0.5)
-                    .OrderByDescending(a => Mine(a) - (Math.Abs(wind - Turn(a)) < 2.5f ? 3 : 1.5f))
-                    .ThenByDescending(a => Mine(a) * Math.Cos(a - away)).First(), null);
+                    .OrderByDescending(a => Speed(a) * Math.Cos(a - away)).First(), null);
     }
 
     /// <summary>Heads out of the battle area by its nearest edge (x -1000 or 1000, y -1000 or 2000).</summary>
@@ -165,9 +166,17 @@ static class Sea
 
     public static float Distance((float X, float Y) a, (float X, float Y) b) => MathF.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y));
 
-    /// <summary>Heads straight for the enemy.</summary>
+    /// <summary>Heads straight for the enemy, which meets an enemy that makes for the player.</summary>
     public static List<string> Ram(GameRun game, int frames = 2000) =>
         Play(game, frames, (p, h, e, eh, w) => (Towards(p, e), null));
+
+    /// <summary>
+    /// Boards an enemy that makes for a point 100 ahead and 50 to starboard of the player (0.46
+    /// off the heading), and keeps there at the player's speed: the player turns that point onto
+    /// the line from the enemy through itself, so the enemy sails into the player's hull.
+    /// </summary>
+    public static List<string> Board(GameRun game, int frames = 2000) =>
+        Play(game, frames, (p, h, e, eh, w) => (Towards(e, p) - 0.4636f, null));
 
     /// <summary>Turns a broadside to the enemy and fires it (A fires to port, heading - 1.4; D to starboard, heading + 1.49).</summary>
     public static (float Want, string Fire) BroadsideAim((float X, float Y) p, float h, (float X, float Y) e, float eh, float wind)

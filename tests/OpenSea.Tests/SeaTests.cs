@@ -136,6 +136,9 @@ public class SeaTests
             var start = game.Screen();
             Assert.Equal(2, Ships(start).Count);
             Assert.True(Has(start, "Sprites/interface/menuBattle 250,0") && Has(start, "Textures/stat 100,600") && Has(start, "Textures/waterTexture"));
+            // The water's grid is whole, corners included.
+            foreach (var corner in new[] { "-2000,-2000", "1000,-2000", "-2000,2000", "1000,2000" })
+                Assert.Contains($"Textures/waterTexture {corner}", start);
             Assert.Equal(8, start.Count(l => l.StartsWith("Textures/cloud")));
             var screen = game.Do("press A").Screen();
             Assert.Equal(3, Fired(screen));
@@ -145,7 +148,8 @@ public class SeaTests
             Assert.Contains("Textures/right1 652,651", screen);
             Assert.Equal(6, Fired(screen));
             Assert.Contains("Textures/right1 237,651", game.Do("wait 50").Screen());
-            Assert.Equal(0, Fired(game.Do("press A", "wait 10").Screen()));
+            // A pressed while the port side reloads fires nothing: its bar refills on, 2 px an update.
+            Assert.Contains("Textures/right1 261,651", game.Do("press A", "wait 10").Screen());
             screen = game.Do("wait 50", "press A").Screen();
             if (Ships(screen).Count < 2) continue;
             Assert.Equal(3, Fired(screen));
@@ -166,6 +170,31 @@ public class SeaTests
             return;
         }
         Assert.Fail("every battle ended before the test did");
+    }
+
+    [Fact]
+    public void TheShipSailsFastWithinTwoRadiansOfTheWindOnEitherSideOfHeadingZero()
+    {
+        // The ship turns to 1.8 off the wind, across heading 0 from it: the gap is taken the short
+        // way round, so the ship runs at its full 3 a frame, not at 1.5.
+        for (int attempt = 0; attempt < 20; attempt++)
+        {
+            using var game = Battle(t => t.Contains("barque."));
+            Assert.NotNull(game);
+            float wind = (Wind(game.Screen(), game.Do("wait 10").Screen()) + 2 * MathF.PI) % (2 * MathF.PI);
+            if (wind is > 1.8f and < 2 * MathF.PI - 1.8f) continue;
+            float want = wind < MathF.PI ? wind - 1.8f : wind + 1.8f;
+            var end = Play(game, 200, (p, h, e, eh, w) => (want, null));
+            var from = Ships(game.Do("wait 10").Screen());
+            var later = game.Do("wait 10").Screen();
+            var to = Ships(later);
+            // A hit lowers the top speed for good.
+            if (Ships(end).Count < 2 || from.Count < 2 || to.Count < 2 || Damaged(later)) continue;
+            Assert.InRange(Turned(want, Towards(from[0], to[0])), -0.05f, 0.05f);
+            Assert.InRange(Distance(from[0], to[0]) / 10, 2.25f, 3.01f);
+            return;
+        }
+        Assert.Fail("every battle ended before the ship had turned");
     }
 
     [Fact]
@@ -191,7 +220,7 @@ public class SeaTests
     }
 
     /// <summary>
-    /// Rams a ship at war that the meeting accepts and plays the boarding to its end: the
+    /// Boards a ship at war that the meeting accepts and plays the boarding to its end: the
     /// game with the booty window open, or null when every boarding was lost.
     /// </summary>
     public static GameRun WonBoarding(Func<List<string>, bool> meeting, Action<GameRun> prepare, List<string> crews = null)
@@ -200,7 +229,7 @@ public class SeaTests
         {
             var game = Battle(meeting, prepare);
             if (game == null) return null;
-            var screen = Ram(game);
+            var screen = Board(game);
             for (int i = 0; i < 60 && Has(screen, "windowsBg/boarding") && !Has(screen, "windowsBg/booty") && !Has(screen, "gameOver"); i++)
             {
                 crews?.Add(string.Join(",", Texts(screen)));
@@ -258,6 +287,13 @@ public class SeaTests
             Assert.True(Has(map, "Sprites/scenes/worldMap") || Has(map, "windowsBg/meeting"));
             Assert.False(Has(map, "Textures/waterTexture"));
             Assert.Contains("Sprites/interface/menuSail 100,0", map);
+            // The voyage goes on to Port Royal, a day a step: the other mark starts no second
+            // voyage beside it.
+            if (!Has(map, "components/mark 511,470")) continue;
+            var seen = new List<List<string>>();
+            Sail(game.Do(SantoDomingoMark), s => { seen.Add(s); return Has(s, "names/portRoyalBadge"); }, 60);
+            Assert.DoesNotContain(seen, s => Has(s, "routes/PortRoyalToSantoDomingo"));
+            Assert.All(seen.Zip(seen.Skip(1)), pair => Assert.InRange(Day(pair.Second) - Day(pair.First), 0, 1));
             return;
         }
         Assert.Fail("every battle ended otherwise");
@@ -331,6 +367,14 @@ public class SeaTests
         Assert.Fail("no two battles with barques were played to the end");
     }
 
+    /// <summary>The wind, as a cloud drifts along it between the two screens.</summary>
+    static float Wind(List<string> first, List<string> later)
+    {
+        var cloud = first.First(l => l.StartsWith("Textures/cloud"));
+        var name = cloud[..cloud.LastIndexOf(' ')];
+        return Towards(Where(first, name)!.Value, Where(later, name)!.Value);
+    }
+
     /// <summary>
     /// Whether the enemy sailed with the wind (as the clouds drift) between the two screens, and
     /// not at the player, as a boarding ship does.
@@ -338,11 +382,8 @@ public class SeaTests
     static bool RunsBeforeTheWind(List<string> first, List<string> later)
     {
         var (from, to) = (Ships(first)[1], Ships(later)[1]);
-        var cloud = first.First(l => l.StartsWith("Textures/cloud"));
-        var name = cloud[..cloud.LastIndexOf(' ')];
-        var (c0, c1) = (Where(first, name)!.Value, Where(later, name)!.Value);
         float heading = Towards(from, to);
-        return Math.Abs(Turned(Towards(c0, c1), heading)) < 0.05f &&
+        return Math.Abs(Turned(Wind(first, later), heading)) < 0.05f &&
                Math.Abs(Turned(Towards(from, Ships(first)[0]), heading)) > 0.3f && Math.Abs(Turned(Towards(to, Ships(later)[0]), heading)) > 0.3f;
     }
 

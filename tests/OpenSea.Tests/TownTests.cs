@@ -120,6 +120,9 @@ public class TownTests
         Assert.Contains("Sprites/interface/windowsBg/store 250,180", screen);
         foreach (var good in new[] { "rum", "tobacco", "beef", "coconut", "bricks", "fruits", "weapons", "cannonballs" })
             Assert.Contains(screen, l => l.StartsWith($"Sprites/interface/buttons/window/storeicons/{good}Store "));
+        // The letter of marque takes the whole 1000: a buy is refused and leaves all as it was.
+        screen = game.Do(Close, "click 600 225", "click 588 360", Close, "click 340 375", "click 320 320", "click 320 350").Screen();
+        Assert.Equal((0, stock, 0), (Money(screen), Number(screen, 600, 348), Number(screen, 600, 385)));
     }
 
     [Fact]
@@ -222,6 +225,29 @@ public class TownTests
         Assert.Fail("no voyage after a boarding arrived with fewer sailors willing than free places");
     }
 
+    [Fact]
+    public void TavernHiresNoOneThePlayerCannotPay()
+    {
+        // A won boarding leaves free places; the letters of marque of both governors take all the
+        // gold.
+        for (int attempt = 0; attempt < 5; attempt++)
+        {
+            using var game = SeaTests.WonBoarding(t => t.Contains("barque."), g => { SeaTests.StockWeapons(g); g.Do("click 600 225", "click 588 360", Close); });
+            Assert.NotNull(game);
+            if (!Voyage(game.Do(ContinueAfterBooty), "names/portRoyalBadge")) continue;
+            var screen = game.Do("wait 60", "click 387 210", "click 588 360", Close, "click 240 290").Screen();
+            int free = FreePlaces(screen), willing = Number(screen, 450, 360);
+            Assert.Equal(0, Money(screen));
+            if (free == 0) continue;
+            Assert.Contains($"Hire 1 of {free - 1} free. Price 10 gp", Texts(game.Do("click 585 365").Screen()));
+            screen = game.Do("click 558 398").Screen();
+            Assert.Equal((0, free), (Money(screen), FreePlaces(game.Do(Close, "click 240 290").Screen())));
+            Assert.Equal(willing, Number(game.Screen(), 450, 360));
+            return;
+        }
+        Assert.Fail("no voyage after a boarding arrived");
+    }
+
     /// <summary>
     /// From the town, sails on to the next battle and gives where the health bar ends as it starts:
     /// a full bar ends 200 px past its left cap (366, 24 px wide).
@@ -232,9 +258,6 @@ public class TownTests
         SeaTests.NextBattle(game.Do(SantoDomingoMark), t => true);
         return Where(game.Screen(), "Textures/right2")?.X;
     }
-
-    /// <summary>Whether the health bar shows a hit: it ends short of where a first battle starts it.</summary>
-    static bool Damaged(List<string> screen) => Where(screen, "Textures/right2") is { X: < 414 };
 
     [Fact]
     public void ShipyardRepairsTheDamageAndTheTextsFollow()
