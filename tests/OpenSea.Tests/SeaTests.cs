@@ -354,11 +354,8 @@ public class SeaTests
             Assert.NotEqual(Ships(first)[1], Ships(later)[1]);
             Assert.All(Ships(later), s => Assert.True(float.IsFinite(s.X) && float.IsFinite(s.Y)));
             // Clouds drift 0.3 an update along the wind.
-            var cloud = first.First(l => l.StartsWith("Textures/cloud"));
-            var name = cloud[..cloud.LastIndexOf(' ')];
-            var (x0, y0) = Where(first, name)!.Value;
-            var (x1, y1) = Where(later, name)!.Value;
-            Assert.InRange(MathF.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0)), 2.9f, 3.1f);
+            var (c0, c1) = Cloud(first, later);
+            Assert.InRange(Distance(c0, c1), 2.9f, 3.1f);
             var fired = Abeam(game, 3000, EnemyFired);
             if (Ships(fired).Count < 2) continue;
             Assert.True(EnemyFired(fired));
@@ -367,12 +364,19 @@ public class SeaTests
         Assert.Fail("no two battles with barques were played to the end");
     }
 
-    /// <summary>The wind, as a cloud drifts along it between the two screens.</summary>
-    static float Wind(List<string> first, List<string> later)
+    /// <summary>Where the first cloud drawn is on each of the two screens.</summary>
+    static ((float X, float Y) From, (float X, float Y) To) Cloud(List<string> first, List<string> later)
     {
         var cloud = first.First(l => l.StartsWith("Textures/cloud"));
         var name = cloud[..cloud.LastIndexOf(' ')];
-        return Towards(Where(first, name)!.Value, Where(later, name)!.Value);
+        return (Where(first, name)!.Value, Where(later, name)!.Value);
+    }
+
+    /// <summary>The wind, as a cloud drifts along it between the two screens.</summary>
+    static float Wind(List<string> first, List<string> later)
+    {
+        var (from, to) = Cloud(first, later);
+        return Towards(from, to);
     }
 
     /// <summary>
