@@ -169,13 +169,13 @@ namespace OpenSea
                     {
                         #region funcitonNums
 
-                        case 5:
+                        case (byte)Constants.Buttons.CloseButton:
                             {
                                 //closeWindow
                                 TownScene.NoAccess = true;
                                 break;
                             }
-                        case 0:
+                        case (byte)Constants.Buttons.Cargo:
                             {
                                 //windowCargo
                                 if (!MainDatabase.InterfaceStatus.windowCargoActive)
@@ -185,7 +185,7 @@ namespace OpenSea
                                 }
                                 break;
                             }
-                        case 1:
+                        case (byte)Constants.Buttons.Relations:
                             {
                                 //windowRelations
                                 if (!MainDatabase.InterfaceStatus.windowRelationsActive)
@@ -195,7 +195,7 @@ namespace OpenSea
                                 }
                                 break;
                             }
-                        case 2:
+                        case (byte)Constants.Buttons.Logbook:
                             {
                                 //windowLogbook
                                 if (!MainDatabase.InterfaceStatus.windowLogbookActive)
@@ -205,14 +205,14 @@ namespace OpenSea
                                 }
                                 break;
                             }
-                        case 22:
+                        case (byte)Constants.Buttons.StartBattle:
                             {
                                 //startBattle
                                 BattleScene.ChangeSceneToBattle();
                                 WindowMeeting.Hide();
                                 break;
                             }
-                        case 23:
+                        case (byte)Constants.Buttons.KeepSailing:
                             {
                                 //escapeMeetingWindow
                                 WorldMapScene.ChangeContentToDefalut();
@@ -220,7 +220,7 @@ namespace OpenSea
                                 WindowMeeting.Hide();
                                 break;
                             }
-                        case 3:
+                        case (byte)Constants.Buttons.Ship:
                             {
                                 //windowShip
                                 if (!MainDatabase.InterfaceStatus.windowShipActive)
@@ -230,7 +230,7 @@ namespace OpenSea
                                 }
                                 break;
                             }
-                        case 8:
+                        case (byte)Constants.Buttons.Inventory:
                             {
                                 //windowInventory
                                 if (!MainDatabase.InterfaceStatus.windowInventoryActive)
@@ -242,7 +242,7 @@ namespace OpenSea
                             }
                         // Only colonies 0 and 1 have a scene; any other value still sets
                         // LockButtons without changing the scene.
-                        case 21:
+                        case (byte)Constants.Buttons.CloseMap:
                             {
                                 //exitTown
                                 if(!WorldMapScene.LockButtons)
@@ -268,7 +268,7 @@ namespace OpenSea
                                 }
                                 break;
                             }
-                        case 4:
+                        case (byte)Constants.Buttons.MainMenu:
                             {
                                 //exitInGame
                                 if (!mouseLock)
@@ -282,13 +282,13 @@ namespace OpenSea
                                 }
                                 break;
                             }
-                        case 7:
+                        case (byte)Constants.Buttons.BackToLogbook:
                             {
                                 //showSubjectsList
                                 WindowLogbook.ShowSubjectsList();
                                 break;
                             }
-                        case 10:
+                        case (byte)Constants.Buttons.BackToInventory:
                             {
                                 //showInventoryList
                                 WindowInventory.ShowInventoryList();
@@ -296,21 +296,21 @@ namespace OpenSea
                             }
                         // These only move the window bounds by one; range limits are left to the
                         // logbook window.
-                        case 11:
+                        case (byte)Constants.Buttons.LogbookBackward:
                             {
                                 //Logbook up
                                 WindowLogbook.indexFinish--;
                                 WindowLogbook.indexStart--;
                                 break;
                             }
-                        case 12:
+                        case (byte)Constants.Buttons.LogbookForward:
                             {
                                 //Logbook down
                                 WindowLogbook.indexFinish++;
                                 WindowLogbook.indexStart++;
                                 break;
                             }
-                        case 13:
+                        case (byte)Constants.Buttons.Withdrawal:
                             {
                                 //Withdrawal
                                 WindowBank.Withdrawal();
@@ -318,129 +318,129 @@ namespace OpenSea
                             }
                         // The bank, store, church, tavern and shipyard cases forward the click
                         // directly; any amount checks are made inside those windows.
-                        case 14:
+                        case (byte)Constants.Buttons.IncreaseCredit:
                             WindowBank.IncreaseCredit();
                             break;
-                        case 15:
+                        case (byte)Constants.Buttons.DecreaseCredit:
                             WindowBank.DecreaseCredit();
                             break;
-                        case 16:
+                        case (byte)Constants.Buttons.TakeCredit:
                             WindowBank.TakeCredit();
                             break;
-                        case 17:
+                        case (byte)Constants.Buttons.ReturnCredit:
                             WindowBank.ReturnCredit();
                             break;
-                        case 18:
+                        case (byte)Constants.Buttons.IncreaseDeposit:
                             WindowBank.IncreaseDeposit();
                             break;
-                        case 19:
+                        case (byte)Constants.Buttons.DecreaseDeposit:
                             WindowBank.DecreaseDeposit();
                             break;
-                        case 20:
+                        case (byte)Constants.Buttons.PutOnDeposit:
                             WindowBank.DepositSum();
                             break;
-                        case 24:
+                        case (byte)Constants.Buttons.AskForNews:
                             //showPirateNews
                             WindowMeeting.ShowNews();
                             break;
-                        case 26:
+                        case (byte)Constants.Buttons.CoconutTrade:
                             WindowStore.CoconutTradeMode();
                             break;
-                        case 27:
+                        case (byte)Constants.Buttons.RumTrade:
                             WindowStore.RumTradeMode();
                             break;
-                        case 31:
+                        case (byte)Constants.Buttons.FruitsTrade:
                             WindowStore.FruitsTradeMode();
                             break;
-                        case 29:
+                        case (byte)Constants.Buttons.BeefTrade:
                             WindowStore.BeefTradeMode();
                             break;
-                        case 28:
+                        case (byte)Constants.Buttons.TobaccoTrade:
                             WindowStore.TobaccoTradeMode();
                             break;
-                        case 30:
+                        case (byte)Constants.Buttons.BricksTrade:
                             WindowStore.BricksTradeMode();
                             break;
-                        case 32:
+                        case (byte)Constants.Buttons.CannonballsTrade:
                             WindowStore.CannonballsTradeMode();
                             break;
-                        case 33:
+                        case (byte)Constants.Buttons.WeaponsTrade:
                             WindowStore.WeaponsTradeMode();
                             break;
                         // The cargo total is recalculated before trading so that the store works
                         // with the current hold.
-                        case 34:
+                        case (byte)Constants.Buttons.Buy:
                             {
                                 //buy
                                 MainDatabase.PlayerShip.ClaculateCurrentCargo();
                                 WindowStore.Buy();
                                 break;
                             }
-                        case 35:
+                        case (byte)Constants.Buttons.Sell:
                             {
                                 //sell
                                 MainDatabase.PlayerShip.ClaculateCurrentCargo();
                                 WindowStore.Sell();
                                 break;
                             }
-                        case 36:
+                        case (byte)Constants.Buttons.BackToStore:
                             WindowStore.GoBackToStore();
                             break;
-                        case 39:
+                        case (byte)Constants.Buttons.IncreaseChurchDonation:
                             WindowChurch.IncreaseDonationSum();
                             break;
-                        case 40:
+                        case (byte)Constants.Buttons.DecreaseChurchDonation:
                             WindowChurch.DecreaseDonationSum();
                             break;
-                        case 41:
+                        case (byte)Constants.Buttons.ChurchDonate:
                             WindowChurch.DonateDonationSum();
                             break;
-                        case 25:
+                        case (byte)Constants.Buttons.ContinueSailingAfterBooty:
                             WindowBooty.Hide();
                             WorldMapScene.ChangeSceneToWorldMap();
                             break;
-                        case 44:
+                        case (byte)Constants.Buttons.IncreaseHiring:
                             WindowTavern.IncreaseHiring();
                             break;
-                        case 45:
+                        case (byte)Constants.Buttons.DecreaseHiring:
                             WindowTavern.DecreaseHiring();
                             break;
-                        case 42:
+                        case (byte)Constants.Buttons.HireCrew:
                             WindowTavern.HireCrew();
                             break;
-                        case 43:
+                        case (byte)Constants.Buttons.HearTavernNews:
                             WindowTavern.HearTheNews();
                             break;
-                        case 46:
+                        case (byte)Constants.Buttons.RepairShip:
                             WindowShipyard.RepairShip();
                             break;
-                        case 47:
+                        case (byte)Constants.Buttons.ShipyardGalleon:
                             WindowShipyard.GalleonTradeMode();
                             break;
-                        case 48:
+                        case (byte)Constants.Buttons.ShipyardFleut:
                             WindowShipyard.FleutTradeMode();
                             break;
-                        case 49:
+                        case (byte)Constants.Buttons.ShipyardCaravel:
                             WindowShipyard.CaravelTradeMode();
                             break;
-                        case 50:
+                        case (byte)Constants.Buttons.ShipyardBarque:
                             WindowShipyard.BarqueTradeMode();
                             break;
-                        case 53:
+                        case (byte)Constants.Buttons.BackToShipyard:
                             WindowShipyard.BackToShipyard();
                             break;
-                        case 51:
+                        case (byte)Constants.Buttons.BuyShip:
                             WindowShipyard.BuyShip();
                             break;
-                        case 37:
+                        case (byte)Constants.Buttons.Pray:
                             WindowChurch.Pray();
                             break;
-                        case 56:
+                        case (byte)Constants.Buttons.QuitGame:
                             Engine.QuitGame();
                             break;
                         // The start and continue buttons check and set MainMenuScene.LockButtons
                         // so that only one press begins loading the game.
-                        case 54:
+                        case (byte)Constants.Buttons.StartGame:
                             if (!MainMenuScene.LockButtons)
                             {
                                 Engine3D.Activate();
@@ -448,7 +448,7 @@ namespace OpenSea
                                 MainMenuScene.LockButtons = true;
                             }
                             break;
-                        case 55:
+                        case (byte)Constants.Buttons.ResumeGame:
                             if (!MainMenuScene.LockButtons)
                             {
                                 switch (MainDatabase.currentColony)
@@ -471,14 +471,14 @@ namespace OpenSea
                             break;
                         // A logbook entry is added on every press; nothing here stops the same
                         // quest from being taken twice.
-                        case 57:
+                        case (byte)Constants.Buttons.AcquireMissionSpain:
                             //sink a french ship for the governor of Santo Domingo
                             MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a french ship", "The governor of Santo Domingo\r\nasked me to sink a French ship.\r\nHe will pay me 1000 gold."));
                             GameInterface.AlertNewEntry();
                             WindowGovernor.Acquired();
                             MainDatabase.Quests.destoryFrenchShip = true;
                             break;
-                        case 58:
+                        case (byte)Constants.Buttons.AcquireMissionEngland:
                             //sink a french ship for the governor of Port Royal
                             MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a french ship", "The governor of Port Royal\r\nasked me to sink a French ship.\r\nHe will pay me 1000 gold."));
                             GameInterface.AlertNewEntry();
@@ -487,7 +487,7 @@ namespace OpenSea
                             break;
                         // The 1000 gold is taken without a balance check here, so the balance can
                         // go negative.
-                        case 59:
+                        case (byte)Constants.Buttons.IssueLetterOfMarqueSpain:
                             //obtain a letter of marque spanish         
                             WindowGovernor.HasLetter();
                             MainDatabase.currentBalance -= 1000;
@@ -498,7 +498,7 @@ namespace OpenSea
                             MainDatabase.Items.AddToBase("Document", "A Spanish letter of marque. Allows you\r\n to work for the governor and to\r\n sink enemy ships.", "Sprites/interface/items/document", "Sprites/interface/items/documentOverlay");
                             MainDatabase.News.AddToBase("Heard that you became\r\na Spanish privateer.");
                             break;
-                        case 60:
+                        case (byte)Constants.Buttons.IssueLetterOfMarqueEngland:
                             //obtain a letter of marque english
                             WindowGovernor.HasLetter();
                             MainDatabase.currentBalance -= 1000;

@@ -100,31 +100,31 @@ namespace OpenSea
             logbookButton = new Button("Sprites/interface/buttons/navbar/menu_logbook",
                 "Sprites/interface/buttons/navbarActive/menu_logbook",
                 635, 51,
-                2);
+                (byte)Constants.Buttons.Logbook);
             menuButton = new Button("Sprites/interface/buttons/navbar/menu_menu",
                 "Sprites/interface/buttons/navbarActive/menu_menu",
                 830, 48,
-                4);
+                (byte)Constants.Buttons.MainMenu);
             cargoButton = new Button("Sprites/interface/buttons/navbar/menu_cargo",
                 "Sprites/interface/buttons/navbarActive/menu_cargo",
                 573, 47,
-                0);
+                (byte)Constants.Buttons.Cargo);
             relationsButton = new Button("Sprites/interface/buttons/navbar/menu_relations",
                 "Sprites/interface/buttons/navbarActive/menu_relations",
                 705, 48,
-                1);
+                (byte)Constants.Buttons.Relations);
             shipButton = new Button("Sprites/interface/buttons/navbar/menu_ship",
                 "Sprites/interface/buttons/navbarActive/menu_ship",
                 778, 46,
-                3);
+                (byte)Constants.Buttons.Ship);
             inventoryButton = new Button("Sprites/interface/buttons/navbar/menu_inventory",
                 "Sprites/interface/buttons/navbarActive/menu_inventory",
                 502, 52,
-                8);
+                (byte)Constants.Buttons.Inventory);
             closeMapButton = new Button("Sprites/interface/buttons/navbar/close",
                 "Sprites/interface/buttons/navbarActive/close",
                 632, 48,
-                21);
+                (byte)Constants.Buttons.CloseMap);
             closeMapButton.Hide();
             
             //gameover window

@@ -44,7 +44,7 @@ namespace OpenSea
                 // Each real item takes the next number from the shared item count, and that number
                 // later selects its details.
                 order = ++MainDatabase.Items.itemsQuantity;
-                functionNum = 9;
+                functionNum = (byte)Constants.Buttons.InventoryButton;
                 this.info = info;
             }
             this.title = new StringSprite(0, 0, title, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Font2"), Constants.InterfaceConsts.colorInfo_1);

@@ -56,7 +56,7 @@ namespace OpenSea
             // Each new entry takes the next value of the shared logQuantity counter, so the first
             // entry gets 1. The counter is never decremented here.
             this.order = ++MainDatabase.Logbook.logQuantity;
-            this.functionNum = 6;
+            this.functionNum = (byte)Constants.Buttons.LogbookSubject;
             this.title = new StringSprite(0, 0, title, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);                       
         }
 

@@ -46,11 +46,11 @@ namespace OpenSea
             cloud = new Sprite((int)cloudX, 180, "MainMenu/cloud", 0.1f, 2);
             cloud.Hide();
 
-            startGameButton = new Button("Sprites/interface/buttons/mainMenu/newGame", "Sprites/interface/buttons/mainMenu/newGame", 70, 260, 54);
+            startGameButton = new Button("Sprites/interface/buttons/mainMenu/newGame", "Sprites/interface/buttons/mainMenu/newGame", 70, 260, (byte)Constants.Buttons.StartGame);
             startGameButton.Hide();
-            resumeGameButton = new Button("Sprites/interface/buttons/mainMenu/resumeGame", "Sprites/interface/buttons/mainMenu/resumeGame", 70, 260, 55);
+            resumeGameButton = new Button("Sprites/interface/buttons/mainMenu/resumeGame", "Sprites/interface/buttons/mainMenu/resumeGame", 70, 260, (byte)Constants.Buttons.ResumeGame);
             resumeGameButton.Hide();
-            quitGameButton = new Button("Sprites/interface/buttons/mainMenu/quit", "Sprites/interface/buttons/mainMenu/quit", 70, 370, 56);
+            quitGameButton = new Button("Sprites/interface/buttons/mainMenu/quit", "Sprites/interface/buttons/mainMenu/quit", 70, 370, (byte)Constants.Buttons.QuitGame);
             quitGameButton.Hide();
         }
 

@@ -43,7 +43,7 @@ namespace OpenSea
         {
             WindowBank.windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/bank", 0.08f);
             WindowBank.windowImage.Hide();
-            WindowBank.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/xOverlay", 630, 230, (byte)5);
+            WindowBank.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/xOverlay", 630, 230, (byte)Constants.Buttons.CloseButton);
             WindowBank.closeButton.Hide();
 
             WindowBank.totalDeposit = new StringSprite(320, 340, "",
@@ -51,11 +51,11 @@ namespace OpenSea
             WindowBank.totalDeposit.Hide();
 
             WindowBank.putOnDeposit = new Button("Sprites/interface/buttons/window/putDeposit", "Sprites/interface/buttons/window/putDeposit",
-                                                 "Sprites/interface/buttons/window/putDepositOverlay", 320, 370, (byte)20);
+                                                 "Sprites/interface/buttons/window/putDepositOverlay", 320, 370, (byte)Constants.Buttons.PutOnDeposit);
             WindowBank.putOnDeposit.Hide();
 
             WindowBank.withdrawal = new Button("Sprites/interface/buttons/window/withdrawal", "Sprites/interface/buttons/window/withdrawal",
-                                               "Sprites/interface/buttons/window/withdrawalOverlay", 320, 370, (byte)13);
+                                               "Sprites/interface/buttons/window/withdrawalOverlay", 320, 370, (byte)Constants.Buttons.Withdrawal);
             WindowBank.withdrawal.Hide();
 
             WindowBank.credit = new StringSprite(320, 440, "",
@@ -66,23 +66,23 @@ namespace OpenSea
             depositSum = 0;
 
             WindowBank.increaseCredit = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward",
-                                                  "Sprites/interface/buttons/window/forwardOverlay", 580, 455, (byte)14);
+                                                  "Sprites/interface/buttons/window/forwardOverlay", 580, 455, (byte)Constants.Buttons.IncreaseCredit);
             WindowBank.increaseCredit.Hide();
 
             WindowBank.decreaseCredit = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward",
-                                                  "Sprites/interface/buttons/window/backwardOverlay", 550, 455, (byte)15);
+                                                  "Sprites/interface/buttons/window/backwardOverlay", 550, 455, (byte)Constants.Buttons.DecreaseCredit);
             WindowBank.decreaseCredit.Hide();
 
             WindowBank.increaseDeposit = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward",
-                                                  "Sprites/interface/buttons/window/forwardOverlay", 580, 358, (byte)18);
+                                                  "Sprites/interface/buttons/window/forwardOverlay", 580, 358, (byte)Constants.Buttons.IncreaseDeposit);
             WindowBank.increaseDeposit.Hide();
 
             WindowBank.decreaseDeposit = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward",
-                                                  "Sprites/interface/buttons/window/backwardOverlay", 550, 358, (byte)19);
+                                                  "Sprites/interface/buttons/window/backwardOverlay", 550, 358, (byte)Constants.Buttons.DecreaseDeposit);
             WindowBank.decreaseDeposit.Hide();
 
             WindowBank.takeCredit = new Button("Sprites/interface/buttons/window/take", "Sprites/interface/buttons/window/take",
-                                               "Sprites/interface/buttons/window/takeOverlay", 320, 470, (byte)16);
+                                               "Sprites/interface/buttons/window/takeOverlay", 320, 470, (byte)Constants.Buttons.TakeCredit);
             WindowBank.takeCredit.Hide();
 
             WindowBank.returnCredit = new StringSprite(320, 440, "",
@@ -91,7 +91,7 @@ namespace OpenSea
 
             // Placed relative to the background, 290 below its top.
             WindowBank.returnCreditButton = new Button("Sprites/interface/buttons/window/returnCredit", "Sprites/interface/buttons/window/returnCredit",
-                                                  "Sprites/interface/buttons/window/returnCreditOverlay", 320, WindowBank.windowImage.Y + 290, (byte)17);
+                                                  "Sprites/interface/buttons/window/returnCreditOverlay", 320, WindowBank.windowImage.Y + 290, (byte)Constants.Buttons.ReturnCredit);
             WindowBank.returnCreditButton.Hide();
         }
 

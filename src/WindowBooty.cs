@@ -68,7 +68,7 @@ namespace OpenSea
             text.Hide();
 
             continueSailingButton = new Button("Sprites/interface/buttons/window/continueSailingSmall",
-                "Sprites/interface/buttons/window/continueSailingSmall", 525, 527, 25);
+                "Sprites/interface/buttons/window/continueSailingSmall", 525, 527, (byte)Constants.Buttons.ContinueSailingAfterBooty);
             continueSailingButton.Hide();
 
             // The Y values place the labels in two rows, 438 and 482. X stays 0 here and is set

@@ -35,7 +35,7 @@ namespace OpenSea
             windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/cargo", 0.07f);
             windowImage.Hide();
 
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
 
             // Labels start at X = 0; DrawContent moves them into place each tick.

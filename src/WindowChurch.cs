@@ -37,13 +37,13 @@ namespace OpenSea
             windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/church", 0.08f);
             windowImage.Hide();
 
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
 
-            prayButton = new Button("Sprites/interface/buttons/window/pray", "Sprites/interface/buttons/window/pray", "Sprites/interface/buttons/window/prayOverlay", 357, 450, (byte)37);
+            prayButton = new Button("Sprites/interface/buttons/window/pray", "Sprites/interface/buttons/window/pray", "Sprites/interface/buttons/window/prayOverlay", 357, 450, (byte)Constants.Buttons.Pray);
             prayButton.Hide();
 
-            prayPassiveButton =  new Button("Sprites/interface/buttons/window/prayPassive", "Sprites/interface/buttons/window/prayPassive", 357, 450, (byte)38);
+            prayPassiveButton =  new Button("Sprites/interface/buttons/window/prayPassive", "Sprites/interface/buttons/window/prayPassive", 357, 450, (byte)Constants.Buttons.PrayPassive);
             prayPassiveButton.Hide();
 
             prayText = new StringSprite(328, 380, "Come in, my son.\r\nWould you pray?", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
@@ -55,13 +55,13 @@ namespace OpenSea
             donationText = new StringSprite(500, 360, "Donate money to \r\n      the church", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             donationText.Hide();
 
-            increaseButton = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", 610, 460, (byte)39);
+            increaseButton = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", 610, 460, (byte)Constants.Buttons.IncreaseChurchDonation);
             increaseButton.Hide();
 
-            decreaseButton = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", 575, 460, (byte)40);
+            decreaseButton = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", 575, 460, (byte)Constants.Buttons.DecreaseChurchDonation);
             decreaseButton.Hide();
 
-            donateButton = new Button("Sprites/interface/buttons/window/donate", "Sprites/interface/buttons/window/donate", 490, 450, (byte)41);
+            donateButton = new Button("Sprites/interface/buttons/window/donate", "Sprites/interface/buttons/window/donate", 490, 450, (byte)Constants.Buttons.ChurchDonate);
             donateButton.Hide();
         }
 

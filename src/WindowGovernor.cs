@@ -33,7 +33,7 @@ namespace OpenSea
         {
             WindowGovernor.windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/governor", 0.08f);
             WindowGovernor.windowImage.Hide();
-            WindowGovernor.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)5);
+            WindowGovernor.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             WindowGovernor.closeButton.Hide();
 
             WindowGovernor.issueText = new StringSprite(WindowGovernor.windowImage.X + 70, WindowGovernor.windowImage.Y + 170, "",
@@ -47,19 +47,19 @@ namespace OpenSea
             WindowGovernor.acquireText.Hide();
 
             WindowGovernor.issueSpain = new Button("Sprites/interface/buttons/window/governor/issue", "Sprites/interface/buttons/window/governor/issue",
-                                                  578, 350, (byte)59);
+                                                  578, 350, (byte)Constants.Buttons.IssueLetterOfMarqueSpain);
             WindowGovernor.issueSpain.Hide();
 
             WindowGovernor.issueEngland = new Button("Sprites/interface/buttons/window/governor/issue", "Sprites/interface/buttons/window/governor/issue",
-                                                     578, 350, (byte)60);
+                                                     578, 350, (byte)Constants.Buttons.IssueLetterOfMarqueEngland);
             WindowGovernor.issueEngland.Hide();
 
             WindowGovernor.acquireSpain = new Button("Sprites/interface/buttons/window/governor/acquire", "Sprites/interface/buttons/window/governor/acquire",
-                                                     565, 460, (byte)57);
+                                                     565, 460, (byte)Constants.Buttons.AcquireMissionSpain);
             WindowGovernor.acquireSpain.Hide();
 
             WindowGovernor.acquireEngland = new Button("Sprites/interface/buttons/window/governor/acquire", "Sprites/interface/buttons/window/governor/acquire",
-                                                     565, 460, (byte)58);
+                                                     565, 460, (byte)Constants.Buttons.AcquireMissionEngland);
             WindowGovernor.acquireEngland.Hide();
         }
 

@@ -38,10 +38,10 @@ namespace OpenSea
             windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/logbook", 0.07f);
             windowImage.Hide();
 
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
 
-            back = new Button("Sprites/interface/buttons/window/backToLogbook", "Sprites/interface/buttons/window/backToLogbook", windowImage.X + 50, windowImage.Y + 320, 7);
+            back = new Button("Sprites/interface/buttons/window/backToLogbook", "Sprites/interface/buttons/window/backToLogbook", windowImage.X + 50, windowImage.Y + 320, (byte)Constants.Buttons.BackToLogbook);
             back.Hide();
 
             theLog = new StringSprite(windowImage.X + 70, windowImage.Y + 140, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
@@ -51,10 +51,10 @@ namespace OpenSea
 
             // Y 999 puts the buttons out of view until ListDrawing places them relative to the
             // window.
-            backward = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backwardOverlay", windowImage.X + 50, 999, 11);
+            backward = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backwardOverlay", windowImage.X + 50, 999, (byte)Constants.Buttons.LogbookBackward);
             backward.Hide();
 
-            forward = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forwardOverlay", windowImage.X + 90, 999, 12);
+            forward = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forwardOverlay", windowImage.X + 90, 999, (byte)Constants.Buttons.LogbookForward);
             forward.Hide();
 
             indexStart = 0;

@@ -222,15 +222,15 @@ namespace OpenSea
 			flag.Hide();
 			windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/meeting", 0.1f);
 			windowImage.Hide();
-			keepSailingButton = new Button("Sprites/interface/buttons/window/keepSailing", "Sprites/interface/buttons/window/keepSailing", 420, 500, 23);
+			keepSailingButton = new Button("Sprites/interface/buttons/window/keepSailing", "Sprites/interface/buttons/window/keepSailing", 420, 500, (byte)Constants.Buttons.KeepSailing);
 			keepSailingButton.Hide();
-			continueSailingAfterNewsButton = new Button("Sprites/interface/buttons/window/continueSailing", "Sprites/interface/buttons/window/continueSailing", 530, 500, 23);
+			continueSailingAfterNewsButton = new Button("Sprites/interface/buttons/window/continueSailing", "Sprites/interface/buttons/window/continueSailing", 530, 500, (byte)Constants.Buttons.KeepSailing);
 			continueSailingAfterNewsButton.Hide();
-			askForNewsButton = new Button("Sprites/interface/buttons/window/news", "Sprites/interface/buttons/window/news", 550, 500, 24);
+			askForNewsButton = new Button("Sprites/interface/buttons/window/news", "Sprites/interface/buttons/window/news", 550, 500, (byte)Constants.Buttons.AskForNews);
 			askForNewsButton.Hide();
 			// Shares its position with askForNewsButton. The war and peace modes each show only
 			// one of the two.
-			attackButton = new Button("Sprites/interface/buttons/window/attack", "Sprites/interface/buttons/window/attack", 550, 500, 22);
+			attackButton = new Button("Sprites/interface/buttons/window/attack", "Sprites/interface/buttons/window/attack", 550, 500, (byte)Constants.Buttons.StartBattle);
 			attackButton.Hide();
 			part1 = new StringSprite(420, 320, "Captain, I see a ship which\r\nbelongs to ", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			part1.Hide();

@@ -63,8 +63,8 @@ namespace OpenSea
         {
             windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/prison", 0.08f);
             windowImage.Hide();
-            // Function 5 also sets TownScene.NoAccess when the button is clicked.
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+            // The CloseButton function also sets TownScene.NoAccess when the button is clicked.
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
             notAvailable = new StringSprite(windowImage.X + 120, windowImage.Y + 200, "Not available in this version", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             notAvailable.Hide();

@@ -31,7 +31,7 @@ namespace OpenSea
             windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/relations", 0.07f);
             windowImage.Hide();
 
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
 
             // Show reads each text again from MainDatabase.Relations, so later changes are shown.

@@ -202,7 +202,7 @@ namespace OpenSea
 			windowMode = 3;
 			windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/ship", 0.07f);
 			windowImage.Hide();
-			closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+			closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
 			closeButton.Hide();
 			// The label texts are read from the player ship when the class is first used. The
 			// values shown later come from RefreshData.

@@ -133,7 +133,7 @@ namespace OpenSea
         {
             windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/" + "shipyard", 0.08f);
             windowImage.Hide();
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
 
             // Positions are taken from windowImage, so it must be constructed before any of these
@@ -159,25 +159,25 @@ namespace OpenSea
             shipPrice = new StringSprite(windowImage.X + 230, windowImage.Y + 310, string.Empty, Constants.ContentConsts.theContentManager.Load<Microsoft.Xna.Framework.Graphics.SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             shipPrice.Hide();
 
-            repair = new Button("Sprites/interface/buttons/window/" + "repair", "Sprites/interface/buttons/window/" + "repair", windowImage.X + 300, windowImage.Y + 300, 46);
+            repair = new Button("Sprites/interface/buttons/window/" + "repair", "Sprites/interface/buttons/window/" + "repair", windowImage.X + 300, windowImage.Y + 300, (byte)Constants.Buttons.RepairShip);
             repair.Hide();
             repairCostSum = 0;
             shipPriceSum = 0;
-            barque = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", "Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", windowImage.X + 50, windowImage.Y + 150, 50);
+            barque = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", "Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", windowImage.X + 50, windowImage.Y + 150, (byte)Constants.Buttons.ShipyardBarque);
             barque.Hide();
-            caravel = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", "Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", windowImage.X + 140, windowImage.Y + 150, 49);
+            caravel = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", "Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", windowImage.X + 140, windowImage.Y + 150, (byte)Constants.Buttons.ShipyardCaravel);
             caravel.Hide();
-            fleut = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", "Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", windowImage.X + 230, windowImage.Y + 150, 48);
+            fleut = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", "Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", windowImage.X + 230, windowImage.Y + 150, (byte)Constants.Buttons.ShipyardFleut);
             fleut.Hide();
-            galleon = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", "Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", windowImage.X + 320, windowImage.Y + 150, 47);
+            galleon = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", "Sprites/interface/buttons/window/shipyardIcons/" + "shipIcon", windowImage.X + 320, windowImage.Y + 150, (byte)Constants.Buttons.ShipyardGalleon);
             galleon.Hide();
             // buyShipPassive and buyShip sit at the same spot. ShowTradeMode always shows exactly
             // one of them, so the inactive image stands in for the buy button.
-            buyShipPassive = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "buyPassive", "Sprites/interface/buttons/window/shipyardIcons/" + "buyPassive", windowImage.X + 60, windowImage.Y + 310, 52);
+            buyShipPassive = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "buyPassive", "Sprites/interface/buttons/window/shipyardIcons/" + "buyPassive", windowImage.X + 60, windowImage.Y + 310, (byte)Constants.Buttons.BuyShipPassive);
             buyShipPassive.Hide();
-            buyShip = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "buy", "Sprites/interface/buttons/window/shipyardIcons/" + "buy", windowImage.X + 60, windowImage.Y + 310, 51);
+            buyShip = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "buy", "Sprites/interface/buttons/window/shipyardIcons/" + "buy", windowImage.X + 60, windowImage.Y + 310, (byte)Constants.Buttons.BuyShip);
             buyShip.Hide();
-            goBack = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "backShipyard", "Sprites/interface/buttons/window/shipyardIcons/" + "backShipyard", windowImage.X + 120, windowImage.Y + 310, 53);
+            goBack = new Button("Sprites/interface/buttons/window/shipyardIcons/" + "backShipyard", "Sprites/interface/buttons/window/shipyardIcons/" + "backShipyard", windowImage.X + 120, windowImage.Y + 310, (byte)Constants.Buttons.BackToShipyard);
             goBack.Hide();
             // The asset given here is replaced by every *TradeMode method before the icon is
             // shown.

@@ -33,32 +33,32 @@ namespace OpenSea
         {
             windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/store", 0.07f);
             windowImage.Hide();
-            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, 5);
+            closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
             
             coconutButton = new Button("Sprites/interface/buttons/window/storeicons/coconutStore", "Sprites/interface/buttons/window/storeicons/coconutStore", 
-                                         570, 310, 26);
+                                         570, 310, (byte)Constants.Buttons.CoconutTrade);
             coconutButton.Hide();
             rumButton = new Button("Sprites/interface/buttons/window/storeicons/rumStore", "Sprites/interface/buttons/window/storeicons/rumStore",
-                                         310, 310, 27);
+                                         310, 310, (byte)Constants.Buttons.RumTrade);
             rumButton.Hide();
             tobaccoButton = new Button("Sprites/interface/buttons/window/storeicons/tobaccoStore", "Sprites/interface/buttons/window/storeicons/tobaccoStore",
-                                         400, 310, 28);
+                                         400, 310, (byte)Constants.Buttons.TobaccoTrade);
             tobaccoButton.Hide();
             beefButton = new Button("Sprites/interface/buttons/window/storeicons/beefStore", "Sprites/interface/buttons/window/storeicons/beefStore",
-                                         485, 310, 29);
+                                         485, 310, (byte)Constants.Buttons.BeefTrade);
             beefButton.Hide();
             bricksButton = new Button("Sprites/interface/buttons/window/storeicons/bricksStore", "Sprites/interface/buttons/window/storeicons/bricksStore",
-                                         310, 410, 30);
+                                         310, 410, (byte)Constants.Buttons.BricksTrade);
             bricksButton.Hide();
             fruitsButton = new Button("Sprites/interface/buttons/window/storeicons/fruitsStore", "Sprites/interface/buttons/window/storeicons/fruitsStore",
-                                         400, 410, 31);
+                                         400, 410, (byte)Constants.Buttons.FruitsTrade);
             fruitsButton.Hide();
             cannonballsButton = new Button("Sprites/interface/buttons/window/storeicons/cannonballsStore", "Sprites/interface/buttons/window/storeicons/cannonballsStore",
-                                         570, 410, 32);
+                                         570, 410, (byte)Constants.Buttons.CannonballsTrade);
             cannonballsButton.Hide();
             weaponsButton = new Button("Sprites/interface/buttons/window/storeicons/weaponsStore", "Sprites/interface/buttons/window/storeicons/weaponsStore",
-                                         485, 410, 33);
+                                         485, 410, (byte)Constants.Buttons.WeaponsTrade);
             weaponsButton.Hide();
             // The icon and the number labels start with coconut values from Santo Domingo. These
             // are placeholders until a *TradeMode method overwrites them, which always happens
@@ -89,13 +89,13 @@ namespace OpenSea
                                          Constants.InterfaceConsts.colorInfo_2);
             description.Hide();
             buyButton = new Button("Sprites/interface/buttons/window/tradeWindow/buy", "Sprites/interface/buttons/window/tradeWindow/buy",
-                                         310, 338, 34);
+                                         310, 338, (byte)Constants.Buttons.Buy);
             buyButton.Hide();
             sellButton = new Button("Sprites/interface/buttons/window/tradeWindow/sell", "Sprites/interface/buttons/window/tradeWindow/sell",
-                                         310, 308, 35);
+                                         310, 308, (byte)Constants.Buttons.Sell);
             sellButton.Hide();
             backButton = new Button("Sprites/interface/buttons/window/backToLogbook", "Sprites/interface/buttons/window/backToLogbook",
-                                         300, 530, 36);
+                                         300, 530, (byte)Constants.Buttons.BackToStore);
             backButton.Hide();
         }
 

@@ -46,7 +46,7 @@ namespace OpenSea
         {
             WindowTavern.windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/tavern", 0.08f);
             WindowTavern.windowImage.Hide();
-            WindowTavern.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)5);
+            WindowTavern.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             WindowTavern.closeButton.Hide();
 
             hireNum = 0;
@@ -76,19 +76,19 @@ namespace OpenSea
             WindowTavern.newsText.Hide();
 
             WindowTavern.hireCrewButton = new Button("Sprites/interface/buttons/window/hireCrew", "Sprites/interface/buttons/window/hireCrew",
-                                                     548, 388, (byte)42);
+                                                     548, 388, (byte)Constants.Buttons.HireCrew);
             WindowTavern.hireCrewButton.Hide();
 
             WindowTavern.hearTheNewsButton = new Button("Sprites/interface/buttons/window/tavernNews", "Sprites/interface/buttons/window/tavernNews",
-                                                         520, 477, (byte)43);
+                                                         520, 477, (byte)Constants.Buttons.HearTavernNews);
             WindowTavern.hearTheNewsButton.Hide();
 
             WindowTavern.increaseCrewButton = new Button("Sprites/interface/buttons/window/forward", "Sprites/interface/buttons/window/forward",
-                                                         575, 355, (byte)44);
+                                                         575, 355, (byte)Constants.Buttons.IncreaseHiring);
             WindowTavern.increaseCrewButton.Hide();
 
             WindowTavern.decreaseCrewButton = new Button("Sprites/interface/buttons/window/backward", "Sprites/interface/buttons/window/backward",
-                                                         545, 355, (byte)45);
+                                                         545, 355, (byte)Constants.Buttons.DecreaseHiring);
             WindowTavern.decreaseCrewButton.Hide();
         }
 
