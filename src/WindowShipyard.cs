@@ -229,7 +229,7 @@ namespace OpenSea
         {
             // tradeState must match the case numbers in BuyShip: 0 galleon, 1 fleut, 2 caravel, 3
             // barque.
-            tradeState = 0;
+            tradeState = (byte)Constants.ShipyardStates.Galleon;
             shipBigIcon.AssetName = "Sprites/interface/ships/" + "shipBigIcon";
             // shipType.Text is also compared with MainDatabase.PlayerShip.shipType in
             // ShowTradeMode to disable buying the current type, so the spelling must match the
@@ -252,7 +252,7 @@ namespace OpenSea
         public static void CaravelTradeMode()
         {
             // tradeState 2 selects ChangePlayerShipToCaravel in BuyShip.
-            tradeState = 2;
+            tradeState = (byte)Constants.ShipyardStates.Caravel;
             shipBigIcon.AssetName = "Sprites/interface/ships/" + "shipBigIcon";
             shipType.Text = "caravel";
             cannonsPower.Text = "Cannons power: " + 10;
@@ -271,7 +271,7 @@ namespace OpenSea
         public static void FleutTradeMode()
         {
             // tradeState 1 selects ChangePlayerShipToFleut in BuyShip.
-            tradeState = 1;
+            tradeState = (byte)Constants.ShipyardStates.Fleut;
             shipBigIcon.AssetName = "Sprites/interface/ships/" + "shipBigIcon";
             shipType.Text = "fleut";
             cannonsPower.Text = "Cannons power: " + 12;
@@ -290,7 +290,7 @@ namespace OpenSea
         public static void BarqueTradeMode()
         {
             // tradeState 3 selects ChangePlayerShipToBarque in BuyShip.
-            tradeState = 3;
+            tradeState = (byte)Constants.ShipyardStates.Barque;
             shipBigIcon.AssetName = "Sprites/interface/ships/" + "shipBigIcon";
             shipType.Text = "barque";
             cannonsPower.Text = "Cannons power: " + 5;
@@ -344,10 +344,10 @@ namespace OpenSea
             // tradeState values outside 0..3 change no ship, but the price below is still charged.
             switch (tradeState)
             {
-                case 0: MainDatabase.PlayerShip.ChangePlayerShipToGalleon(); break;
-                case 1: MainDatabase.PlayerShip.ChangePlayerShipToFleut(); break;
-                case 2: MainDatabase.PlayerShip.ChangePlayerShipToCaravel(); break;
-                case 3: MainDatabase.PlayerShip.ChangePlayerShipToBarque(); break;
+                case (byte)Constants.ShipyardStates.Galleon: MainDatabase.PlayerShip.ChangePlayerShipToGalleon(); break;
+                case (byte)Constants.ShipyardStates.Fleut: MainDatabase.PlayerShip.ChangePlayerShipToFleut(); break;
+                case (byte)Constants.ShipyardStates.Caravel: MainDatabase.PlayerShip.ChangePlayerShipToCaravel(); break;
+                case (byte)Constants.ShipyardStates.Barque: MainDatabase.PlayerShip.ChangePlayerShipToBarque(); break;
             }
             // No balance check here; BuyShip relies on being reachable only through the active buy
             // button that ShowTradeMode enables.

@@ -182,7 +182,7 @@ namespace OpenSea
             {
                 switch (tradeState)
                 {
-                    case 0: // weapons
+                    case (byte)Constants.TradeStates.Weapons:
                         // Only colonies 0 and 1 have a case here. Any other currentColony value
                         // falls through the switch with no change, though the balance and labels
                         // are still refreshed below.
@@ -206,7 +206,7 @@ namespace OpenSea
                                 break;
                         }
                         break;
-                    case 1: // cannonballs
+                    case (byte)Constants.TradeStates.Cannonballs:
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
@@ -227,7 +227,7 @@ namespace OpenSea
                                 break;
                         }
                         break;
-                    case 2: // bricks
+                    case (byte)Constants.TradeStates.Bricks:
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
@@ -248,7 +248,7 @@ namespace OpenSea
                                 break;
                         }
                         break;
-                    case 3: // tobacco
+                    case (byte)Constants.TradeStates.Tobacco:
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
@@ -269,7 +269,7 @@ namespace OpenSea
                                 break;
                         }
                         break;
-                    case 4: // beef
+                    case (byte)Constants.TradeStates.Beef:
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
@@ -290,7 +290,7 @@ namespace OpenSea
                                 break;
                         }
                         break;
-                    case 5: // fruits
+                    case (byte)Constants.TradeStates.Fruits:
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
@@ -311,7 +311,7 @@ namespace OpenSea
                                 break;
                         }
                         break;
-                    case 6: // rum
+                    case (byte)Constants.TradeStates.Rum:
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
@@ -332,7 +332,7 @@ namespace OpenSea
                                 break;
                         }
                         break;
-                     case 7: // coconut
+                     case (byte)Constants.TradeStates.Coconut:
                         switch (MainDatabase.currentColony)
                         {
                             case 0: // Santo Domingo
@@ -374,7 +374,7 @@ namespace OpenSea
             // has at least one unit, so a hold at zero is never driven negative from here.
             switch (tradeState)
             {
-                case 0: // weapons
+                case (byte)Constants.TradeStates.Weapons:
                     switch (MainDatabase.currentColony)
                     {
                         case 0: // Santo Domingo
@@ -397,7 +397,7 @@ namespace OpenSea
                             break;
                     }
                     break;
-                case 1: // cannonballs
+                case (byte)Constants.TradeStates.Cannonballs:
                     switch (MainDatabase.currentColony)
                     {
                         case 0: // Santo Domingo
@@ -418,7 +418,7 @@ namespace OpenSea
                             break;
                     }
                     break;
-                case 2: // bricks
+                case (byte)Constants.TradeStates.Bricks:
                     switch (MainDatabase.currentColony)
                     {
                         case 0: // Santo Domingo
@@ -439,7 +439,7 @@ namespace OpenSea
                             break;
                     }
                     break;
-                case 3: // tobacco
+                case (byte)Constants.TradeStates.Tobacco:
                     switch (MainDatabase.currentColony)
                     {
                         case 0: // Santo Domingo
@@ -460,7 +460,7 @@ namespace OpenSea
                             break;
                     }
                     break;
-                case 4: // beef
+                case (byte)Constants.TradeStates.Beef:
                     switch (MainDatabase.currentColony)
                     {
                         case 0: // Santo Domingo
@@ -481,7 +481,7 @@ namespace OpenSea
                             break;
                     }
                     break;
-                case 5: // fruits
+                case (byte)Constants.TradeStates.Fruits:
                     switch (MainDatabase.currentColony)
                     {
                         case 0: // Santo Domingo
@@ -502,7 +502,7 @@ namespace OpenSea
                             break;
                     }
                     break;
-                case 6: // rum
+                case (byte)Constants.TradeStates.Rum:
                     switch (MainDatabase.currentColony)
                     {
                         case 0: // Santo Domingo
@@ -523,7 +523,7 @@ namespace OpenSea
                             break;
                     }
                     break;
-                case 7: // coconut
+                case (byte)Constants.TradeStates.Coconut:
                     switch (MainDatabase.currentColony)
                     {
                         case 0: // Santo Domingo
@@ -563,42 +563,42 @@ namespace OpenSea
                 case 0: // Santo Domingo
                     switch (tradeState)
                     {
-                        case 0: // weapons
+                        case (byte)Constants.TradeStates.Weapons:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.weaponsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.weaponsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.weaponsQuantity.ToString();
                             break;
-                        case 1: // cannonballs
+                        case (byte)Constants.TradeStates.Cannonballs:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.cannonballsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.cannonballsQuantity.ToString();
                             break;
-                        case 2: // bricks
+                        case (byte)Constants.TradeStates.Bricks:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.bricksPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.bricksQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.bricksQuantity.ToString();
                             break;
-                        case 3: // tobacco
+                        case (byte)Constants.TradeStates.Tobacco:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.tobaccoPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.tobaccoQuantity.ToString();
                             break;
-                        case 4: // beef
+                        case (byte)Constants.TradeStates.Beef:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.beefPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.beefQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.beefQuantity.ToString();
                             break;
-                        case 5: // fruits
+                        case (byte)Constants.TradeStates.Fruits:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.fruitsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.fruitsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.fruitsQuantity.ToString();
                             break;
-                        case 6: // rum
+                        case (byte)Constants.TradeStates.Rum:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.rumPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.rumQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.rumQuantity.ToString();
                             break;
-                        case 7: // coconut
+                        case (byte)Constants.TradeStates.Coconut:
                             priceNum.Text = MainDatabase.Stores.SantoDomingoStore.coconutPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.coconutQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.coconutQuantity.ToString();
@@ -608,42 +608,42 @@ namespace OpenSea
                 case 1: // Port Royal
                     switch (tradeState)
                     {
-                        case 0: // weapons
+                        case (byte)Constants.TradeStates.Weapons:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.weaponsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.weaponsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.weaponsQuantity.ToString();
                             break;
-                        case 1: // cannonballs
+                        case (byte)Constants.TradeStates.Cannonballs:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.cannonballsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.cannonballsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.cannonballsQuantity.ToString();
                             break;
-                        case 2: // bricks
+                        case (byte)Constants.TradeStates.Bricks:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.bricksPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.bricksQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.bricksQuantity.ToString();
                             break;
-                        case 3: // tobacco
+                        case (byte)Constants.TradeStates.Tobacco:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.tobaccoPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.tobaccoQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.tobaccoQuantity.ToString();
                             break;
-                        case 4: // beef
+                        case (byte)Constants.TradeStates.Beef:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.beefPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.beefQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.beefQuantity.ToString();
                             break;
-                        case 5: // fruits
+                        case (byte)Constants.TradeStates.Fruits:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.fruitsPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.fruitsQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.fruitsQuantity.ToString();
                             break;
-                        case 6: // rum
+                        case (byte)Constants.TradeStates.Rum:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.rumPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.rumQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.rumQuantity.ToString();
                             break;
-                        case 7: // coconut
+                        case (byte)Constants.TradeStates.Coconut:
                             priceNum.Text = MainDatabase.Stores.PortRoyalStore.coconutPrice.ToString();
                             inStockNum.Text = MainDatabase.Stores.PortRoyalStore.coconutQuantity.ToString();
                             cargoNum.Text = MainDatabase.CargoGoods.coconutQuantity.ToString();
@@ -679,7 +679,7 @@ namespace OpenSea
             cargoNum.Text = MainDatabase.CargoGoods.coconutQuantity.ToString();
             // 7 is coconut in every switch on tradeState. Changing it here without changing them
             // would make Buy and Sell act on a different good than the one on screen.
-            tradeState = 7;
+            tradeState = (byte)Constants.TradeStates.Coconut;
             // Called last so the labels already hold this good's values when they become visible.
             HideStoreListAndShowTradeContent();
         }
@@ -700,7 +700,7 @@ namespace OpenSea
             description.Text = "Rum is a cheap alocholic beverage\r\nthat became popular in the\r\nCaribbean.";
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/rumBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.rumQuantity.ToString();
-            tradeState = 6;
+            tradeState = (byte)Constants.TradeStates.Rum;
             HideStoreListAndShowTradeContent();
         }
 
@@ -720,7 +720,7 @@ namespace OpenSea
             description.Text = "Selling fruits is a good way\r\nfor money making. Especially\r\nexporting them to Europe.";
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/fruitsBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.fruitsQuantity.ToString();
-            tradeState = 5;
+            tradeState = (byte)Constants.TradeStates.Fruits;
             HideStoreListAndShowTradeContent();
         }
 
@@ -740,7 +740,7 @@ namespace OpenSea
             description.Text = "A good solution for hungry\r\nmates!";
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/beefBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.beefQuantity.ToString();
-            tradeState = 4;
+            tradeState = (byte)Constants.TradeStates.Beef;
             HideStoreListAndShowTradeContent();
         }
 
@@ -760,7 +760,7 @@ namespace OpenSea
             description.Text = "Tobacco is a pupular product\r\namong the sailors.";
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/tobaccoBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.tobaccoQuantity.ToString();
-            tradeState = 3;
+            tradeState = (byte)Constants.TradeStates.Tobacco;
             HideStoreListAndShowTradeContent();
         }
 
@@ -780,7 +780,7 @@ namespace OpenSea
             description.Text = "Used for building constructions.";
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/bricksBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.bricksQuantity.ToString();
-            tradeState = 2;
+            tradeState = (byte)Constants.TradeStates.Bricks;
             HideStoreListAndShowTradeContent();
         }
 
@@ -800,7 +800,7 @@ namespace OpenSea
             description.Text = "Cannonballs are used for firings.\r\nAlways remember to keep them in\r\nyour hold.";
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/cannonballsBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.cannonballsQuantity.ToString();
-            tradeState = 1;
+            tradeState = (byte)Constants.TradeStates.Cannonballs;
             HideStoreListAndShowTradeContent();
         }
 
@@ -820,7 +820,7 @@ namespace OpenSea
             description.Text = "Weapons are used furing the\r\nboardings. Always remember to\r\nequip you crew.";
             tradeIcon.AssetName = "Sprites/interface/buttons/window/tradeWindow/weaponsBigIcon";
             cargoNum.Text = MainDatabase.CargoGoods.weaponsQuantity.ToString();
-            tradeState = 0;
+            tradeState = (byte)Constants.TradeStates.Weapons;
             HideStoreListAndShowTradeContent();
         }
 
