@@ -94,7 +94,7 @@ namespace OpenSea
             // constructors receive them.
             SetUp3DCamera();
 
-            waterStatus = 0;
+            waterStatus = (int)Constants.Water3DStatus.Up;
             keyLock = false;
 
             // Fifteen wall segments spaced 20 units along X, covering 0..280.
@@ -175,19 +175,19 @@ namespace OpenSea
 
             // The water oscillates between -4 and -3 in steps of 0.001, about 1000 ticks each way.
             // The ship moves with it at ten times that rate, so it bobs 10 units.
-            if (waterStatus == 0)
+            if (waterStatus == (int)Constants.Water3DStatus.Up)
             {
                 sea.LengthY += 0.001f;
                 ship.Y += 0.01f;
-                if (sea.LengthY > -3) waterStatus = 1;
+                if (sea.LengthY > -3) waterStatus = (int)Constants.Water3DStatus.Down;
             }
             // The checks are not else-linked, so on the tick the state flips, the opposite branch
             // also runs once.
-            if (waterStatus == 1)
+            if (waterStatus == (int)Constants.Water3DStatus.Down)
             {
                 sea.LengthY -= 0.001f;
                 ship.Y -= 0.01f;
-                if (sea.LengthY < -4) waterStatus = 0;
+                if (sea.LengthY < -4) waterStatus = (int)Constants.Water3DStatus.Up;
             }
         }
         /// <summary>

@@ -197,8 +197,8 @@ namespace OpenSea
         {
             //show buttons
             navbar.Show();
-            // The location badge appears only in placement 0.
-            if (MainDatabase.InterfaceStatus.placement == 0)
+            // The location badge appears only in a colony.
+            if (MainDatabase.InterfaceStatus.placement == (byte)Constants.Placements.InColony)
                 locationNameBagde.Show();
             cargoButton.Show();
             relationsButton.Show();

@@ -69,7 +69,7 @@ namespace OpenSea
 
         /// <summary>
         /// Unlike the four-argument constructor, this one never sets widthLimit, heightLimit or
-        /// assetName, so a drawType 0 sprite built here has zero crop limits until AssetName is
+        /// assetName, so a Static2D sprite built here has zero crop limits until AssetName is
         /// set.
         /// </summary>
         public Sprite(int x, int y, string assetName, float layer, byte drawType)
@@ -124,8 +124,8 @@ namespace OpenSea
             rotation = 0f;
             origin = Vector2.Zero;
             scale = 1f;
-            // Draw type 0 is the default cropped draw subscribed to Engine.Draw2D.
-            drawType = 0;
+            // Static2D is the default cropped draw subscribed to Engine.Draw2D.
+            drawType = (byte)Constants.Draws.Static2D;
         }
         void InitDataMembers(float layer)
         {
@@ -142,11 +142,11 @@ namespace OpenSea
             {
                 switch (drawType)
                 {
-                    case 0: Engine.Draw2D += new Engine.DelegateDraw2D(Draw); break;
-                    case 1: Engine.Draw2DImmediateSorting += new Engine.DelegateDraw2D(DrawImmediate); break;
-                    case 2: Engine.Draw2D += new Engine.DelegateDraw2D(DrawWithScale); break;
-                    case 3: Engine.DrawCamera2D += new Engine.DelegateDrawCamera2D(DrawCamera2D); break;
-                    case 4: Engine.DrawCameraAdditiveBlending2D += new Engine.DelegateDrawCameraAdditiveBlending2D(DrawCameraAdditive2D); break;
+                    case (byte)Constants.Draws.Static2D: Engine.Draw2D += new Engine.DelegateDraw2D(Draw); break;
+                    case (byte)Constants.Draws.ImmediateSorting2D: Engine.Draw2DImmediateSorting += new Engine.DelegateDraw2D(DrawImmediate); break;
+                    case (byte)Constants.Draws.StaticScale2D: Engine.Draw2D += new Engine.DelegateDraw2D(DrawWithScale); break;
+                    case (byte)Constants.Draws.Camera2D: Engine.DrawCamera2D += new Engine.DelegateDrawCamera2D(DrawCamera2D); break;
+                    case (byte)Constants.Draws.CameraAddiviteBlending2D: Engine.DrawCameraAdditiveBlending2D += new Engine.DelegateDrawCameraAdditiveBlending2D(DrawCameraAdditive2D); break;
                 }
                 visible = true;
             }
@@ -161,11 +161,11 @@ namespace OpenSea
             {
                 switch (drawType)
                 {
-                    case 0: Engine.Draw2D -= new Engine.DelegateDraw2D(Draw); break;
-                    case 1: Engine.Draw2DImmediateSorting -= new Engine.DelegateDraw2D(DrawImmediate); break;
-                    case 2: Engine.Draw2D -= new Engine.DelegateDraw2D(DrawWithScale); break;
-                    case 3: Engine.DrawCamera2D -= new Engine.DelegateDrawCamera2D(DrawCamera2D); break;
-                    case 4: Engine.DrawCameraAdditiveBlending2D -= new Engine.DelegateDrawCameraAdditiveBlending2D(DrawCameraAdditive2D); break;
+                    case (byte)Constants.Draws.Static2D: Engine.Draw2D -= new Engine.DelegateDraw2D(Draw); break;
+                    case (byte)Constants.Draws.ImmediateSorting2D: Engine.Draw2DImmediateSorting -= new Engine.DelegateDraw2D(DrawImmediate); break;
+                    case (byte)Constants.Draws.StaticScale2D: Engine.Draw2D -= new Engine.DelegateDraw2D(DrawWithScale); break;
+                    case (byte)Constants.Draws.Camera2D: Engine.DrawCamera2D -= new Engine.DelegateDrawCamera2D(DrawCamera2D); break;
+                    case (byte)Constants.Draws.CameraAddiviteBlending2D: Engine.DrawCameraAdditiveBlending2D -= new Engine.DelegateDrawCameraAdditiveBlending2D(DrawCameraAdditive2D); break;
                 }
                 visible = false;
             }

@@ -42,7 +42,7 @@ namespace OpenSea
 
         private void InitDataMembers(int x, int y, string text, SpriteFont font, Color color)
         {
-            this.drawType = 0;
+            this.drawType = (byte)StringDraws.RegularColor;
             this.font = font;
             this.color = color;
         }
@@ -62,14 +62,14 @@ namespace OpenSea
             // the text twice per frame.
             if (!visible)
             {
-                // Any drawType other than 0 or 1 subscribes nothing yet still marks the sprite
+                // Any other drawType subscribes nothing yet still marks the sprite
                 // visible.
                 switch (drawType)
                 {
-                    case 0:
+                    case (byte)StringDraws.RegularColor:
                         Engine.Draw2D += Draw;
                         break;
-                    case 1:
+                    case (byte)StringDraws.ColorWithAlpha:
                         Engine.Draw2D += DrawWithAlpha;
                         break;
                 }
@@ -83,10 +83,10 @@ namespace OpenSea
             {
                 switch (drawType)
                 {
-                    case 0:
+                    case (byte)StringDraws.RegularColor:
                         Engine.Draw2D -= Draw;
                         break;
-                    case 1:
+                    case (byte)StringDraws.ColorWithAlpha:
                         Engine.Draw2D -= DrawWithAlpha;
                         break;
                 }

@@ -164,11 +164,11 @@ namespace OpenSea
                 // Example: 500→501…→530, then 529…→500.
                 if (waveHeight == 500)
                 {
-                    MainDatabase.Waves.santoDomingoBeach = 1;
+                    MainDatabase.Waves.santoDomingoBeach = (byte)Constants.Waves.Ebb;
                 }
                 else if (waveHeight == 530)
                 {
-                    MainDatabase.Waves.santoDomingoBeach = 0;
+                    MainDatabase.Waves.santoDomingoBeach = (byte)Constants.Waves.Flood;
                 }
 
                 // The direction is kept in the shared database field rather than locally, and both
@@ -176,14 +176,14 @@ namespace OpenSea
                 switch (MainDatabase.Waves.santoDomingoBeach)
                 {
 
-                    case 0:
+                    case (byte)Constants.Waves.Flood:
 
                         waveHeight -= 1;
                         waves.Y = waveHeight;
 
                         break;
 
-                    case 1:
+                    case (byte)Constants.Waves.Ebb:
 
                         waveHeight += 1;
                         waves.Y = waveHeight;
@@ -204,7 +204,7 @@ namespace OpenSea
         public static void ChangeSceneToSantoDomingo()
         {/*Use ChangeSceneToSantoDomingoButKeepInfo to keep info. */
 
-            MainDatabase.InterfaceStatus.placement = 0;
+            MainDatabase.InterfaceStatus.placement = (byte)Constants.Placements.InColony;
             FadeScene.Fade();
 
             // Polled every frame until the fade has covered the screen, so the swap happens while
@@ -220,7 +220,7 @@ namespace OpenSea
         public static void ChangeSceneToSantoDomingoButKeepInfo()
         {
            
-            MainDatabase.InterfaceStatus.placement = 0;
+            MainDatabase.InterfaceStatus.placement = (byte)Constants.Placements.InColony;
             FadeScene.Fade();
 
             Engine.GameUpdated += SantoDomingoFadeWaitKeepInfo;
@@ -360,7 +360,7 @@ namespace OpenSea
         /// </summary>
         public static void ChangeSceneToPortRoyal()
         {/*Use ChangeSceneToPortRoyalButKeepInfo to keep info. */
-            MainDatabase.InterfaceStatus.placement = 0;
+            MainDatabase.InterfaceStatus.placement = (byte)Constants.Placements.InColony;
 
             FadeScene.Fade();
 
@@ -373,7 +373,7 @@ namespace OpenSea
         /// </summary>
         public static void ChangeSceneToPortRoyalButKeepInfo()
         {
-            MainDatabase.InterfaceStatus.placement = 0;
+            MainDatabase.InterfaceStatus.placement = (byte)Constants.Placements.InColony;
 
             FadeScene.Fade();
 

@@ -25,11 +25,11 @@ namespace OpenSea
             switch (this.drawType)
             {
                 //effect for bottom cursor (extra coordinates)
-                case 1:
+                case (byte)Constants.WaterSpriteDraws.ImmediateSorting:
                     waterEffect = Constants.ContentConsts.theContentManager.Load<Effect>("Water");
                     break;
                 //effect for wave (world coordinates)
-                case 0:
+                case (byte)Constants.WaterSpriteDraws.Camera2D:
                     waterEffect = Constants.ContentConsts.theContentManager.Load<Effect>("Water2");
                     break;
             }
@@ -69,10 +69,10 @@ namespace OpenSea
                 switch (drawType)
                 {
                     // The handler removed must match the one Show added for the same drawType.
-                    case 1:
+                    case (byte)Constants.WaterSpriteDraws.ImmediateSorting:
                         Engine.Draw2DImmediateSortingExtra -= Draw;
                         break;
-                    case 0:
+                    case (byte)Constants.WaterSpriteDraws.Camera2D:
                         Engine.Draw2DImmediateSortingCamera -= Draw;
                         break;
                 }
@@ -90,10 +90,10 @@ namespace OpenSea
                 //register events depends on draw type of the sprite
                 switch (drawType)
                 {
-                    case 1:
+                    case (byte)Constants.WaterSpriteDraws.ImmediateSorting:
                         Engine.Draw2DImmediateSortingExtra += Draw;
                         break;
-                    case 0:
+                    case (byte)Constants.WaterSpriteDraws.Camera2D:
                         Engine.Draw2DImmediateSortingCamera += Draw;
                         break;
                 }

@@ -23,7 +23,7 @@ namespace OpenSea
         static WindowBoarding()
         {
             //window base image
-            windowImage = new Sprite(241, 195, "Sprites/interface/windowsBg/boarding", 0.06f, 2);
+            windowImage = new Sprite(241, 195, "Sprites/interface/windowsBg/boarding", 0.06f, (byte)Constants.Draws.StaticScale2D);
             windowImage.Hide();
 
             //set window start some data
@@ -40,11 +40,11 @@ namespace OpenSea
 
             //set sprites and strings to display crew numbers
             playersPeople = new StringSprite(0, 405, MainDatabase.PlayerShip.currentCrew.ToString(),
-                Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Boarding"), Constants.InterfaceConsts.colorInfo_2, 1);
+                Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Boarding"), Constants.InterfaceConsts.colorInfo_2, (byte)Constants.StringDraws.ColorWithAlpha);
             playersPeople.Hide();
 
             opponentsPeople = new StringSprite(0, 405, MainDatabase.EnemyShip.currentCrew.ToString(),
-                Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Boarding"), Constants.InterfaceConsts.colorInfo_2, 1);
+                Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/Boarding"), Constants.InterfaceConsts.colorInfo_2, (byte)Constants.StringDraws.ColorWithAlpha);
             opponentsPeople.Hide();
 
             //align text center

@@ -151,19 +151,19 @@ namespace OpenSea
                 switch (EnemyShip.BattleState)
                 {
                     //fighting off an attack
-                    case 0:
+                    case (byte)Constants.EnemyShipStates.ReachingOpponent:
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship",
                             "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString()
                             + " " + MainDatabase.currentYear.ToString() + ". The ship was trying to attack me, but I boarded it. Total loot:" + newsLogLootingValue));
                         break;
                     //often battles (own attack)
-                    case 1:
+                    case (byte)Constants.EnemyShipStates.Boarding:
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship",
                             "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString()
                             + " " + MainDatabase.currentYear.ToString() + " . The ship was trying to board me, but I won the battle. Total loot:" + newsLogLootingValue));
                         break;
                     //often chases and the main battle
-                    case 2:
+                    case (byte)Constants.EnemyShipStates.RunningAway:
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship",
                             "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString()
                             + " " + MainDatabase.currentYear.ToString() + " . The ship tried to run away, but I boarded it successfully. Total loot:" + newsLogLootingValue));

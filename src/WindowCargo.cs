@@ -15,7 +15,7 @@ namespace OpenSea
         /// <summary>
         /// The window starts in mode 3, hidden, so UpdateContent does nothing until OpenAnimated.
         /// </summary>
-        static byte windowMode = 3;
+        static byte windowMode = (byte)Constants.WindowModes.Closed;
         //0 - display
         //1 - already active
         //2 - hide
@@ -78,38 +78,38 @@ namespace OpenSea
         {
             // Hide also unsubscribes, so this guards only the updates that arrive before
             // unsubscription takes effect.
-            if (windowMode == 3) return;
+            if (windowMode == (byte)Constants.WindowModes.Closed) return;
 
             switch (windowMode)
             {
-                case 0:
+                case (byte)Constants.WindowModes.Opening:
                     // Moves up 5 pixels per update until Y reaches 180 or less. From 650 that
                     // takes 94 updates and stops at 180.
                     windowImage.Y -= 5;
                     if (windowImage.Y <= 180)
                     {
-                        windowMode = 1;
+                        windowMode = (byte)Constants.WindowModes.Static;
                     }
                     DrawContent();
                 break;
 
-                case 2:
+                case (byte)Constants.WindowModes.Disappearing:
                     windowImage.Y += 5;
                     // Once the window is below the screen height, Hide resets everything and sets
                     // mode 3.
                     if (windowImage.Y > Constants.ContentConsts.gameHeight)
                     {
                         Hide();
-                        windowMode = 3;
+                        windowMode = (byte)Constants.WindowModes.Closed;
                     } 
                     DrawContent();
                 break;
-                case 1:
+                case (byte)Constants.WindowModes.Static:
                     // The close button is read only in mode 1, so clicks during the slide are
                     // ignored.
                     if (closeButton.OnClick)
                     {
-                        windowMode = 2;
+                        windowMode = (byte)Constants.WindowModes.Disappearing;
                     }
                     DrawContent(); 
                 break;
@@ -154,7 +154,7 @@ namespace OpenSea
         {
             // The slide starts from the current windowImage.Y, which is 650 at first and the
             // screen height after a Hide.
-            windowMode = 0;
+            windowMode = (byte)Constants.WindowModes.Opening;
             Show();
         }
 
@@ -208,7 +208,7 @@ namespace OpenSea
 
             // The window is parked at the bottom edge so the next open slides in from there.
             windowImage.Y = Constants.ContentConsts.gameHeight;
-            windowMode = 3;
+            windowMode = (byte)Constants.WindowModes.Closed;
         }
 
         private static void RefreshData()

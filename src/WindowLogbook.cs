@@ -33,7 +33,7 @@ namespace OpenSea
         #region Constructor
         static WindowLogbook()
         {
-            windowMode = 3;
+            windowMode = (byte)Constants.WindowModes.Closed;
 
             windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/logbook", 0.07f);
             windowImage.Hide();
@@ -47,7 +47,7 @@ namespace OpenSea
             theLog = new StringSprite(windowImage.X + 70, windowImage.Y + 140, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             theLog.Hide();
 
-            currentState = 0;
+            currentState = (byte)Constants.LogbookStates.SubjectsList;
 
             // Y 999 puts the buttons out of view until ListDrawing places them relative to the
             // window.
@@ -77,42 +77,42 @@ namespace OpenSea
 
         static void UpdateContent()
         {
-            if (windowMode != 3)
+            if (windowMode != (byte)Constants.WindowModes.Closed)
             {
                 switch (windowMode)
                 {
-                    case 0:
+                    case (byte)Constants.WindowModes.Opening:
                         //Inicial animation:
                         windowImage.Y -= 5;
 
                         if (windowImage.Y <= 180)
                         {
-                            windowMode = 1;
+                            windowMode = (byte)Constants.WindowModes.Static;
                         }
 
                         DrawContent();
 
                         break;
 
-                    case 1:
+                    case (byte)Constants.WindowModes.Static:
                         //Buttons:
                         if (closeButton.OnClick)
                         {
-                            windowMode = 2;
+                            windowMode = (byte)Constants.WindowModes.Disappearing;
                         }
 
                         DrawContent();
 
                         break;
 
-                    case 2:
+                    case (byte)Constants.WindowModes.Disappearing:
                         //Close action
                         windowImage.Y += 5;
 
                         if (windowImage.Y > Constants.ContentConsts.gameHeight)
                         {
                             Hide();
-                            windowMode = 3;
+                            windowMode = (byte)Constants.WindowModes.Closed;
                         }
 
                         DrawContent();
@@ -133,10 +133,10 @@ namespace OpenSea
 
             switch (currentState)
             {
-                case 0:
+                case (byte)Constants.LogbookStates.SubjectsList:
                     ListDrawing();
                     break;
-                case 1:
+                case (byte)Constants.LogbookStates.TheLog:
                     LogDrawing();
                     break;
             }
@@ -151,7 +151,7 @@ namespace OpenSea
 
             ShowHideSubjects(true);
 
-            currentState = 0;
+            currentState = (byte)Constants.LogbookStates.SubjectsList;
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace OpenSea
 
             ShowHideSubjects(false);
 
-            currentState = 1;
+            currentState = (byte)Constants.LogbookStates.TheLog;
 
             theLog.Show();
         }
@@ -180,7 +180,7 @@ namespace OpenSea
         #region Show/Hide
         public static void OpenAnimated()
         {
-            windowMode = 0;
+            windowMode = (byte)Constants.WindowModes.Opening;
 
             Show();
         }
@@ -213,7 +213,7 @@ namespace OpenSea
             closeButton.Hide();
             windowImage.Hide();
 
-            currentState = 0;
+            currentState = (byte)Constants.LogbookStates.SubjectsList;
 
             indexStart = 0;
             indexFinish = 3;
@@ -231,7 +231,7 @@ namespace OpenSea
             theLog.Hide();
 
             windowImage.Y = Constants.ContentConsts.gameHeight;
-            windowMode = 3;
+            windowMode = (byte)Constants.WindowModes.Closed;
         }
         #endregion
 

@@ -25,7 +25,7 @@ namespace OpenSea
         static WindowRelations()
         {
             // Starts hidden (mode 3); nothing moves until OpenAnimated sets mode 0.
-            windowMode = 3;
+            windowMode = (byte)Constants.WindowModes.Closed;
 
             // Starts at Y 650, below the visible area, so opening slides it up from there.
             windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/relations", 0.07f);
@@ -66,11 +66,11 @@ namespace OpenSea
         /// </summary>
         static void UpdateContent()
         {
-            if (windowMode != 3)
+            if (windowMode != (byte)Constants.WindowModes.Closed)
             {
                 switch (windowMode)
                 {
-                    case 0:
+                    case (byte)Constants.WindowModes.Opening:
                         //Inicial animation:
                         windowImage.Y -= 5;
 
@@ -78,25 +78,25 @@ namespace OpenSea
                         // from 650 it takes 94 frames.
                         if (windowImage.Y <= 180)
                         {
-                            windowMode = 1;
+                            windowMode = (byte)Constants.WindowModes.Static;
                         }
 
                         DrawContent();
 
                         break;
 
-                    case 1:
+                    case (byte)Constants.WindowModes.Static:
                         //Buttons:
                         if (closeButton.OnClick)
                         {
-                            windowMode = 2;
+                            windowMode = (byte)Constants.WindowModes.Disappearing;
                         }
 
                         DrawContent();
 
                         break;
 
-                    case 2:
+                    case (byte)Constants.WindowModes.Disappearing:
                         //Close action
                         windowImage.Y += 5;
 
@@ -105,7 +105,7 @@ namespace OpenSea
                             // Hide already sets mode 3 and removes this handler; setting it again
                             // here does no harm.
                             Hide();
-                            windowMode = 3;
+                            windowMode = (byte)Constants.WindowModes.Closed;
                         }
 
                         DrawContent();
@@ -142,7 +142,7 @@ namespace OpenSea
 
         public static void OpenAnimated()
         {
-            windowMode = 0;
+            windowMode = (byte)Constants.WindowModes.Opening;
 
             Show();
         }
@@ -190,7 +190,7 @@ namespace OpenSea
 
             // Puts the window back at the bottom so the next open slides in again.
             windowImage.Y = Constants.ContentConsts.gameHeight;
-            windowMode = 3;
+            windowMode = (byte)Constants.WindowModes.Closed;
         }
         #endregion
     }

@@ -53,11 +53,11 @@ namespace OpenSea
 
 		private static void UpdateContent()
 		{
-			if (windowMode != 3)
+			if (windowMode != (byte)Constants.WindowModes.Closed)
 			{
 				switch (windowMode)
 				{
-					case 0:
+					case (byte)Constants.WindowModes.Opening:
 						// Moves 5 pixels per update, so from the starting Y of 650 it takes 94
 						// updates to reach 180.
 						windowImage.Y -= 5;
@@ -65,11 +65,11 @@ namespace OpenSea
 						// exactly.
 						if (windowImage.Y <= 180)
 						{
-							windowMode = 1;
+							windowMode = (byte)Constants.WindowModes.Static;
 						}
 						DrawContent();
 						return;
-					case 2:
+					case (byte)Constants.WindowModes.Disappearing:
 						windowImage.Y += 5;
 						// Uses ">" so the window is fully below the bottom edge before it is
 						// hidden.
@@ -78,14 +78,14 @@ namespace OpenSea
 							// Hide also sets windowMode to 3 and unhooks this handler, so the next
 							// assignment only repeats that.
 							Hide();
-							windowMode = 3;
+							windowMode = (byte)Constants.WindowModes.Closed;
 						}
 						DrawContent();
 						return;
-					case 1:
+					case (byte)Constants.WindowModes.Static:
 						if (closeButton.OnClick)
 						{
-							windowMode = 2;
+							windowMode = (byte)Constants.WindowModes.Disappearing;
 						}
 						DrawContent();
 						return;
@@ -128,7 +128,7 @@ namespace OpenSea
 
 		public static void OpenAnimated()
 		{
-			windowMode = 0;
+			windowMode = (byte)Constants.WindowModes.Opening;
 			// Show sets windowMode to nothing itself, so OpenAnimated must set it to 0 first to
 			// get the slide-up. Otherwise Show would keep whatever mode the window was left in.
 			Show();
@@ -180,7 +180,7 @@ namespace OpenSea
 			// Resets the window below the screen so that the next OpenAnimated starts its slide
 			// from the bottom edge.
 			windowImage.Y = Constants.ContentConsts.gameHeight;
-			windowMode = 3;
+			windowMode = (byte)Constants.WindowModes.Closed;
 		}
 
 		public static void RefreshData()
@@ -199,7 +199,7 @@ namespace OpenSea
 		static WindowShip()
 		{
 			// Starts hidden (mode 3). Handlers are only hooked up when Show runs.
-			windowMode = 3;
+			windowMode = (byte)Constants.WindowModes.Closed;
 			windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/ship", 0.07f);
 			windowImage.Hide();
 			closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);

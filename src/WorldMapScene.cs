@@ -83,7 +83,7 @@ namespace OpenSea
                 freezeWorldMap = true;
                 MainDatabase.currentColony = 255;
                 SantoDomingoToPortRoyalRoute.Show();
-                MainDatabase.Route.route = 0;
+                MainDatabase.Route.route = (byte)Constants.Routes.SantoDomingoToPortRoyal;
                 Engine.GameUpdated += new Engine.DelegateGameUpdated(FromSantoDomingoToPortRoyal);
             }
             if (markSantoDomingo.OnClick() && MainDatabase.currentColony != 0 && !freezeWorldMap)
@@ -91,7 +91,7 @@ namespace OpenSea
                 freezeWorldMap = true;
                 MainDatabase.currentColony = 255;
                 PortRoyalToSantoDomingoRoute.Show();
-                MainDatabase.Route.route = 1;
+                MainDatabase.Route.route = (byte)Constants.Routes.PortRoyalToSantoDomingo;
                 Engine.GameUpdated += new Engine.DelegateGameUpdated(FromPortRoyalToSantoDomingo);
             }
         }
@@ -124,7 +124,7 @@ namespace OpenSea
         public static void ChangeSceneToWorldMap()
         {
             RegisterEvents();
-            MainDatabase.InterfaceStatus.placement = 1;
+            MainDatabase.InterfaceStatus.placement = (byte)Constants.Placements.OnMap;
             FadeScene.Fade();
             // The scene is rebuilt only once the fade finishes, by polling in WorldMapFadeWait.
             Engine.GameUpdated += new Engine.DelegateGameUpdated(WorldMapFadeWait);
@@ -159,11 +159,11 @@ namespace OpenSea
             markSantoDomingo.Show();
             switch (MainDatabase.Route.route)
             {
-                case (0):
+                case (byte)Constants.Routes.SantoDomingoToPortRoyal:
                     {
                         SantoDomingoToPortRoyalRoute.Show();
                     } break;
-                case (1):
+                case (byte)Constants.Routes.PortRoyalToSantoDomingo:
                     {
                         PortRoyalToSantoDomingoRoute.Show();
                     } break;
@@ -182,12 +182,12 @@ namespace OpenSea
         {
             switch (MainDatabase.Route.route)
             {
-                case (0):
+                case (byte)Constants.Routes.SantoDomingoToPortRoyal:
                     {
                         SantoDomingoToPortRoyalRoute.Show();
                         Engine.GameUpdated += new Engine.DelegateGameUpdated(FromSantoDomingoToPortRoyal);
                     } break;
-                case (1):
+                case (byte)Constants.Routes.PortRoyalToSantoDomingo:
                     {
                         PortRoyalToSantoDomingoRoute.Show();
                         Engine.GameUpdated += new Engine.DelegateGameUpdated(FromPortRoyalToSantoDomingo);
