@@ -250,13 +250,13 @@ namespace OpenSea
                                     switch (MainDatabase.currentColony)
                                     { 
                                         //Santo Domingo
-                                        case 0:
+                                        case (byte)Constants.Locations.SantoDomingo:
                                             {
                                                 TownScene.ChangeSceneToSantoDomingoButKeepInfo();
                                                 break;
                                             }
                                         //Port Royal
-                                        case 1:
+                                        case (byte)Constants.Locations.PortRoyal:
                                             {
                                                 TownScene.ChangeSceneToPortRoyalButKeepInfo();
                                                 break;
@@ -454,13 +454,13 @@ namespace OpenSea
                                 switch (MainDatabase.currentColony)
                                 {
                                     //Santo Domingo
-                                    case 0:
+                                    case (byte)Constants.Locations.SantoDomingo:
                                         {
                                             TownScene.ChangeSceneToSantoDomingoButKeepInfo();
                                             break;
                                         }
                                     //Port Royal
-                                    case 1:
+                                    case (byte)Constants.Locations.PortRoyal:
                                         {
                                             TownScene.ChangeSceneToPortRoyalButKeepInfo();
                                             break;

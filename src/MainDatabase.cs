@@ -40,7 +40,7 @@ namespace OpenSea
         /// <summary>
         /// Current colony state
         /// </summary>
-        public static byte currentColony = 0;
+        public static byte currentColony = (byte)Constants.Locations.SantoDomingo;
 
         /// <summary>
         /// Game started state

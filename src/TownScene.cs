@@ -255,7 +255,7 @@ namespace OpenSea
         /// </summary>
         static void SantoDomingoChangeBase()
         {
-            MainDatabase.currentColony = 0;
+            MainDatabase.currentColony = (byte)Constants.Locations.SantoDomingo;
 
             GameInterface.ChangeToTownMode();
 
@@ -408,7 +408,7 @@ namespace OpenSea
         /// </summary>
         static void PortRoyalChangeBase()
         {
-            MainDatabase.currentColony = 1;
+            MainDatabase.currentColony = (byte)Constants.Locations.PortRoyal;
 
             GameInterface.ChangeToTownMode();
 

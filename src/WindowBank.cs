@@ -130,7 +130,7 @@ namespace OpenSea
             // next to a loan to take, and so on.
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         //Deposit
                         if (MainDatabase.Banks.depositSantoDomingo == 0)
@@ -154,7 +154,7 @@ namespace OpenSea
                         }
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         //Deposit
                         if (MainDatabase.Banks.depositPortRoyal == 0)
@@ -212,12 +212,12 @@ namespace OpenSea
             WindowBank.returnCreditButton.Show();
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         WindowBank.returnCredit.Text = "You must return the credit, total: " + MainDatabase.Banks.creditSantoDomingo.ToString() + " gp";
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         WindowBank.returnCredit.Text = "You must return the credit, total: " + MainDatabase.Banks.creditPortRoyal.ToString() + " gp";
                         break;
@@ -244,12 +244,12 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         WindowBank.totalDeposit.Text = "Your deposit in Santo Domingo: " + MainDatabase.Banks.depositSantoDomingo.ToString() + " gp";
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         WindowBank.totalDeposit.Text = "Your deposit in Port Royal: " + MainDatabase.Banks.depositPortRoyal.ToString() + " gp";
                         break;
@@ -300,14 +300,14 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         MainDatabase.currentBalance += MainDatabase.Banks.depositSantoDomingo;
                         MainDatabase.Banks.depositSantoDomingo = 0;
                         WindowBank.ZeroDeposit();
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         MainDatabase.currentBalance += MainDatabase.Banks.depositPortRoyal;
                         MainDatabase.Banks.depositPortRoyal = 0;
@@ -351,14 +351,14 @@ namespace OpenSea
             {
                 switch (MainDatabase.currentColony)
                 {
-                    case 0: //Santo Domingo
+                    case (byte)Constants.Locations.SantoDomingo:
                         {
                             // The cast is safe because creditSum never goes above 1000.
                             MainDatabase.Banks.creditSantoDomingo = (int)WindowBank.creditSum;
                             MainDatabase.currentBalance += MainDatabase.Banks.creditSantoDomingo;
                             break;
                         }
-                    case 1: //Port Royal
+                    case (byte)Constants.Locations.PortRoyal:
                         {
                             MainDatabase.Banks.creditPortRoyal = (int)WindowBank.creditSum;
                             MainDatabase.currentBalance += MainDatabase.Banks.creditPortRoyal;
@@ -379,13 +379,13 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         MainDatabase.currentBalance -= MainDatabase.Banks.creditSantoDomingo;
                         MainDatabase.Banks.creditSantoDomingo = 0;
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         MainDatabase.currentBalance -= MainDatabase.Banks.creditPortRoyal;
                         MainDatabase.Banks.creditPortRoyal = 0;
@@ -406,13 +406,13 @@ namespace OpenSea
             {
                 switch (MainDatabase.currentColony)
                 {
-                    case 0: //Santo Domingo
+                    case (byte)Constants.Locations.SantoDomingo:
                         {
                             MainDatabase.Banks.depositSantoDomingo = (int)WindowBank.depositSum;
                             MainDatabase.currentBalance -= MainDatabase.Banks.depositSantoDomingo;
                             break;
                         }
-                    case 1: //Port Royal
+                    case (byte)Constants.Locations.PortRoyal:
                         {
                             MainDatabase.Banks.depositPortRoyal = (int)WindowBank.depositSum;
                             MainDatabase.currentBalance -= MainDatabase.Banks.depositPortRoyal;

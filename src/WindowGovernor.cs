@@ -98,7 +98,7 @@ namespace OpenSea
             // destoryFrenchShip (mission taken) and destoryedFrenchShip (ship sunk).
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         if (MainDatabase.Quests.spanishLetterOfMarque == false) //no letter
                         {
@@ -142,7 +142,7 @@ namespace OpenSea
                         }
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         if (MainDatabase.Quests.englishLetterOfMarque == false) //no letter
                         {
@@ -191,13 +191,13 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         WindowGovernor.acquireSpain.Hide();
                         WindowGovernor.acquireText.Text = "Come here when you are done.";
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         WindowGovernor.acquireEngland.Hide();
                         WindowGovernor.acquireText.Text = "Come here when you are done.";
@@ -215,14 +215,14 @@ namespace OpenSea
             WindowGovernor.issueText.Text = "You have the letter of marque.\r\nNow you are a privateer.";
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         WindowGovernor.issueSpain.Hide();
                         WindowGovernor.acquireText.Text = "I will pay you 1000 gold pieces\r\nif you sink a French ship.";
                         WindowGovernor.acquireSpain.Show();
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         WindowGovernor.issueEngland.Hide();
                         WindowGovernor.acquireText.Text = "I will pay you 1000 gold pieces\r\nif you sink a French ship.";

@@ -188,7 +188,7 @@ namespace OpenSea
                         // are still refreshed below.
                         switch (MainDatabase.currentColony)
                         {
-                            case 0: // Santo Domingo
+                            case (byte)Constants.Locations.SantoDomingo:
                                 if (MainDatabase.Stores.SantoDomingoStore.weaponsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.weaponsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.weaponsQuantity--;
@@ -196,7 +196,7 @@ namespace OpenSea
                                     MainDatabase.currentBalance -= MainDatabase.Stores.SantoDomingoStore.weaponsPrice;
                                 }
                                 break;
-                            case 1: // Port Royal
+                            case (byte)Constants.Locations.PortRoyal:
                                 if (MainDatabase.Stores.PortRoyalStore.weaponsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.weaponsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.weaponsQuantity--;
@@ -209,7 +209,7 @@ namespace OpenSea
                     case (byte)Constants.TradeStates.Cannonballs:
                         switch (MainDatabase.currentColony)
                         {
-                            case 0: // Santo Domingo
+                            case (byte)Constants.Locations.SantoDomingo:
                                 if (MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.cannonballsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity--;
@@ -217,7 +217,7 @@ namespace OpenSea
                                     MainDatabase.currentBalance -= MainDatabase.Stores.SantoDomingoStore.cannonballsPrice;
                                 }
                                 break;
-                            case 1: // Port Royal
+                            case (byte)Constants.Locations.PortRoyal:
                                 if (MainDatabase.Stores.PortRoyalStore.cannonballsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.cannonballsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.cannonballsQuantity--;
@@ -230,7 +230,7 @@ namespace OpenSea
                     case (byte)Constants.TradeStates.Bricks:
                         switch (MainDatabase.currentColony)
                         {
-                            case 0: // Santo Domingo
+                            case (byte)Constants.Locations.SantoDomingo:
                                 if (MainDatabase.Stores.SantoDomingoStore.bricksQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.bricksPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.bricksQuantity--;
@@ -238,7 +238,7 @@ namespace OpenSea
                                     MainDatabase.currentBalance -= MainDatabase.Stores.SantoDomingoStore.bricksPrice;
                                 }
                                 break;
-                            case 1: // Port Royal
+                            case (byte)Constants.Locations.PortRoyal:
                                 if (MainDatabase.Stores.PortRoyalStore.bricksQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.bricksPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.bricksQuantity--;
@@ -251,7 +251,7 @@ namespace OpenSea
                     case (byte)Constants.TradeStates.Tobacco:
                         switch (MainDatabase.currentColony)
                         {
-                            case 0: // Santo Domingo
+                            case (byte)Constants.Locations.SantoDomingo:
                                 if (MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.tobaccoPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity--;
@@ -259,7 +259,7 @@ namespace OpenSea
                                     MainDatabase.currentBalance -= MainDatabase.Stores.SantoDomingoStore.tobaccoPrice;
                                 }
                                 break;
-                            case 1: // Port Royal
+                            case (byte)Constants.Locations.PortRoyal:
                                 if (MainDatabase.Stores.PortRoyalStore.tobaccoQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.tobaccoPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.tobaccoQuantity--;
@@ -272,7 +272,7 @@ namespace OpenSea
                     case (byte)Constants.TradeStates.Beef:
                         switch (MainDatabase.currentColony)
                         {
-                            case 0: // Santo Domingo
+                            case (byte)Constants.Locations.SantoDomingo:
                                 if (MainDatabase.Stores.SantoDomingoStore.beefQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.beefPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.beefQuantity--;
@@ -280,7 +280,7 @@ namespace OpenSea
                                     MainDatabase.currentBalance -= MainDatabase.Stores.SantoDomingoStore.beefPrice;
                                 }
                                 break;
-                            case 1: // Port Royal
+                            case (byte)Constants.Locations.PortRoyal:
                                 if (MainDatabase.Stores.PortRoyalStore.beefQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.beefPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.beefQuantity--;
@@ -293,7 +293,7 @@ namespace OpenSea
                     case (byte)Constants.TradeStates.Fruits:
                         switch (MainDatabase.currentColony)
                         {
-                            case 0: // Santo Domingo
+                            case (byte)Constants.Locations.SantoDomingo:
                                 if (MainDatabase.Stores.SantoDomingoStore.fruitsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.fruitsPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.fruitsQuantity--;
@@ -301,7 +301,7 @@ namespace OpenSea
                                     MainDatabase.currentBalance -= MainDatabase.Stores.SantoDomingoStore.fruitsPrice;
                                 }
                                 break;
-                            case 1: // Port Royal
+                            case (byte)Constants.Locations.PortRoyal:
                                 if (MainDatabase.Stores.PortRoyalStore.fruitsQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.fruitsPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.fruitsQuantity--;
@@ -314,7 +314,7 @@ namespace OpenSea
                     case (byte)Constants.TradeStates.Rum:
                         switch (MainDatabase.currentColony)
                         {
-                            case 0: // Santo Domingo
+                            case (byte)Constants.Locations.SantoDomingo:
                                 if (MainDatabase.Stores.SantoDomingoStore.rumQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.rumPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.rumQuantity--;
@@ -322,7 +322,7 @@ namespace OpenSea
                                     MainDatabase.currentBalance -= MainDatabase.Stores.SantoDomingoStore.rumPrice;
                                 }
                                 break;
-                            case 1: // Port Royal
+                            case (byte)Constants.Locations.PortRoyal:
                                 if (MainDatabase.Stores.PortRoyalStore.rumQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.rumPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.rumQuantity--;
@@ -335,7 +335,7 @@ namespace OpenSea
                      case (byte)Constants.TradeStates.Coconut:
                         switch (MainDatabase.currentColony)
                         {
-                            case 0: // Santo Domingo
+                            case (byte)Constants.Locations.SantoDomingo:
                                 if (MainDatabase.Stores.SantoDomingoStore.coconutQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.SantoDomingoStore.coconutPrice)
                                 {
                                     MainDatabase.Stores.SantoDomingoStore.coconutQuantity--;
@@ -343,7 +343,7 @@ namespace OpenSea
                                     MainDatabase.currentBalance -= MainDatabase.Stores.SantoDomingoStore.coconutPrice;
                                 }
                                 break;
-                            case 1: // Port Royal
+                            case (byte)Constants.Locations.PortRoyal:
                                 if (MainDatabase.Stores.PortRoyalStore.coconutQuantity > 0 && MainDatabase.currentBalance >= MainDatabase.Stores.PortRoyalStore.coconutPrice)
                                 {
                                     MainDatabase.Stores.PortRoyalStore.coconutQuantity--;
@@ -377,7 +377,7 @@ namespace OpenSea
                 case (byte)Constants.TradeStates.Weapons:
                     switch (MainDatabase.currentColony)
                     {
-                        case 0: // Santo Domingo
+                        case (byte)Constants.Locations.SantoDomingo:
                             // Only the player's hold is checked here. The store's stock only
                             // rises, so the store side has no limit to test.
                             if (MainDatabase.CargoGoods.weaponsQuantity > 0)
@@ -387,7 +387,7 @@ namespace OpenSea
                                 MainDatabase.currentBalance += MainDatabase.Stores.SantoDomingoStore.weaponsPrice;
                             }
                             break;
-                        case 1: // Port Royal
+                        case (byte)Constants.Locations.PortRoyal:
                             if (MainDatabase.CargoGoods.weaponsQuantity > 0)
                             {
                                 MainDatabase.Stores.PortRoyalStore.weaponsQuantity++;
@@ -400,7 +400,7 @@ namespace OpenSea
                 case (byte)Constants.TradeStates.Cannonballs:
                     switch (MainDatabase.currentColony)
                     {
-                        case 0: // Santo Domingo
+                        case (byte)Constants.Locations.SantoDomingo:
                             if (MainDatabase.CargoGoods.cannonballsQuantity > 0)
                             {
                                 MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity++;
@@ -408,7 +408,7 @@ namespace OpenSea
                                 MainDatabase.currentBalance += MainDatabase.Stores.SantoDomingoStore.cannonballsPrice;
                             }
                             break;
-                        case 1: // Port Royal
+                        case (byte)Constants.Locations.PortRoyal:
                             if (MainDatabase.CargoGoods.cannonballsQuantity > 0)
                             {
                                 MainDatabase.Stores.PortRoyalStore.cannonballsQuantity++;
@@ -421,7 +421,7 @@ namespace OpenSea
                 case (byte)Constants.TradeStates.Bricks:
                     switch (MainDatabase.currentColony)
                     {
-                        case 0: // Santo Domingo
+                        case (byte)Constants.Locations.SantoDomingo:
                             if (MainDatabase.CargoGoods.bricksQuantity > 0)
                             {
                                 MainDatabase.Stores.SantoDomingoStore.bricksQuantity++;
@@ -429,7 +429,7 @@ namespace OpenSea
                                 MainDatabase.currentBalance += MainDatabase.Stores.SantoDomingoStore.bricksPrice;
                             }
                             break;
-                        case 1: // Port Royal
+                        case (byte)Constants.Locations.PortRoyal:
                             if (MainDatabase.CargoGoods.bricksQuantity > 0)
                             {
                                 MainDatabase.Stores.PortRoyalStore.bricksQuantity++;
@@ -442,7 +442,7 @@ namespace OpenSea
                 case (byte)Constants.TradeStates.Tobacco:
                     switch (MainDatabase.currentColony)
                     {
-                        case 0: // Santo Domingo
+                        case (byte)Constants.Locations.SantoDomingo:
                             if (MainDatabase.CargoGoods.tobaccoQuantity > 0)
                             {
                                 MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity++;
@@ -450,7 +450,7 @@ namespace OpenSea
                                 MainDatabase.currentBalance += MainDatabase.Stores.SantoDomingoStore.tobaccoPrice;
                             }
                             break;
-                        case 1: // Port Royal
+                        case (byte)Constants.Locations.PortRoyal:
                             if (MainDatabase.CargoGoods.tobaccoQuantity > 0)
                             {
                                 MainDatabase.Stores.PortRoyalStore.tobaccoQuantity++;
@@ -463,7 +463,7 @@ namespace OpenSea
                 case (byte)Constants.TradeStates.Beef:
                     switch (MainDatabase.currentColony)
                     {
-                        case 0: // Santo Domingo
+                        case (byte)Constants.Locations.SantoDomingo:
                             if (MainDatabase.CargoGoods.beefQuantity > 0)
                             {
                                 MainDatabase.Stores.SantoDomingoStore.beefQuantity++;
@@ -471,7 +471,7 @@ namespace OpenSea
                                 MainDatabase.currentBalance += MainDatabase.Stores.SantoDomingoStore.beefPrice;
                             }
                             break;
-                        case 1: // Port Royal
+                        case (byte)Constants.Locations.PortRoyal:
                             if (MainDatabase.CargoGoods.beefQuantity > 0)
                             {
                                 MainDatabase.Stores.PortRoyalStore.beefQuantity++;
@@ -484,7 +484,7 @@ namespace OpenSea
                 case (byte)Constants.TradeStates.Fruits:
                     switch (MainDatabase.currentColony)
                     {
-                        case 0: // Santo Domingo
+                        case (byte)Constants.Locations.SantoDomingo:
                             if (MainDatabase.CargoGoods.fruitsQuantity > 0)
                             {
                                 MainDatabase.Stores.SantoDomingoStore.fruitsQuantity++;
@@ -492,7 +492,7 @@ namespace OpenSea
                                 MainDatabase.currentBalance += MainDatabase.Stores.SantoDomingoStore.fruitsPrice;
                             }
                             break;
-                        case 1: // Port Royal
+                        case (byte)Constants.Locations.PortRoyal:
                             if (MainDatabase.CargoGoods.fruitsQuantity > 0)
                             {
                                 MainDatabase.Stores.PortRoyalStore.fruitsQuantity++;
@@ -505,7 +505,7 @@ namespace OpenSea
                 case (byte)Constants.TradeStates.Rum:
                     switch (MainDatabase.currentColony)
                     {
-                        case 0: // Santo Domingo
+                        case (byte)Constants.Locations.SantoDomingo:
                             if (MainDatabase.CargoGoods.rumQuantity > 0)
                             {
                                 MainDatabase.Stores.SantoDomingoStore.rumQuantity++;
@@ -513,7 +513,7 @@ namespace OpenSea
                                 MainDatabase.currentBalance += MainDatabase.Stores.SantoDomingoStore.rumPrice;
                             }
                             break;
-                        case 1: // Port Royal
+                        case (byte)Constants.Locations.PortRoyal:
                             if (MainDatabase.CargoGoods.rumQuantity > 0)
                             {
                                 MainDatabase.Stores.PortRoyalStore.rumQuantity++;
@@ -526,7 +526,7 @@ namespace OpenSea
                 case (byte)Constants.TradeStates.Coconut:
                     switch (MainDatabase.currentColony)
                     {
-                        case 0: // Santo Domingo
+                        case (byte)Constants.Locations.SantoDomingo:
                             if (MainDatabase.CargoGoods.coconutQuantity > 0)
                             {
                                 MainDatabase.Stores.SantoDomingoStore.coconutQuantity++;
@@ -534,7 +534,7 @@ namespace OpenSea
                                 MainDatabase.currentBalance += MainDatabase.Stores.SantoDomingoStore.coconutPrice;
                             }
                             break;
-                        case 1: // Port Royal
+                        case (byte)Constants.Locations.PortRoyal:
                             if (MainDatabase.CargoGoods.coconutQuantity > 0)
                             {
                                 MainDatabase.Stores.PortRoyalStore.coconutQuantity++;
@@ -560,7 +560,7 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     switch (tradeState)
                     {
                         case (byte)Constants.TradeStates.Weapons:
@@ -605,7 +605,7 @@ namespace OpenSea
                             break;
                     }
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     switch (tradeState)
                     {
                         case (byte)Constants.TradeStates.Weapons:
@@ -663,11 +663,11 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     priceNum.Text = MainDatabase.Stores.SantoDomingoStore.coconutPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.coconutQuantity.ToString();
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     priceNum.Text = MainDatabase.Stores.PortRoyalStore.coconutPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.PortRoyalStore.coconutQuantity.ToString();
                     break;
@@ -688,11 +688,11 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     priceNum.Text = MainDatabase.Stores.SantoDomingoStore.rumPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.rumQuantity.ToString();
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     priceNum.Text = MainDatabase.Stores.PortRoyalStore.rumPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.PortRoyalStore.rumQuantity.ToString();
                     break;
@@ -708,11 +708,11 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     priceNum.Text = MainDatabase.Stores.SantoDomingoStore.fruitsPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.fruitsQuantity.ToString();
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     priceNum.Text = MainDatabase.Stores.PortRoyalStore.fruitsPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.PortRoyalStore.fruitsQuantity.ToString();
                     break;
@@ -728,11 +728,11 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     priceNum.Text = MainDatabase.Stores.SantoDomingoStore.beefPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.beefQuantity.ToString();
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     priceNum.Text = MainDatabase.Stores.PortRoyalStore.beefPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.PortRoyalStore.beefQuantity.ToString();
                     break;
@@ -748,11 +748,11 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     priceNum.Text = MainDatabase.Stores.SantoDomingoStore.tobaccoPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.tobaccoQuantity.ToString();
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     priceNum.Text = MainDatabase.Stores.PortRoyalStore.tobaccoPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.PortRoyalStore.tobaccoQuantity.ToString();
                     break;
@@ -768,11 +768,11 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     priceNum.Text = MainDatabase.Stores.SantoDomingoStore.bricksPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.bricksQuantity.ToString();
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     priceNum.Text = MainDatabase.Stores.PortRoyalStore.bricksPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.PortRoyalStore.bricksQuantity.ToString();
                     break;
@@ -788,11 +788,11 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     priceNum.Text = MainDatabase.Stores.SantoDomingoStore.cannonballsPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.cannonballsQuantity.ToString();
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     priceNum.Text = MainDatabase.Stores.PortRoyalStore.cannonballsPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.PortRoyalStore.cannonballsQuantity.ToString();
                     break;
@@ -808,11 +808,11 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: // Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     priceNum.Text = MainDatabase.Stores.SantoDomingoStore.weaponsPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.SantoDomingoStore.weaponsQuantity.ToString();
                     break;
-                case 1: // Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     priceNum.Text = MainDatabase.Stores.PortRoyalStore.weaponsPrice.ToString();
                     inStockNum.Text = MainDatabase.Stores.PortRoyalStore.weaponsQuantity.ToString();
                     break;

@@ -129,12 +129,12 @@ namespace OpenSea
             // still change but no pool is reduced.
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         MainDatabase.Taverns.willingToServeSantoDomingo -= hireNum;
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         MainDatabase.Taverns.willingToServePortRoyal -= hireNum;
                         break;
@@ -175,7 +175,7 @@ namespace OpenSea
             {
                 switch (MainDatabase.currentColony)
                 {
-                    case 0: //Santo Domingo
+                    case (byte)Constants.Locations.SantoDomingo:
                         {
                             // Requires at least one willing sailor beyond those already picked.
                             if (MainDatabase.Taverns.willingToServeSantoDomingo - hireNum > 0)
@@ -197,7 +197,7 @@ namespace OpenSea
                             }
                             break;
                         }
-                    case 1: //Port Royal
+                    case (byte)Constants.Locations.PortRoyal:
                         {
                             if (MainDatabase.Taverns.willingToServePortRoyal - hireNum > 0)
                             {
@@ -228,7 +228,7 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         if (hireNum > 0)
                         {
@@ -249,7 +249,7 @@ namespace OpenSea
                         }
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         if (hireNum > 0)
                         {
@@ -283,12 +283,12 @@ namespace OpenSea
             WindowTavern.freePlaces.Text = "You have " + (MainDatabase.PlayerShip.maxCrew - MainDatabase.PlayerShip.currentCrew).ToString() + " free places.";
             switch (MainDatabase.currentColony) 
             {
-                case 0: //Santo Domingo
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         WindowTavern.willingToServeNum.Text = MainDatabase.Taverns.willingToServeSantoDomingo.ToString();
                         break;
                     }
-                case 1: //Port Royal
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         WindowTavern.willingToServeNum.Text = MainDatabase.Taverns.willingToServePortRoyal.ToString();
                         break;

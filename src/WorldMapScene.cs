@@ -78,7 +78,7 @@ namespace OpenSea
         {
             // Colony 1 is Port Royal and 0 is Santo Domingo; 255 marks being at sea.
             // freezeWorldMap blocks a second click from starting another voyage.
-            if (markPortRoyal.OnClick() && MainDatabase.currentColony != 1 && !freezeWorldMap)
+            if (markPortRoyal.OnClick() && MainDatabase.currentColony != (byte)Constants.Locations.PortRoyal && !freezeWorldMap)
             {
                 freezeWorldMap = true;
                 MainDatabase.currentColony = 255;
@@ -86,7 +86,7 @@ namespace OpenSea
                 MainDatabase.Route.route = (byte)Constants.Routes.SantoDomingoToPortRoyal;
                 Engine.GameUpdated += new Engine.DelegateGameUpdated(FromSantoDomingoToPortRoyal);
             }
-            if (markSantoDomingo.OnClick() && MainDatabase.currentColony != 0 && !freezeWorldMap)
+            if (markSantoDomingo.OnClick() && MainDatabase.currentColony != (byte)Constants.Locations.SantoDomingo && !freezeWorldMap)
             {
                 freezeWorldMap = true;
                 MainDatabase.currentColony = 255;
@@ -100,13 +100,13 @@ namespace OpenSea
         {
             switch (MainDatabase.currentColony)
             {
-                case 1:
+                case (byte)Constants.Locations.PortRoyal:
                     {
                         markPortRoyal.AssetName = "Sprites/interface/windows/components/activeMark";
                         markSantoDomingo.AssetName = "Sprites/interface/windows/components/mark";
                     }
                     break;
-                case 0:
+                case (byte)Constants.Locations.SantoDomingo:
                     {
                         markSantoDomingo.AssetName = "Sprites/interface/windows/components/activeMark";
                         markPortRoyal.AssetName = "Sprites/interface/windows/components/mark";
