@@ -633,15 +633,15 @@ namespace OpenSea
             /// </summary>
             public static void ChangePlayerShipToGalleon()
             {
-                accelerationRate = 0.05F;
-                maxSpeed = 2.0F;
-                maxCargo = 200;
-                cannonsPower = 20;
-                maxCrew = 200;
-                maxHealth = 500;
+                accelerationRate = Constants.ShipTypes.Galleon.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Galleon.maxSpeed;
+                maxCargo = Constants.ShipTypes.Galleon.maxCargo;
+                cannonsPower = Constants.ShipTypes.Galleon.cannonsPower;
+                maxCrew = Constants.ShipTypes.Galleon.maxCrew;
+                maxHealth = Constants.ShipTypes.Galleon.maxHealth;
                 // shipType is a lowercase string that other code may compare against, so the
                 // spelling matters.
-                shipType = "galleon";
+                shipType = Constants.ShipTypes.Galleon.name;
             }
 
             /// <summary>
@@ -650,13 +650,13 @@ namespace OpenSea
             /// </summary>
             public static void ChangePlayerShipToFleut()
             {
-                accelerationRate = 0.02F;
-                maxSpeed = 2.0F;
-                maxCargo = 300;
-                cannonsPower = 12;
-                maxCrew = 80;
-                maxHealth = 300;
-                shipType = "fleut";
+                accelerationRate = Constants.ShipTypes.Fleut.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Fleut.maxSpeed;
+                maxCargo = Constants.ShipTypes.Fleut.maxCargo;
+                cannonsPower = Constants.ShipTypes.Fleut.cannonsPower;
+                maxCrew = Constants.ShipTypes.Fleut.maxCrew;
+                maxHealth = Constants.ShipTypes.Fleut.maxHealth;
+                shipType = Constants.ShipTypes.Fleut.name;
             }
 
             /// <summary>
@@ -665,13 +665,13 @@ namespace OpenSea
             /// </summary>
             public static void ChangePlayerShipToCaravel()
             {
-                accelerationRate = 0.08F;
-                maxSpeed = 3.0F;
-                maxCargo = 100;
-                cannonsPower = 10;
-                maxCrew = 100;
-                maxHealth = 300;
-                shipType = "caravel";
+                accelerationRate = Constants.ShipTypes.Caravel.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Caravel.maxSpeed;
+                maxCargo = Constants.ShipTypes.Caravel.maxCargo;
+                cannonsPower = Constants.ShipTypes.Caravel.cannonsPower;
+                maxCrew = Constants.ShipTypes.Caravel.maxCrew;
+                maxHealth = Constants.ShipTypes.Caravel.maxHealth;
+                shipType = Constants.ShipTypes.Caravel.name;
             }
 
             /// <summary>
@@ -679,13 +679,13 @@ namespace OpenSea
             /// </summary>
             public static void ChangePlayerShipToBarque()
             {
-                accelerationRate = 0.01F;
-                maxSpeed = 3.0F;
-                maxCargo = 50;
-                cannonsPower = 5;
-                maxCrew = 50;
-                maxHealth = 100;
-                shipType = "barque";
+                accelerationRate = Constants.ShipTypes.Barque.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Barque.maxSpeed;
+                maxCargo = Constants.ShipTypes.Barque.maxCargo;
+                cannonsPower = Constants.ShipTypes.Barque.cannonsPower;
+                maxCrew = Constants.ShipTypes.Barque.maxCrew;
+                maxHealth = Constants.ShipTypes.Barque.maxHealth;
+                shipType = Constants.ShipTypes.Barque.name;
             }
         }
 
@@ -749,13 +749,13 @@ namespace OpenSea
             /// </summary>
             public static void ChangeEnemyShipToGalleon()
             {
-                accelerationRate = 0.05F;
-                maxSpeed = 2.0F;
-                maxCargo = 200;
-                cannonsPower = 20;
-                maxCrew = 200;
-                maxHealth = 500;
-                shipType = "galleon";
+                accelerationRate = Constants.ShipTypes.Galleon.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Galleon.maxSpeed;
+                maxCargo = Constants.ShipTypes.Galleon.maxCargo;
+                cannonsPower = Constants.ShipTypes.Galleon.cannonsPower;
+                maxCrew = Constants.ShipTypes.Galleon.maxCrew;
+                maxHealth = Constants.ShipTypes.Galleon.maxHealth;
+                shipType = Constants.ShipTypes.Galleon.name;
                 // Rolls the crew for the galleon. It is the same roll as GenerateCrew, using the
                 // maxCrew set just above.
                 currentCrew = CollectionOfMethods.RandomNumber(maxCrew / 2, maxCrew + 1);
@@ -767,13 +767,13 @@ namespace OpenSea
             /// </summary>
             public static void ChangeEnemyShipToFleut()
             {
-                accelerationRate = 0.02F;
-                maxSpeed = 2.0F;
-                maxCargo = 300;
-                cannonsPower = 12;
-                maxCrew = 80;
-                maxHealth = 300;
-                shipType = "fleut";
+                accelerationRate = Constants.ShipTypes.Fleut.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Fleut.maxSpeed;
+                maxCargo = Constants.ShipTypes.Fleut.maxCargo;
+                cannonsPower = Constants.ShipTypes.Fleut.cannonsPower;
+                maxCrew = Constants.ShipTypes.Fleut.maxCrew;
+                maxHealth = Constants.ShipTypes.Fleut.maxHealth;
+                shipType = Constants.ShipTypes.Fleut.name;
                 // Rolls the crew from the new maxCrew. Moving this line above the maxCrew
                 // assignment would use the previous ship's limit.
                 currentCrew = CollectionOfMethods.RandomNumber(maxCrew / 2, maxCrew + 1);
@@ -785,13 +785,13 @@ namespace OpenSea
             /// </summary>
             public static void ChangeEnemyShipToCaravel()
             {
-                accelerationRate = 0.08F;
-                maxSpeed = 3.0F;
-                maxCargo = 100;
-                cannonsPower = 10;
-                maxCrew = 100;
-                maxHealth = 300;
-                shipType = "caravel";
+                accelerationRate = Constants.ShipTypes.Caravel.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Caravel.maxSpeed;
+                maxCargo = Constants.ShipTypes.Caravel.maxCargo;
+                cannonsPower = Constants.ShipTypes.Caravel.cannonsPower;
+                maxCrew = Constants.ShipTypes.Caravel.maxCrew;
+                maxHealth = Constants.ShipTypes.Caravel.maxHealth;
+                shipType = Constants.ShipTypes.Caravel.name;
                 // Rolls the crew from the new maxCrew. Moving this line above the maxCrew
                 // assignment would use the previous ship's limit.
                 currentCrew = CollectionOfMethods.RandomNumber(maxCrew / 2, maxCrew + 1);
@@ -803,13 +803,13 @@ namespace OpenSea
             /// </summary>
             public static void ChangeEnemyShipToBarque()
             {
-                accelerationRate = 0.01F;
-                maxSpeed = 3.0F;
-                maxCargo = 50;
-                cannonsPower = 5;
-                maxCrew = 50;
-                maxHealth = 100;
-                shipType = "barque";
+                accelerationRate = Constants.ShipTypes.Barque.accelerationRate;
+                maxSpeed = Constants.ShipTypes.Barque.maxSpeed;
+                maxCargo = Constants.ShipTypes.Barque.maxCargo;
+                cannonsPower = Constants.ShipTypes.Barque.cannonsPower;
+                maxCrew = Constants.ShipTypes.Barque.maxCrew;
+                maxHealth = Constants.ShipTypes.Barque.maxHealth;
+                shipType = Constants.ShipTypes.Barque.name;
                 // Rolls the crew from the new maxCrew. Moving this line above the maxCrew
                 // assignment would use the previous ship's limit.
                 currentCrew = CollectionOfMethods.RandomNumber(maxCrew / 2, maxCrew + 1);

@@ -234,13 +234,13 @@ namespace OpenSea
             // shipType.Text is also compared with MainDatabase.PlayerShip.shipType in
             // ShowTradeMode to disable buying the current type, so the spelling must match the
             // player ship's type string.
-            shipType.Text = "galleon";
-            cannonsPower.Text = "Cannons power: " + 20;
-            accelerationRate.Text = "Acceleration: " + 0.05f;
-            maxCargo.Text = "Cargo capacity: " + 200;
-            maxCrew.Text = "Max crew: " + 200;
-            maxHealth.Text = "Max health: " + 500;
-            maxSpeed.Text = "Max speed: " + 2f;
+            shipType.Text = Constants.ShipTypes.Galleon.name;
+            cannonsPower.Text = "Cannons power: " + Constants.ShipTypes.Galleon.cannonsPower;
+            accelerationRate.Text = "Acceleration: " + Constants.ShipTypes.Galleon.accelerationRate;
+            maxCargo.Text = "Cargo capacity: " + Constants.ShipTypes.Galleon.maxCargo;
+            maxCrew.Text = "Max crew: " + Constants.ShipTypes.Galleon.maxCrew;
+            maxHealth.Text = "Max health: " + Constants.ShipTypes.Galleon.maxHealth;
+            maxSpeed.Text = "Max speed: " + Constants.ShipTypes.Galleon.maxSpeed;
             // The displayed price and shipPriceSum are separate and must be kept equal by hand.
             shipPrice.Text = "Price: 10000";
             shipPriceSum = 10000;
@@ -254,13 +254,13 @@ namespace OpenSea
             // tradeState 2 selects ChangePlayerShipToCaravel in BuyShip.
             tradeState = (byte)Constants.ShipyardStates.Caravel;
             shipBigIcon.AssetName = "Sprites/interface/ships/" + "shipBigIcon";
-            shipType.Text = "caravel";
-            cannonsPower.Text = "Cannons power: " + 10;
-            accelerationRate.Text = "Acceleration: " + 0.08f;
-            maxCargo.Text = "Cargo capacity: " + 100;
-            maxCrew.Text = "Max crew: " + 100;
-            maxHealth.Text = "Max health: " + 300;
-            maxSpeed.Text = "Max speed: " + 3f;
+            shipType.Text = Constants.ShipTypes.Caravel.name;
+            cannonsPower.Text = "Cannons power: " + Constants.ShipTypes.Caravel.cannonsPower;
+            accelerationRate.Text = "Acceleration: " + Constants.ShipTypes.Caravel.accelerationRate;
+            maxCargo.Text = "Cargo capacity: " + Constants.ShipTypes.Caravel.maxCargo;
+            maxCrew.Text = "Max crew: " + Constants.ShipTypes.Caravel.maxCrew;
+            maxHealth.Text = "Max health: " + Constants.ShipTypes.Caravel.maxHealth;
+            maxSpeed.Text = "Max speed: " + Constants.ShipTypes.Caravel.maxSpeed;
             shipPrice.Text = "Price: 5000";
             shipPriceSum = 5000;
             ShowTradeMode();
@@ -273,13 +273,13 @@ namespace OpenSea
             // tradeState 1 selects ChangePlayerShipToFleut in BuyShip.
             tradeState = (byte)Constants.ShipyardStates.Fleut;
             shipBigIcon.AssetName = "Sprites/interface/ships/" + "shipBigIcon";
-            shipType.Text = "fleut";
-            cannonsPower.Text = "Cannons power: " + 12;
-            accelerationRate.Text = "Acceleration: " + 0.02f;
-            maxCargo.Text = "Cargo capacity: " + 300;
-            maxCrew.Text = "Max crew: " + 80;
-            maxHealth.Text = "Max health: " + 300;
-            maxSpeed.Text = "Max speed: " + 2f;
+            shipType.Text = Constants.ShipTypes.Fleut.name;
+            cannonsPower.Text = "Cannons power: " + Constants.ShipTypes.Fleut.cannonsPower;
+            accelerationRate.Text = "Acceleration: " + Constants.ShipTypes.Fleut.accelerationRate;
+            maxCargo.Text = "Cargo capacity: " + Constants.ShipTypes.Fleut.maxCargo;
+            maxCrew.Text = "Max crew: " + Constants.ShipTypes.Fleut.maxCrew;
+            maxHealth.Text = "Max health: " + Constants.ShipTypes.Fleut.maxHealth;
+            maxSpeed.Text = "Max speed: " + Constants.ShipTypes.Fleut.maxSpeed;
             shipPrice.Text = "Price: 7000";
             shipPriceSum = 7000;
             ShowTradeMode();
@@ -292,13 +292,13 @@ namespace OpenSea
             // tradeState 3 selects ChangePlayerShipToBarque in BuyShip.
             tradeState = (byte)Constants.ShipyardStates.Barque;
             shipBigIcon.AssetName = "Sprites/interface/ships/" + "shipBigIcon";
-            shipType.Text = "barque";
-            cannonsPower.Text = "Cannons power: " + 5;
-            accelerationRate.Text = "Acceleration: " + 0.01f;
-            maxCargo.Text = "Cargo capacity: " + 50;
-            maxCrew.Text = "Max crew: " + 50;
-            maxHealth.Text = "Max health: " + 100;
-            maxSpeed.Text = "Max speed: " + 3f;
+            shipType.Text = Constants.ShipTypes.Barque.name;
+            cannonsPower.Text = "Cannons power: " + Constants.ShipTypes.Barque.cannonsPower;
+            accelerationRate.Text = "Acceleration: " + Constants.ShipTypes.Barque.accelerationRate;
+            maxCargo.Text = "Cargo capacity: " + Constants.ShipTypes.Barque.maxCargo;
+            maxCrew.Text = "Max crew: " + Constants.ShipTypes.Barque.maxCrew;
+            maxHealth.Text = "Max health: " + Constants.ShipTypes.Barque.maxHealth;
+            maxSpeed.Text = "Max speed: " + Constants.ShipTypes.Barque.maxSpeed;
             shipPrice.Text = "Price: 1000";
             shipPriceSum = 1000;
             ShowTradeMode();
