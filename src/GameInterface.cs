@@ -93,33 +93,33 @@ namespace OpenSea
             navbar.Hide();
 
             //location name badge
-            locationNameBagde = new Sprite(620, 600, "Sprites/interface/names/Santo_Domingo", 0.09f);
+            locationNameBagde = new Sprite(Constants.InterfaceConsts.nameBadgeX, Constants.InterfaceConsts.nameBadgeY, "Sprites/interface/names/Santo_Domingo", 0.09f);
             locationNameBagde.Hide();
 
             //navbar buttons
             logbookButton = new Button("Sprites/interface/buttons/navbar/menu_logbook",
                 "Sprites/interface/buttons/navbarActive/menu_logbook",
-                635, 51,
+                Constants.InterfaceConsts.logbookButtonX, Constants.InterfaceConsts.logbookButtonY,
                 (byte)Constants.Buttons.Logbook);
             menuButton = new Button("Sprites/interface/buttons/navbar/menu_menu",
                 "Sprites/interface/buttons/navbarActive/menu_menu",
-                830, 48,
+                Constants.InterfaceConsts.menuButtonX, Constants.InterfaceConsts.menuButtonY,
                 (byte)Constants.Buttons.MainMenu);
             cargoButton = new Button("Sprites/interface/buttons/navbar/menu_cargo",
                 "Sprites/interface/buttons/navbarActive/menu_cargo",
-                573, 47,
+                Constants.InterfaceConsts.cargoButtonX, Constants.InterfaceConsts.cargoButtonY,
                 (byte)Constants.Buttons.Cargo);
             relationsButton = new Button("Sprites/interface/buttons/navbar/menu_relations",
                 "Sprites/interface/buttons/navbarActive/menu_relations",
-                705, 48,
+                Constants.InterfaceConsts.relationsButtonX, Constants.InterfaceConsts.relationsButtonY,
                 (byte)Constants.Buttons.Relations);
             shipButton = new Button("Sprites/interface/buttons/navbar/menu_ship",
                 "Sprites/interface/buttons/navbarActive/menu_ship",
-                778, 46,
+                Constants.InterfaceConsts.shipButtonX, Constants.InterfaceConsts.shipButtonY,
                 (byte)Constants.Buttons.Ship);
             inventoryButton = new Button("Sprites/interface/buttons/navbar/menu_inventory",
                 "Sprites/interface/buttons/navbarActive/menu_inventory",
-                502, 52,
+                Constants.InterfaceConsts.inventoryButtonX, Constants.InterfaceConsts.inventoryButtonY,
                 (byte)Constants.Buttons.Inventory);
             closeMapButton = new Button("Sprites/interface/buttons/navbar/close",
                 "Sprites/interface/buttons/navbarActive/close",

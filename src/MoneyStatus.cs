@@ -36,12 +36,12 @@ namespace OpenSea
             // This conversion can clamp MainDatabase.currentBalance as a side effect.
             money = ConvertMoneyNumToArray(MainDatabase.currentBalance);
 
-            DigitN0 = new Sprite(310, 62, "Sprites/interface/numbers/" + money[0].ToString(), 0.09f);
-            DigitN1 = new Sprite(310 + DigitN0.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + money[1].ToString(), 0.09f);
-            DigitN2 = new Sprite(310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + money[2].ToString(), 0.09f);
-            DigitN3 = new Sprite(310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + money[3].ToString(), 0.09f);
-            DigitN4 = new Sprite(310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + money[4].ToString(), 0.09f);
-            DigitN5 = new Sprite(310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width + DigitN4.SpriteTexture.Width, 62, "Sprites/interface/numbers/" + money[5].ToString(), 0.09f);
+            DigitN0 = new Sprite(Constants.InterfaceConsts.moneyInfoX, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[0].ToString(), 0.09f);
+            DigitN1 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[1].ToString(), 0.09f);
+            DigitN2 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[2].ToString(), 0.09f);
+            DigitN3 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[3].ToString(), 0.09f);
+            DigitN4 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[4].ToString(), 0.09f);
+            DigitN5 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width + DigitN4.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[5].ToString(), 0.09f);
         }
 
         public static void UpdateBalance() //Обновляет значение денег
@@ -56,12 +56,12 @@ namespace OpenSea
             DigitN5.AssetName = "Sprites/interface/numbers/" + money[5].ToString();
 
             // IndentX shifts all six digits.
-            DigitN0.X = indentX + 310;
-            DigitN1.X = indentX + 310 + DigitN0.SpriteTexture.Width;
-            DigitN2.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width;
-            DigitN3.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width;
-            DigitN4.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width;
-            DigitN5.X = indentX + 310 + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width + DigitN4.SpriteTexture.Width;
+            DigitN0.X = indentX + Constants.InterfaceConsts.moneyInfoX;
+            DigitN1.X = indentX + Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width;
+            DigitN2.X = indentX + Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width;
+            DigitN3.X = indentX + Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width;
+            DigitN4.X = indentX + Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width;
+            DigitN5.X = indentX + Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width + DigitN4.SpriteTexture.Width;
         }
 
         /// <summary>
@@ -82,14 +82,14 @@ namespace OpenSea
 
             // Above 999999 every slot becomes 9 and the stored balance is clamped to 999999. The
             // later block is skipped, so the nines stay.
-            if (_money > 999999)
+            if (_money > Constants.InterfaceConsts.moneyMax)
             {
                 for (int i = 0; i < array.Length; i++)
                 {
                     array[i] = 9;
                 }
 
-                MainDatabase.currentBalance = 999999;
+                MainDatabase.currentBalance = Constants.InterfaceConsts.moneyMax;
             }
 
             // Zero or a negative balance shows a single 0, which lands in the last slot after the
@@ -100,7 +100,7 @@ namespace OpenSea
                 MainDatabase.currentBalance = 0;
             }
 
-            if (_money <= 999999)
+            if (_money <= Constants.InterfaceConsts.moneyMax)
             {
                 while (_money > 0)
                 {

@@ -32,7 +32,7 @@ namespace OpenSea
 
         static WindowCargo()
         {
-            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/cargo", 0.07f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/cargo", 0.07f);
             windowImage.Hide();
 
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
@@ -85,8 +85,8 @@ namespace OpenSea
                 case (byte)Constants.WindowModes.Opening:
                     // Moves up 5 pixels per update until Y reaches 180 or less. From 650 that
                     // takes 94 updates and stops at 180.
-                    windowImage.Y -= 5;
-                    if (windowImage.Y <= 180)
+                    windowImage.Y -= Constants.InterfaceConsts.windowSpeed;
+                    if (windowImage.Y <= Constants.InterfaceConsts.windowMinY)
                     {
                         windowMode = (byte)Constants.WindowModes.Static;
                     }
@@ -94,7 +94,7 @@ namespace OpenSea
                 break;
 
                 case (byte)Constants.WindowModes.Disappearing:
-                    windowImage.Y += 5;
+                    windowImage.Y += Constants.InterfaceConsts.windowSpeed;
                     // Once the window is below the screen height, Hide resets everything and sets
                     // mode 3.
                     if (windowImage.Y > Constants.ContentConsts.gameHeight)
@@ -122,32 +122,32 @@ namespace OpenSea
         /// </summary>
         private static void DrawContent()
         {          
-            closeButton.ButtonImage.Y = windowImage.Y + 50;
+            closeButton.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.closeButtonY;
 
             // Centring example: if the text measures 40 wide, X = windowImage.X + 89 - 20.
-            rumQuantity.X = windowImage.X + 52 + 37 - (int)rumQuantity.Font.MeasureString(rumQuantity.Text).X / 2;
-            rumQuantity.Y = 204 + windowImage.Y;
+            rumQuantity.X = windowImage.X + Constants.InterfaceConsts.rumX + 37 - (int)rumQuantity.Font.MeasureString(rumQuantity.Text).X / 2;
+            rumQuantity.Y = Constants.InterfaceConsts.rumY + windowImage.Y;
 
-            tobaccoQuantity.X = windowImage.X + 144 + 37 - (int)tobaccoQuantity.Font.MeasureString(tobaccoQuantity.Text).X / 2;
-            tobaccoQuantity.Y = 204 + windowImage.Y;
+            tobaccoQuantity.X = windowImage.X + Constants.InterfaceConsts.tobaccoX + 37 - (int)tobaccoQuantity.Font.MeasureString(tobaccoQuantity.Text).X / 2;
+            tobaccoQuantity.Y = Constants.InterfaceConsts.tobaccoY + windowImage.Y;
 
-            beefQuantity.X = windowImage.X + 234 + 37 - (int)beefQuantity.Font.MeasureString(beefQuantity.Text).X / 2;
-            beefQuantity.Y = 204 + windowImage.Y;
+            beefQuantity.X = windowImage.X + Constants.InterfaceConsts.beefX + 37 - (int)beefQuantity.Font.MeasureString(beefQuantity.Text).X / 2;
+            beefQuantity.Y = Constants.InterfaceConsts.beefY + windowImage.Y;
 
-            coconutQuantity.X = windowImage.X + 325 + 37 - (int)coconutQuantity.Font.MeasureString(coconutQuantity.Text).X / 2;
-            coconutQuantity.Y = 204 + windowImage.Y; 
+            coconutQuantity.X = windowImage.X + Constants.InterfaceConsts.coconutX + 37 - (int)coconutQuantity.Font.MeasureString(coconutQuantity.Text).X / 2;
+            coconutQuantity.Y = Constants.InterfaceConsts.coconutY + windowImage.Y; 
 
-            bricksQuantity.X = windowImage.X + 50 + 37 - (int)bricksQuantity.Font.MeasureString(bricksQuantity.Text).X / 2;
-            bricksQuantity.Y = 307 + windowImage.Y;
+            bricksQuantity.X = windowImage.X + Constants.InterfaceConsts.bricksX + 37 - (int)bricksQuantity.Font.MeasureString(bricksQuantity.Text).X / 2;
+            bricksQuantity.Y = Constants.InterfaceConsts.bricksY + windowImage.Y;
 
-            fruitsQuantity.X = windowImage.X + 144 + 37 - (int)fruitsQuantity.Font.MeasureString(fruitsQuantity.Text).X / 2;
-            fruitsQuantity.Y = 307 + windowImage.Y;
+            fruitsQuantity.X = windowImage.X + Constants.InterfaceConsts.fruitsX + 37 - (int)fruitsQuantity.Font.MeasureString(fruitsQuantity.Text).X / 2;
+            fruitsQuantity.Y = Constants.InterfaceConsts.fruitsY + windowImage.Y;
 
-            cannonWeaponsQuantity.X = windowImage.X + 233 + 37 - (int)cannonWeaponsQuantity.Font.MeasureString(cannonWeaponsQuantity.Text).X / 2;
-            cannonWeaponsQuantity.Y = 307 + windowImage.Y;
+            cannonWeaponsQuantity.X = windowImage.X + Constants.InterfaceConsts.cannonX + 37 - (int)cannonWeaponsQuantity.Font.MeasureString(cannonWeaponsQuantity.Text).X / 2;
+            cannonWeaponsQuantity.Y = Constants.InterfaceConsts.cannonY + windowImage.Y;
 
-            boardingWeaponsQuantity.X = windowImage.X + 330 + 37 - (int)boardingWeaponsQuantity.Font.MeasureString(boardingWeaponsQuantity.Text).X / 2;
-            boardingWeaponsQuantity.Y = 307 + windowImage.Y; 
+            boardingWeaponsQuantity.X = windowImage.X + Constants.InterfaceConsts.weaponsX + 37 - (int)boardingWeaponsQuantity.Font.MeasureString(boardingWeaponsQuantity.Text).X / 2;
+            boardingWeaponsQuantity.Y = Constants.InterfaceConsts.weaponsY + windowImage.Y; 
         }
 
         public static void OpenAnimated()

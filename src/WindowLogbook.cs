@@ -35,16 +35,16 @@ namespace OpenSea
         {
             windowMode = (byte)Constants.WindowModes.Closed;
 
-            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/logbook", 0.07f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/logbook", 0.07f);
             windowImage.Hide();
 
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
 
-            back = new Button("Sprites/interface/buttons/window/backToLogbook", "Sprites/interface/buttons/window/backToLogbook", windowImage.X + 50, windowImage.Y + 320, (byte)Constants.Buttons.BackToLogbook);
+            back = new Button("Sprites/interface/buttons/window/backToLogbook", "Sprites/interface/buttons/window/backToLogbook", windowImage.X + Constants.InterfaceConsts.backX, windowImage.Y + Constants.InterfaceConsts.backY, (byte)Constants.Buttons.BackToLogbook);
             back.Hide();
 
-            theLog = new StringSprite(windowImage.X + 70, windowImage.Y + 140, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+            theLog = new StringSprite(windowImage.X + Constants.InterfaceConsts.logX, windowImage.Y + Constants.InterfaceConsts.logY, "", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             theLog.Hide();
 
             currentState = (byte)Constants.LogbookStates.SubjectsList;
@@ -83,9 +83,9 @@ namespace OpenSea
                 {
                     case (byte)Constants.WindowModes.Opening:
                         //Inicial animation:
-                        windowImage.Y -= 5;
+                        windowImage.Y -= Constants.InterfaceConsts.windowSpeed;
 
-                        if (windowImage.Y <= 180)
+                        if (windowImage.Y <= Constants.InterfaceConsts.windowMinY)
                         {
                             windowMode = (byte)Constants.WindowModes.Static;
                         }
@@ -107,7 +107,7 @@ namespace OpenSea
 
                     case (byte)Constants.WindowModes.Disappearing:
                         //Close action
-                        windowImage.Y += 5;
+                        windowImage.Y += Constants.InterfaceConsts.windowSpeed;
 
                         if (windowImage.Y > Constants.ContentConsts.gameHeight)
                         {
@@ -129,7 +129,7 @@ namespace OpenSea
         /// </summary>
         static void DrawContent()
         {
-            closeButton.ButtonImage.Y = windowImage.Y + 50;
+            closeButton.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.closeButtonY;
 
             switch (currentState)
             {
@@ -238,11 +238,11 @@ namespace OpenSea
         #region Logbook Functions
         static void LogDrawing()
         {
-            theLog.X = windowImage.X + 70;
-            theLog.Y = windowImage.Y + 140;
+            theLog.X = windowImage.X + Constants.InterfaceConsts.logX;
+            theLog.Y = windowImage.Y + Constants.InterfaceConsts.logY;
 
-            back.ButtonImage.X = windowImage.X + 50;
-            back.ButtonImage.Y = windowImage.Y + 320;
+            back.ButtonImage.X = windowImage.X + Constants.InterfaceConsts.backX;
+            back.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.backY;
         }
 
         /// <summary>
@@ -281,13 +281,13 @@ namespace OpenSea
             {
                 MainDatabase.Logbook.noteBase[i].Show();
 
-                MainDatabase.Logbook.noteBase[i].ButtonImage.X = windowImage.X + 50;
-                MainDatabase.Logbook.noteBase[i].ButtonImage.Y = windowImage.Y + 130 + offset;
+                MainDatabase.Logbook.noteBase[i].ButtonImage.X = windowImage.X + Constants.InterfaceConsts.subjButtonX;
+                MainDatabase.Logbook.noteBase[i].ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.subjButtonY + offset;
 
-                MainDatabase.Logbook.noteBase[i].Title.X = windowImage.X + 55;
-                MainDatabase.Logbook.noteBase[i].Title.Y = windowImage.Y + 134 + offset;
+                MainDatabase.Logbook.noteBase[i].Title.X = windowImage.X + Constants.InterfaceConsts.subjTitleX;
+                MainDatabase.Logbook.noteBase[i].Title.Y = windowImage.Y + Constants.InterfaceConsts.subjTitleY + offset;
 
-                offset += 40;
+                offset += Constants.InterfaceConsts.logbookIndentY;
                 i++;
             }
 

@@ -220,7 +220,7 @@ namespace OpenSea
 		{
 			flag = new Sprite(300, 310, "Textures/franceMeeting", 0.07f);
 			flag.Hide();
-			windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/meeting", 0.1f);
+			windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/meeting", 0.1f);
 			windowImage.Hide();
 			keepSailingButton = new Button("Sprites/interface/buttons/window/keepSailing", "Sprites/interface/buttons/window/keepSailing", 420, 500, (byte)Constants.Buttons.KeepSailing);
 			keepSailingButton.Hide();

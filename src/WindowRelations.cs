@@ -28,7 +28,7 @@ namespace OpenSea
             windowMode = (byte)Constants.WindowModes.Closed;
 
             // Starts at Y 650, below the visible area, so opening slides it up from there.
-            windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/relations", 0.07f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/relations", 0.07f);
             windowImage.Hide();
 
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
@@ -72,11 +72,11 @@ namespace OpenSea
                 {
                     case (byte)Constants.WindowModes.Opening:
                         //Inicial animation:
-                        windowImage.Y -= 5;
+                        windowImage.Y -= Constants.InterfaceConsts.windowSpeed;
 
                         // Uses <= so a start Y that is not 180 plus a multiple of 5 still stops;
                         // from 650 it takes 94 frames.
-                        if (windowImage.Y <= 180)
+                        if (windowImage.Y <= Constants.InterfaceConsts.windowMinY)
                         {
                             windowMode = (byte)Constants.WindowModes.Static;
                         }
@@ -98,7 +98,7 @@ namespace OpenSea
 
                     case (byte)Constants.WindowModes.Disappearing:
                         //Close action
-                        windowImage.Y += 5;
+                        windowImage.Y += Constants.InterfaceConsts.windowSpeed;
 
                         if (windowImage.Y > Constants.ContentConsts.gameHeight)
                         {
@@ -123,19 +123,19 @@ namespace OpenSea
         /// </summary>
         static void DrawContent()
         {
-            closeButton.ButtonImage.Y = windowImage.Y + 50;
+            closeButton.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.closeButtonY;
 
-            spainStatus.X = windowImage.X + 144 + 33 - (int)spainStatus.Font.MeasureString(spainStatus.Text).X / 2;
-            spainStatus.Y = windowImage.Y + 180;
+            spainStatus.X = windowImage.X + Constants.InterfaceConsts.spainRelationsX + 33 - (int)spainStatus.Font.MeasureString(spainStatus.Text).X / 2;
+            spainStatus.Y = windowImage.Y + Constants.InterfaceConsts.spainRelationsY;
 
-            hollandStatus.X = windowImage.X + 144 + 33 - (int)hollandStatus.Font.MeasureString(hollandStatus.Text).X / 2;
-            hollandStatus.Y = windowImage.Y + 273;
+            hollandStatus.X = windowImage.X + Constants.InterfaceConsts.hollandRelationsX + 33 - (int)hollandStatus.Font.MeasureString(hollandStatus.Text).X / 2;
+            hollandStatus.Y = windowImage.Y + Constants.InterfaceConsts.hollandRelationsY;
 
-            englandStatus.X = windowImage.X + 325 + 33 - (int)englandStatus.Font.MeasureString(englandStatus.Text).X / 2;
-            englandStatus.Y = windowImage.Y + 180;
+            englandStatus.X = windowImage.X + Constants.InterfaceConsts.englandRelationsX + 33 - (int)englandStatus.Font.MeasureString(englandStatus.Text).X / 2;
+            englandStatus.Y = windowImage.Y + Constants.InterfaceConsts.englandRelationsY;
 
-            franceStatus.X = windowImage.X + 325 + 33 - (int)franceStatus.Font.MeasureString(franceStatus.Text).X / 2;
-            franceStatus.Y = windowImage.Y + 273;
+            franceStatus.X = windowImage.X + Constants.InterfaceConsts.franceRelationsX + 33 - (int)franceStatus.Font.MeasureString(franceStatus.Text).X / 2;
+            franceStatus.Y = windowImage.Y + Constants.InterfaceConsts.franceRelationsY;
         }
         #endregion
         #region Show/Hide

@@ -60,17 +60,17 @@ namespace OpenSea
 					case (byte)Constants.WindowModes.Opening:
 						// Moves 5 pixels per update, so from the starting Y of 650 it takes 94
 						// updates to reach 180.
-						windowImage.Y -= 5;
+						windowImage.Y -= Constants.InterfaceConsts.windowSpeed;
 						// The check is "<=" because the step can pass 180 without landing on it
 						// exactly.
-						if (windowImage.Y <= 180)
+						if (windowImage.Y <= Constants.InterfaceConsts.windowMinY)
 						{
 							windowMode = (byte)Constants.WindowModes.Static;
 						}
 						DrawContent();
 						return;
 					case (byte)Constants.WindowModes.Disappearing:
-						windowImage.Y += 5;
+						windowImage.Y += Constants.InterfaceConsts.windowSpeed;
 						// Uses ">" so the window is fully below the bottom edge before it is
 						// hidden.
 						if (windowImage.Y > Constants.ContentConsts.gameHeight)
@@ -100,25 +100,25 @@ namespace OpenSea
 		/// </summary>
 		private static void DrawContent()
 		{
-			closeButton.ButtonImage.Y = windowImage.Y + 50;
+			closeButton.ButtonImage.Y = windowImage.Y + Constants.InterfaceConsts.closeButtonY;
 			// Centres the value on x = window + 355 by subtracting half its measured width. For
 			// example, a 60-pixel-wide string starts at window + 325.
-			crew.X = windowImage.X + 325 + 30 - (int)crew.Font.MeasureString(crew.Text).X / 2;
-			crew.Y = windowImage.Y + 145;
-			health.X = windowImage.X + 325 + 30 - (int)health.Font.MeasureString(health.Text).X / 2;
-			health.Y = windowImage.Y + 187;
-			cargo.X = windowImage.X + 325 + 30 - (int)cargo.Font.MeasureString(cargo.Text).X / 2;
-			cargo.Y = windowImage.Y + 232;
-			cannons.X = windowImage.X + 325 + 30 - (int)cannons.Font.MeasureString(cannons.Text).X / 2;
-			cannons.Y = windowImage.Y + 275;
-			crewText.X = windowImage.X + 220;
-			crewText.Y = windowImage.Y + 145;
-			healthText.X = windowImage.X + 220;
-			healthText.Y = windowImage.Y + 187;
-			cargoText.X = windowImage.X + 220;
-			cargoText.Y = windowImage.Y + 232;
-			cannonsText.X = windowImage.X + 220;
-			cannonsText.Y = windowImage.Y + 275;
+			crew.X = windowImage.X + Constants.InterfaceConsts.infoShipX + 30 - (int)crew.Font.MeasureString(crew.Text).X / 2;
+			crew.Y = windowImage.Y + Constants.InterfaceConsts.crewY;
+			health.X = windowImage.X + Constants.InterfaceConsts.infoShipX + 30 - (int)health.Font.MeasureString(health.Text).X / 2;
+			health.Y = windowImage.Y + Constants.InterfaceConsts.healthY;
+			cargo.X = windowImage.X + Constants.InterfaceConsts.infoShipX + 30 - (int)cargo.Font.MeasureString(cargo.Text).X / 2;
+			cargo.Y = windowImage.Y + Constants.InterfaceConsts.cargoY;
+			cannons.X = windowImage.X + Constants.InterfaceConsts.infoShipX + 30 - (int)cannons.Font.MeasureString(cannons.Text).X / 2;
+			cannons.Y = windowImage.Y + Constants.InterfaceConsts.cannonsY;
+			crewText.X = windowImage.X + Constants.InterfaceConsts.namesShipX;
+			crewText.Y = windowImage.Y + Constants.InterfaceConsts.crewY;
+			healthText.X = windowImage.X + Constants.InterfaceConsts.namesShipX;
+			healthText.Y = windowImage.Y + Constants.InterfaceConsts.healthY;
+			cargoText.X = windowImage.X + Constants.InterfaceConsts.namesShipX;
+			cargoText.Y = windowImage.Y + Constants.InterfaceConsts.cargoY;
+			cannonsText.X = windowImage.X + Constants.InterfaceConsts.namesShipX;
+			cannonsText.Y = windowImage.Y + Constants.InterfaceConsts.cannonsY;
 			// Centres the ship name on x = window + 125, under the icon at window + 75.
 			shipType.X = windowImage.X + 50 + 75 - (int)shipType.Font.MeasureString(shipType.Text).X / 2;
 			shipType.Y = windowImage.Y + 280;
@@ -200,7 +200,7 @@ namespace OpenSea
 		{
 			// Starts hidden (mode 3). Handlers are only hooked up when Show runs.
 			windowMode = (byte)Constants.WindowModes.Closed;
-			windowImage = new Sprite(250, 650, "Sprites/interface/windowsBg/ship", 0.07f);
+			windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/ship", 0.07f);
 			windowImage.Hide();
 			closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
 			closeButton.Hide();
@@ -214,13 +214,13 @@ namespace OpenSea
 			cargo.Hide();
 			cannons = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.cannonsPower.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			cannons.Hide();
-			crewText = new StringSprite(0, windowImage.Y, "Crew", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			crewText = new StringSprite(0, windowImage.Y, Constants.InterfaceConsts.crewName, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			crewText.Hide();
-			healthText = new StringSprite(0, windowImage.Y, "Health", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			healthText = new StringSprite(0, windowImage.Y, Constants.InterfaceConsts.healthName, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			healthText.Hide();
-			cargoText = new StringSprite(0, windowImage.Y, "Cargo", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			cargoText = new StringSprite(0, windowImage.Y, Constants.InterfaceConsts.cargoName, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			cargoText.Hide();
-			cannonsText = new StringSprite(0, windowImage.Y, "Cannons power", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			cannonsText = new StringSprite(0, windowImage.Y, Constants.InterfaceConsts.cannonsName, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			cannonsText.Hide();
 			shipType = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.shipType, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_1);
 			shipType.Hide();

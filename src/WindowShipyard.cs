@@ -131,7 +131,7 @@ namespace OpenSea
         /// </summary>
         static WindowShipyard()
         {
-            windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/" + "shipyard", 0.08f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/" + "shipyard", 0.08f);
             windowImage.Hide();
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();

@@ -31,7 +31,7 @@ namespace OpenSea
         /// </summary>
         static WindowStore()
         {
-            windowImage = new Sprite(250, 180, "Sprites/interface/windowsBg/store", 0.07f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/store", 0.07f);
             windowImage.Hide();
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
