@@ -285,10 +285,10 @@ namespace OpenSea
 				public const int portRoyalChurchSplashBoxY = 130;
 				public const int portRoyalCityHallSplashBoxX = 425;
 				public const int portRoyalCityHallSplashBoxY = 165;
-				public const int portRoyalStoreSplashBoxX = 240;
-				public const int portRoyalStoreSplashBoxY = 415;
-				public const int portRoyalShipyardSplashBoxX = 545;
-				public const int portRoyalShipyardSplashBoxY = 350;
+				public const int portRoyalStoreSplashBoxX = 545;
+				public const int portRoyalStoreSplashBoxY = 350;
+				public const int portRoyalShipyardSplashBoxX = 240;
+				public const int portRoyalShipyardSplashBoxY = 415;
 				public const int portRoyalTavernSplashBoxX = 253;
 				public const int portRoyalTavernSplashBoxY = 360;
 				public const int portRoyalPrisonSplashBoxX = 50;

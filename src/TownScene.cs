@@ -273,44 +273,44 @@ namespace OpenSea
             townBg.AssetName = "Sprites/scenes/santoDomingo";
 
             bank.AssetName = "Sprites/scenes/colonyObjects/buildings/bank1";
-            bank.X = 530;
-            bank.Y = 145;
+            bank.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoBankX;
+            bank.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoBankY;
 
             church.AssetName = "Sprites/scenes/colonyObjects/buildings/church1";
-            church.X = 325;
-            church.Y = 225;
+            church.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoChurchX;
+            church.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoChurchY;
 
             cityHall.AssetName = "Sprites/scenes/colonyObjects/buildings/cityHall1";
-            cityHall.X = 591;
-            cityHall.Y = 217;
+            cityHall.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoCityHallX;
+            cityHall.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoCityHallY;
 
             decoration.AssetName = "Sprites/scenes/colonyObjects/buildings/decoration1";
-            decoration.X = 545;
-            decoration.Y = 353;
+            decoration.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoDecorationX;
+            decoration.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoDecorationY;
 
             prison.AssetName = "Sprites/scenes/colonyObjects/buildings/prison1";
-            prison.X = 210;
-            prison.Y = 210;
+            prison.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoPrisonX;
+            prison.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoPrisonY;
 
             shipyard.AssetName = "Sprites/scenes/colonyObjects/buildings/shipyard1";
-            shipyard.X = 250;
-            shipyard.Y = 450;
+            shipyard.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoShipyardX;
+            shipyard.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoShipyardY;
 
             store.AssetName = "Sprites/scenes/colonyObjects/buildings/store1";
-            store.X = 330;
-            store.Y = 365;
+            store.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoStoreX;
+            store.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoStoreY;
 
             tavern.AssetName = "Sprites/scenes/colonyObjects/buildings/tavern1";
-            tavern.X = 460;
-            tavern.Y = 390;
+            tavern.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoTavernX;
+            tavern.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoTavernY;
 
             nationFlag1.AnimationFolderName = "Sprites/scenes/colonyObjects/spanishFlag/";
-            nationFlag1.X = 635;
-            nationFlag1.Y = 218;
+            nationFlag1.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoFlag1X;
+            nationFlag1.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoFlag1Y;
 
             nationFlag2.AnimationFolderName = "Sprites/scenes/colonyObjects/spanishFlag/";
-            nationFlag2.X = 695;
-            nationFlag2.Y = 315;
+            nationFlag2.X = Constants.BuildingCoordinates.SantoDomingo.santoDomingoFlag2X;
+            nationFlag2.Y = Constants.BuildingCoordinates.SantoDomingo.santoDomingoFlag2Y;
 
             waves.AssetName = "Textures/wave";
             waves.X = -5;
@@ -322,26 +322,26 @@ namespace OpenSea
         /// </summary>
         static void SetDantoDomingoSplashBoxes()
         {
-            bankSplashBoxX = 529;
-            bankSplashBoxY = 180;
+            bankSplashBoxX = Constants.SplashBoxes.SantoDomingo.santoDomingoBankSplashBoxX;
+            bankSplashBoxY = Constants.SplashBoxes.SantoDomingo.santoDomingoBankSplashBoxY;
 
-            churchSplashBoxX = 330;
-            churchSplashBoxY = 170;
+            churchSplashBoxX = Constants.SplashBoxes.SantoDomingo.santoDomingoChurchSplashBoxX;
+            churchSplashBoxY = Constants.SplashBoxes.SantoDomingo.santoDomingoChurchSplashBoxY;
 
-            cityHallSplashBoxX = 609;
-            cityHallSplashBoxY = 187;
+            cityHallSplashBoxX = Constants.SplashBoxes.SantoDomingo.santoDomingoCityHallSplashBoxX;
+            cityHallSplashBoxY = Constants.SplashBoxes.SantoDomingo.santoDomingoCityHallSplashBoxY;
 
-            shipyardSplashBoxX = 220;
-            shipyardSplashBoxY = 400;
+            shipyardSplashBoxX = Constants.SplashBoxes.SantoDomingo.santoDomingoShipyardSplashBoxX;
+            shipyardSplashBoxY = Constants.SplashBoxes.SantoDomingo.santoDomingoShipyardSplashBoxY;
 
-            storeSplashBoxX = 310;
-            storeSplashBoxY = 330;
+            storeSplashBoxX = Constants.SplashBoxes.SantoDomingo.santoDomingoStoreSplashBoxX;
+            storeSplashBoxY = Constants.SplashBoxes.SantoDomingo.santoDomingoStoreSplashBoxY;
 
-            tavernSplashBoxX = 447;
-            tavernSplashBoxY = 334;
+            tavernSplashBoxX = Constants.SplashBoxes.SantoDomingo.santoDomingoTavernSplashBoxX;
+            tavernSplashBoxY = Constants.SplashBoxes.SantoDomingo.santoDomingoTavernSplashBoxY;
 
-            prisonSplashBoxX = 180;
-            prisonSplashBoxY = 150;
+            prisonSplashBoxX = Constants.SplashBoxes.SantoDomingo.santoDomingoPrisonSplashBoxX;
+            prisonSplashBoxY = Constants.SplashBoxes.SantoDomingo.santoDomingoPrisonSplashBoxY;
         }
 
         static void UpdateSantoDomingoInfo()
@@ -426,45 +426,45 @@ namespace OpenSea
             townBg.AssetName = "Sprites/scenes/portRoyal";
 
             bank.AssetName = "Sprites/scenes/colonyObjects/buildings/bank2";
-            bank.X = 690;
-            bank.Y = 274;
+            bank.X = Constants.BuildingCoordinates.PortRoyal.portRoyalBankX;
+            bank.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalBankY;
 
             church.AssetName = "Sprites/scenes/colonyObjects/buildings/church2";
-            church.X = 245;
-            church.Y = 170;
+            church.X = Constants.BuildingCoordinates.PortRoyal.portRoyalChurchX;
+            church.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalChurchY;
 
             cityHall.AssetName = "Sprites/scenes/colonyObjects/buildings/cityHall2";
-            cityHall.X = 377;
-            cityHall.Y = 200;
+            cityHall.X = Constants.BuildingCoordinates.PortRoyal.portRoyalCityHallX;
+            cityHall.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalCityHallY;
 
             // Port Royal reuses Santo Domingo's decoration1 asset, only moved.
             decoration.AssetName = "Sprites/scenes/colonyObjects/buildings/decoration1";
-            decoration.X = 420;
-            decoration.Y = 435;
+            decoration.X = Constants.BuildingCoordinates.PortRoyal.portRoyalDecorationX;
+            decoration.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalDecorationY;
 
             prison.AssetName = "Sprites/scenes/colonyObjects/buildings/prison2";
-            prison.X = 74;
-            prison.Y = 313;
+            prison.X = Constants.BuildingCoordinates.PortRoyal.portRoyalPrisonX;
+            prison.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalPrisonY;
 
             shipyard.AssetName = "Sprites/scenes/colonyObjects/buildings/shipyard2";
-            shipyard.X = 250;
-            shipyard.Y = 450;
+            shipyard.X = Constants.BuildingCoordinates.PortRoyal.portRoyalShipyardX;
+            shipyard.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalShipyardY;
 
             store.AssetName = "Sprites/scenes/colonyObjects/buildings/store2";
-            store.X = 550;
-            store.Y = 378;
+            store.X = Constants.BuildingCoordinates.PortRoyal.portRoyalStoreX;
+            store.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalStoreY;
 
             tavern.AssetName = "Sprites/scenes/colonyObjects/buildings/tavern2";
-            tavern.X = 230;
-            tavern.Y = 280;
+            tavern.X = Constants.BuildingCoordinates.PortRoyal.portRoyalTavernX;
+            tavern.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalTavernY;
 
             nationFlag1.AnimationFolderName = "Sprites/scenes/colonyObjects/englishFlag/";
-            nationFlag1.X = 372;
-            nationFlag1.Y = 238;
+            nationFlag1.X = Constants.BuildingCoordinates.PortRoyal.portRoyalFlag1X;
+            nationFlag1.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalFlag1Y;
 
             nationFlag2.AnimationFolderName = "Sprites/scenes/colonyObjects/englishFlag/";
-            nationFlag2.X = 482;
-            nationFlag2.Y = 273;
+            nationFlag2.X = Constants.BuildingCoordinates.PortRoyal.portRoyalFlag2X;
+            nationFlag2.Y = Constants.BuildingCoordinates.PortRoyal.portRoyalFlag2Y;
 
             waves.AssetName = "Textures/wave2";
             waves.X = -5;
@@ -476,26 +476,26 @@ namespace OpenSea
         /// </summary>
         static void SetPortRoyalSplashBoxes()
         {
-            bankSplashBoxX = 700;
-            bankSplashBoxY = 325;
+            bankSplashBoxX = Constants.SplashBoxes.PortRoyal.portRoyalBankSplashBoxX;
+            bankSplashBoxY = Constants.SplashBoxes.PortRoyal.portRoyalBankSplashBoxY;
 
-            churchSplashBoxX = 235;
-            churchSplashBoxY = 130;
+            churchSplashBoxX = Constants.SplashBoxes.PortRoyal.portRoyalChurchSplashBoxX;
+            churchSplashBoxY = Constants.SplashBoxes.PortRoyal.portRoyalChurchSplashBoxY;
 
-            cityHallSplashBoxX = 425;
-            cityHallSplashBoxY = 165;
+            cityHallSplashBoxX = Constants.SplashBoxes.PortRoyal.portRoyalCityHallSplashBoxX;
+            cityHallSplashBoxY = Constants.SplashBoxes.PortRoyal.portRoyalCityHallSplashBoxY;
 
-            shipyardSplashBoxX = 240;
-            shipyardSplashBoxY = 415;
+            shipyardSplashBoxX = Constants.SplashBoxes.PortRoyal.portRoyalShipyardSplashBoxX;
+            shipyardSplashBoxY = Constants.SplashBoxes.PortRoyal.portRoyalShipyardSplashBoxY;
 
-            storeSplashBoxX = 545;
-            storeSplashBoxY = 350;
+            storeSplashBoxX = Constants.SplashBoxes.PortRoyal.portRoyalStoreSplashBoxX;
+            storeSplashBoxY = Constants.SplashBoxes.PortRoyal.portRoyalStoreSplashBoxY;
 
-            tavernSplashBoxX = 253;
-            tavernSplashBoxY = 360;
+            tavernSplashBoxX = Constants.SplashBoxes.PortRoyal.portRoyalTavernSplashBoxX;
+            tavernSplashBoxY = Constants.SplashBoxes.PortRoyal.portRoyalTavernSplashBoxY;
 
-            prisonSplashBoxX = 50;
-            prisonSplashBoxY = 278;
+            prisonSplashBoxX = Constants.SplashBoxes.PortRoyal.portRoyalPrisonSplashBoxX;
+            prisonSplashBoxY = Constants.SplashBoxes.PortRoyal.portRoyalPrisonSplashBoxY;
         }
 
         static void UpdatePortRoyalInfo()
