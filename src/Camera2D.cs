@@ -43,7 +43,7 @@ namespace OpenSea
             viewportHeight = sourceViewportHeight;
             screenCenter = new Vector2(viewportWidth / 2f, viewportHeight / 2f);
 
-            scale = 1f;
+            scale = Constants.Camera.scale;
             moveSpeed = PlayerShip.Speed;
             active = false;
         }

@@ -52,7 +52,7 @@ namespace OpenSea
             cloudSprite.Rotation = OpenSea.MainDatabase.Nautre.windDirection;
             // The shadow starts 25 units right and 25 down from the cloud. It uses the same
             // heading and speed, so the offset holds while drifting.
-            cloudShadowSprite = new Sprite(x + 25, y + 25, "Textures/cloud" + codeNum + "Shadow", 0.05F, (byte)Constants.Draws.Camera2D);
+            cloudShadowSprite = new Sprite(x + Constants.GameObjects.cloudShadowIndent, y + Constants.GameObjects.cloudShadowIndent, "Textures/cloud" + codeNum + "Shadow", 0.05F, (byte)Constants.Draws.Camera2D);
             cloudShadowSprite.Rotation = OpenSea.MainDatabase.Nautre.windDirection;
         }
 
@@ -85,15 +85,15 @@ namespace OpenSea
             cloudShadowSprite.Position += new Vector2((float)Math.Cos(cloudShadowSprite.Rotation) * speed, (float)Math.Sin(cloudShadowSprite.Rotation) * speed);
             // The cloud resets only when its X or Y reaches 1000. A heading that moves it toward
             // negative coordinates never triggers the reset.
-            if (cloudSprite.X >= 1000 || cloudSprite.Y >= 1000)
+            if (cloudSprite.X >= Constants.GameObjects.cloudMaxX || cloudSprite.Y >= Constants.GameObjects.cloudMaxY)
             {
                 // Positions are cast to int, so any fractional start position is truncated on
                 // reset.
                 cloudSprite.X = (int)originalPos.X;
                 cloudSprite.Y = (int)originalPos.Y;
                 // The shadow is reset to the same +25, +25 offset so the pair stays aligned.
-                cloudShadowSprite.X = (int)originalPos.X + 25;
-                cloudShadowSprite.Y = (int)originalPos.Y + 25;
+                cloudShadowSprite.X = (int)originalPos.X + Constants.GameObjects.cloudShadowIndent;
+                cloudShadowSprite.Y = (int)originalPos.Y + Constants.GameObjects.cloudShadowIndent;
             }
         }
 

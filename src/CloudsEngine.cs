@@ -9,9 +9,9 @@ namespace OpenSea
     {
         static CloudsEngine()
         {
-            clouds = new Cloud[4];
-            mat = new Microsoft.Xna.Framework.Matrix[4];
-            colors = new Microsoft.Xna.Framework.Graphics.Color[4][,];
+            clouds = new Cloud[Constants.GameObjects.maxCloudsCount];
+            mat = new Microsoft.Xna.Framework.Matrix[Constants.GameObjects.maxCloudsCount];
+            colors = new Microsoft.Xna.Framework.Graphics.Color[Constants.GameObjects.maxCloudsCount][,];
         }
 
         public static void Randomize()

@@ -129,16 +129,16 @@ namespace OpenSea
             battleState =(byte) EnemyShipStates.ReachingOpponent;
             speed = MainDatabase.EnemyShip.maxSpeed;
 
-            sprite = new Sprite(200, 200, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
+            sprite = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
             sprite.Hide();
 
             timer = 0f;
             interval = 10f;
             trackList = new List<WaterTrackParticle>();
 
-            cannonsRangeLeft = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
+            cannonsRangeLeft = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
             cannonsRangeLeft.Hide();
-            cannonsRangeRight = new Sprite(200, 200, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
+            cannonsRangeRight = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
             cannonsRangeRight.Hide();
 
             // Initial heading with rotation 0 points up the screen; Move later replaces this with
@@ -192,7 +192,7 @@ namespace OpenSea
                 case (byte)EnemyShipStates.ReachingOpponent:
                     // The aim is 100,50 from the player, rotated by the player's heading, so the
                     // ship heads for a point beside the player rather than at it.
-                    SetDirectionAndGo(100, 50, PlayerShip.Rotation);
+                    SetDirectionAndGo(GameObjects.enemyShipDirIndentX, GameObjects.enemyShipDirIndentY, PlayerShip.Rotation);
                     break;
                 case (byte)EnemyShipStates.Boarding:
                     // The aim here is the player's own position, so the ship steers straight at
@@ -217,9 +217,9 @@ namespace OpenSea
             // difference divides by zero; the clamps below bound the result to 1.5..maxSpeed.
             speed = speed / (diff / 2.0f);
 
-            if (speed < 1.5f)
+            if (speed < GameObjects.minimalShipSpeed)
             {
-                speed = 1.5f;
+                speed = GameObjects.minimalShipSpeed;
             }
             if (speed > MainDatabase.EnemyShip.maxSpeed)
             {
@@ -298,7 +298,7 @@ namespace OpenSea
             if (stopFiringRight)
             {
                 fireWaitLeft++;
-                if (fireWaitLeft == 100)
+                if (fireWaitLeft == GameObjects.maxFireWait)
                 {
                     stopFiringRight = false;
                 }
@@ -307,7 +307,7 @@ namespace OpenSea
             if (stopFiringLeft)
             {
                 fireWaitRight++;
-                if (fireWaitRight == 100)
+                if (fireWaitRight == GameObjects.maxFireWait)
                 {
                     stopFiringLeft = false;
                 }
@@ -318,11 +318,11 @@ namespace OpenSea
         {
             // Range sprites sit 100 units to each side of the hull, rotated with it, so they track
             // the broadside arcs.
-            Vector2 shift = Vector2.Transform(new Vector2(0, 100), Matrix.CreateRotationZ(sprite.Rotation));
+            Vector2 shift = Vector2.Transform(new Vector2(GameObjects.enemyShipCannonRageLOffsetX, GameObjects.enemyShipCannonRageLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
             cannonsRangeLeft.Position = sprite.Position + shift;
             cannonsRangeLeft.Rotation = sprite.Rotation;
 
-            shift = Vector2.Transform(new Vector2(0, -100), Matrix.CreateRotationZ(sprite.Rotation));
+            shift = Vector2.Transform(new Vector2(GameObjects.enemyShipCannonRageROffsetX, GameObjects.enemyShipCannonRageROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
             cannonsRangeRight.Position = sprite.Position + shift;
             cannonsRangeRight.Rotation = sprite.Rotation;
         }
@@ -373,21 +373,21 @@ namespace OpenSea
             {
                 // Three balls leave the same side 20 units apart along the hull, all with speed 10
                 // at heading minus 1.4 plus pi radians.
-                Vector2 fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * 10f;
+                Vector2 fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * BasicShip.cannonBallSpeed;
 
-                Vector2 sideShift =  Vector2.Transform(new Vector2(0, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                Vector2 sideShift =  Vector2.Transform(new Vector2(GameObjects.firstBallROffsetX, GameObjects.firstBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 Vector2 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
-                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * 10f;
+                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * BasicShip.cannonBallSpeed;
 
-                sideShift = Vector2.Transform(new Vector2(20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                sideShift = Vector2.Transform(new Vector2(GameObjects.secondBallROffsetX, GameObjects.secondBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
-                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * 10f;
+                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * BasicShip.cannonBallSpeed;
 
-                sideShift = Vector2.Transform(new Vector2(-20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                sideShift = Vector2.Transform(new Vector2(GameObjects.thirdBallROffsetX, GameObjects.thirdBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
@@ -403,23 +403,23 @@ namespace OpenSea
             {
                 // Other broadside: heading minus 1.65 radians, balls offset to the opposite side
                 // of the hull.
-                Vector2 fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * 10f;
+                Vector2 fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * BasicShip.cannonBallSpeed;
 
-                Vector2 sideShift = Vector2.Transform(new Vector2(0, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                Vector2 sideShift = Vector2.Transform(new Vector2(GameObjects.firstBallLOffsetX, GameObjects.firstBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 Vector2 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
 
-                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * 10f;
+                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * BasicShip.cannonBallSpeed;
 
-                sideShift = Vector2.Transform(new Vector2(20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                sideShift = Vector2.Transform(new Vector2(GameObjects.secondBallLOffsetX, GameObjects.secondBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
 
-                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * 10f;
+                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * BasicShip.cannonBallSpeed;
 
-                sideShift = Vector2.Transform(new Vector2(-20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                sideShift = Vector2.Transform(new Vector2(GameObjects.thirdBallLOffsetX, GameObjects.thirdBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
@@ -435,8 +435,8 @@ namespace OpenSea
         /// </summary>
         public static void Hide()
         {
-            sprite.X = 200;
-            sprite.Y = 200;
+            sprite.X = GameObjects.enemyShipDefaultX;
+            sprite.Y = GameObjects.enemyShipDefaultY;
 
             sprite.Rotation = 0;
             speed = 0;

@@ -47,20 +47,20 @@ namespace OpenSea
 			TownScene.FreezeSubinterface = true;		
 			// Starts from transparent. Fading to black then chains into fading back out on its
 			// own.
-			blackScreen.AlphaValue = 0;				blackScreen.Show();			Engine.GameUpdated += new Engine.DelegateGameUpdated(FadeInUpdate);		
+			blackScreen.AlphaValue = Constants.BlackScreen.minOpacity;				blackScreen.Show();			Engine.GameUpdated += new Engine.DelegateGameUpdated(FadeInUpdate);		
 		}				// Fades the blackscreen out
 		/// <summary>
 		/// Starts fully black and only fades out, for entering a scene that is already dark.
 		/// </summary>
 		public static void FadeFromBlack()
-		{					blackScreen.AlphaValue = 255;				blackScreen.Show();						Engine.GameUpdated += new Engine.DelegateGameUpdated(FadeOutUpdate);	
+		{					blackScreen.AlphaValue = Constants.BlackScreen.maxOpacity;				blackScreen.Show();						Engine.GameUpdated += new Engine.DelegateGameUpdated(FadeOutUpdate);	
 		}
 		// Checks and sets black screen status to fade in
 		private static void FadeInUpdate()
 		{		
 			
 			// Adds 5 per update, so 51 updates go from 0 to 255.
-			if (blackScreen.AlphaValue < 255)		
+			if (blackScreen.AlphaValue < Constants.BlackScreen.maxOpacity)		
 			{				
 				blackScreen.AlphaValue += Constants.BlackScreen.deltaOpacity;				
 			}		
@@ -79,11 +79,11 @@ namespace OpenSea
 		{	
 			// The extra != 0 check avoids stepping below zero on the frame where the value already
 			// reached 0.
-			if (blackScreen.AlphaValue <= Constants.BlackScreen.maxOpacity && blackScreen.AlphaValue != 0)			
+			if (blackScreen.AlphaValue <= Constants.BlackScreen.maxOpacity && blackScreen.AlphaValue != Constants.BlackScreen.minOpacity)			
 				blackScreen.AlphaValue -= Constants.BlackScreen.deltaOpacity;			
-			if (blackScreen.AlphaValue == 0f)		
+			if (blackScreen.AlphaValue == Constants.BlackScreen.minOpacity)		
 			{
-				blackScreen.AlphaValue = 0;
+				blackScreen.AlphaValue = Constants.BlackScreen.minOpacity;
 				Engine.GameUpdated -= new Engine.DelegateGameUpdated(FadeOutUpdate);
 				faded = false;
 			}

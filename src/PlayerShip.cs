@@ -19,9 +19,9 @@ namespace OpenSea
             interval = 10;
             trackList = new List<WaterTrackParticle>();
             speed = 1.4f;
-            fireWaitLeft = 100;
+            fireWaitLeft = GameObjects.maxFireWait;
             stopFiringLeft = false;
-            fireWaitRight = 100;
+            fireWaitRight = GameObjects.maxFireWait;
             stopFiringRight = false;
             health = MainDatabase.PlayerShip.maxHealth;
             velocity = Vector2.Zero;
@@ -218,8 +218,8 @@ namespace OpenSea
             speed = speed / (difference / 2);
             // The floor of 1.5 means the ship never stops while sailing. Only CheckHealth and Hide
             // set speed to 0.
-            if (speed < 1.5f)
-                speed = 1.5f;
+            if (speed < GameObjects.minimalShipSpeed)
+                speed = GameObjects.minimalShipSpeed;
             if (speed > MainDatabase.PlayerShip.maxSpeed)
                 speed = MainDatabase.PlayerShip.maxSpeed;
         }
@@ -275,7 +275,7 @@ namespace OpenSea
             {
                 fireWaitLeft++;
                 GameInterface.LeftCannonsBar.Increase();
-                if (fireWaitLeft == 100)
+                if (fireWaitLeft == GameObjects.maxFireWait)
                     stopFiringLeft = false;
             }
 
@@ -283,7 +283,7 @@ namespace OpenSea
             {
                 fireWaitRight++;
                 GameInterface.RightCannonsBar.Increase();
-                if (fireWaitRight == 100)
+                if (fireWaitRight == GameObjects.maxFireWait)
                     stopFiringRight = false;
             }
         }
@@ -352,25 +352,25 @@ namespace OpenSea
             {
                 // The launch direction is the heading minus 1.4 radians at speed 10, so it points
                 // roughly perpendicular to the ship on its -Y side.
-                Vector2 middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * 10;
+                Vector2 middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
                 Vector2 offsetMatrix;
 
                 // The three balls leave from points 20 units apart along the ship's length (x = 0,
                 // 20 and -20) on the -Y side. These points are rotated with the ship, then moved
                 // to its position.
-                Vector2 mid = Vector2.Transform(new Vector2(0, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                Vector2 mid = Vector2.Transform(new Vector2(GameObjects.firstBallLOffsetX, GameObjects.firstBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 offsetMatrix = sprite.Position + mid;
                 Cannonball t = new Cannonball(offsetMatrix, middle);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
-                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * 10;
-                mid = Vector2.Transform(new Vector2(20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
+                mid = Vector2.Transform(new Vector2(GameObjects.secondBallLOffsetX, GameObjects.secondBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 offsetMatrix = sprite.Position + mid;
                 t = new Cannonball(offsetMatrix, middle);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
-                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * 10;
-                mid = Vector2.Transform(new Vector2(-20, -20), Matrix.CreateRotationZ(sprite.Rotation));
+                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
+                mid = Vector2.Transform(new Vector2(GameObjects.thirdBallLOffsetX, GameObjects.thirdBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 offsetMatrix = sprite.Position + mid;
                 t = new Cannonball(offsetMatrix, middle);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
@@ -390,24 +390,24 @@ namespace OpenSea
             {
                 // The right side uses heading - 1.65 + π, which is about heading + 1.49 radians.
                 // This mirrors the left side toward +Y.
-                Vector2 middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * 10;
+                Vector2 middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
                 Vector2 offsetMatrix;
 
                 // Uses the same three points as the left side, with y = +20 so they sit on the
                 // opposite side of the hull.
-                Vector2 mid = Vector2.Transform(new Vector2(0, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                Vector2 mid = Vector2.Transform(new Vector2(GameObjects.firstBallROffsetX, GameObjects.firstBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 offsetMatrix = sprite.Position + mid;
                 Cannonball t = new Cannonball(offsetMatrix, middle);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
-                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * 10;
-                mid = Vector2.Transform(new Vector2(20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
+                mid = Vector2.Transform(new Vector2(GameObjects.secondBallROffsetX, GameObjects.secondBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 offsetMatrix = sprite.Position + mid;
                 t = new Cannonball(offsetMatrix, middle);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
-                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * 10;
-                mid = Vector2.Transform(new Vector2(-20, 20), Matrix.CreateRotationZ(sprite.Rotation));
+                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
+                mid = Vector2.Transform(new Vector2(GameObjects.thirdBallROffsetX, GameObjects.thirdBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 offsetMatrix = sprite.Position + mid;
                 t = new Cannonball(offsetMatrix, middle);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
@@ -423,7 +423,7 @@ namespace OpenSea
         {
             // Each key-held update turns by 0.02 radians. The rotation is wrapped back into the
             // range 0 to 2π so the wind-angle difference in Move stays bounded.
-            sprite.Rotation += 0.02f;
+            sprite.Rotation += BasicShip.turningRate;
             if (sprite.Rotation > MathHelper.TwoPi)
                 sprite.Rotation -= MathHelper.TwoPi;
             speed *= 0.99f;
@@ -431,7 +431,7 @@ namespace OpenSea
 
         private static void TurnLeft()
         {
-            sprite.Rotation -= 0.02f;
+            sprite.Rotation -= BasicShip.turningRate;
             if (sprite.Rotation < 0)
                 sprite.Rotation += MathHelper.TwoPi;
             speed *= 0.99f;
@@ -453,8 +453,8 @@ namespace OpenSea
                 GameInterface.HealthBar.Hide();
                 GameInterface.Stat.Hide();
             }
-            fireWaitLeft = 100;
-            fireWaitRight = 100;
+            fireWaitLeft = GameObjects.maxFireWait;
+            fireWaitRight = GameObjects.maxFireWait;
             stopFiringLeft = true;
             stopFiringRight = true;
 
