@@ -197,7 +197,7 @@ namespace OpenSea
             WindowBank.returnCreditButton.Hide();
             WindowBank.returnCredit.Hide();
 
-            WindowBank.credit.Text = "Take: " + creditSum.ToString() + " gold pieces";
+            WindowBank.credit.Text = Constants.BankWindow.take + creditSum.ToString() + Constants.BankWindow.gp;
         }
         /// <summary>
         /// With a loan open, the picker is hidden so a second loan cannot be taken over it.
@@ -214,12 +214,12 @@ namespace OpenSea
             {
                 case (byte)Constants.Locations.SantoDomingo:
                     {
-                        WindowBank.returnCredit.Text = "You must return the credit, total: " + MainDatabase.Banks.creditSantoDomingo.ToString() + " gp";
+                        WindowBank.returnCredit.Text = Constants.BankWindow.returnCredit + MainDatabase.Banks.creditSantoDomingo.ToString() + Constants.BankWindow.gpShort;
                         break;
                     }
                 case (byte)Constants.Locations.PortRoyal:
                     {
-                        WindowBank.returnCredit.Text = "You must return the credit, total: " + MainDatabase.Banks.creditPortRoyal.ToString() + " gp";
+                        WindowBank.returnCredit.Text = Constants.BankWindow.returnCredit + MainDatabase.Banks.creditPortRoyal.ToString() + Constants.BankWindow.gpShort;
                         break;
                     }
             }//switch
@@ -231,7 +231,7 @@ namespace OpenSea
         /// </summary>
         static private void ZeroDeposit()
         {
-            WindowBank.totalDeposit.Text = "Deposit: " + depositSum.ToString() + " gold pieces";
+            WindowBank.totalDeposit.Text = Constants.BankWindow.deposit + depositSum.ToString() + Constants.BankWindow.gp;
             WindowBank.withdrawal.Hide();
 
             WindowBank.increaseDeposit.Show();
@@ -246,12 +246,12 @@ namespace OpenSea
             {
                 case (byte)Constants.Locations.SantoDomingo:
                     {
-                        WindowBank.totalDeposit.Text = "Your deposit in Santo Domingo: " + MainDatabase.Banks.depositSantoDomingo.ToString() + " gp";
+                        WindowBank.totalDeposit.Text = Constants.BankWindow.SD + MainDatabase.Banks.depositSantoDomingo.ToString() + Constants.BankWindow.gpShort;
                         break;
                     }
                 case (byte)Constants.Locations.PortRoyal:
                     {
-                        WindowBank.totalDeposit.Text = "Your deposit in Port Royal: " + MainDatabase.Banks.depositPortRoyal.ToString() + " gp";
+                        WindowBank.totalDeposit.Text = Constants.BankWindow.PR + MainDatabase.Banks.depositPortRoyal.ToString() + Constants.BankWindow.gpShort;
                         break;
                     }
             }//switch
@@ -323,11 +323,11 @@ namespace OpenSea
         {
             // The check comes before the step, so the highest value is exactly 1000: 900 passes
             // and becomes 1000, then 1000 stops.
-            if (WindowBank.creditSum < 1000)
+            if (WindowBank.creditSum < Constants.BankWindow.maxMoney)
             {
-                WindowBank.creditSum += 100;
+                WindowBank.creditSum += Constants.BankWindow.moneyDiff;
             }
-            WindowBank.credit.Text = "Take: " + creditSum.ToString() + " gold pieces";
+            WindowBank.credit.Text = Constants.BankWindow.take + creditSum.ToString() + Constants.BankWindow.gp;
         }
 
         public static void DecreaseCredit()
@@ -336,9 +336,9 @@ namespace OpenSea
             // 100, it lands on 0 exactly.
             if (WindowBank.creditSum > 0)
             {
-                WindowBank.creditSum -= 100;
+                WindowBank.creditSum -= Constants.BankWindow.moneyDiff;
             }
-            WindowBank.credit.Text = "Take: " + creditSum.ToString() + " gold pieces";
+            WindowBank.credit.Text = Constants.BankWindow.take + creditSum.ToString() + Constants.BankWindow.gp;
         }
 
         /// <summary>
@@ -431,18 +431,18 @@ namespace OpenSea
             if (WindowBank.depositSum > 0)
             {
                 // Same steps and floor as DecreaseCredit.
-                WindowBank.depositSum -= 100;
+                WindowBank.depositSum -= Constants.BankWindow.moneyDiff;
             }
-            WindowBank.totalDeposit.Text = "Deposit: " + depositSum.ToString() + " gold pieces";
+            WindowBank.totalDeposit.Text = Constants.BankWindow.deposit + depositSum.ToString() + Constants.BankWindow.gp;
         }
 
         public static void IncreaseDeposit()
         {
-            if (WindowBank.depositSum < 1000)
+            if (WindowBank.depositSum < Constants.BankWindow.maxMoney)
             {
-                WindowBank.depositSum += 100;
+                WindowBank.depositSum += Constants.BankWindow.moneyDiff;
             }
-            WindowBank.totalDeposit.Text = "Deposit: " + depositSum.ToString() + " gold pieces";
+            WindowBank.totalDeposit.Text = Constants.BankWindow.deposit + depositSum.ToString() + Constants.BankWindow.gp;
         }
     }
 }

@@ -121,7 +121,7 @@ namespace OpenSea
             Camera2D.Deactivate();
             mode = 0;
             windowImage.Show();
-            text.Text = "Congratulations! You and your faithful crew \r\nwon the boarding battle. Now it's a time for a \r\nbooty. Let's see what do they have...";
+            text.Text = Constants.BootyWindow.boardedText;
             text.Show();
             continueSailingButton.Show();
             GenerateBooty();
@@ -152,19 +152,19 @@ namespace OpenSea
                 {
                     //fighting off an attack
                     case (byte)Constants.EnemyShipStates.ReachingOpponent:
-                        MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship",
+                        MainDatabase.Logbook.noteBase.Add(new LogbookSubject(Constants.BootyWindow.logbookBoarded,
                             "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString()
                             + " " + MainDatabase.currentYear.ToString() + ". The ship was trying to attack me, but I boarded it. Total loot:" + newsLogLootingValue));
                         break;
                     //often battles (own attack)
                     case (byte)Constants.EnemyShipStates.Boarding:
-                        MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship",
+                        MainDatabase.Logbook.noteBase.Add(new LogbookSubject(Constants.BootyWindow.logbookBoarded,
                             "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString()
                             + " " + MainDatabase.currentYear.ToString() + " . The ship was trying to board me, but I won the battle. Total loot:" + newsLogLootingValue));
                         break;
                     //often chases and the main battle
                     case (byte)Constants.EnemyShipStates.RunningAway:
-                        MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Boarded a ship",
+                        MainDatabase.Logbook.noteBase.Add(new LogbookSubject(Constants.BootyWindow.logbookBoarded,
                             "Today, " + MainDatabase.currentDay.ToString() + " " + MainDatabase.currentMonth.ToString()
                             + " " + MainDatabase.currentYear.ToString() + " . The ship tried to run away, but I boarded it successfully. Total loot:" + newsLogLootingValue));
                         break;
@@ -201,7 +201,7 @@ namespace OpenSea
             // Mode is set before GenerateBooty because it chooses the divisor for the item ranges.
             mode = 1;
             windowImage.Show();
-            text.Text = "Congratulations! You and your faithful crew \r\nsank the ship. Now it's a time for a \r\nbooty. Let's see what do they have...";
+            text.Text = Constants.BootyWindow.sankText;
             text.Show();
             continueSailingButton.Show();
             GenerateBooty();

@@ -49,7 +49,7 @@ namespace OpenSea
             prayText = new StringSprite(328, 380, "Come in, my son.\r\nWould you pray?", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             prayText.Hide();
 
-            donationSumText = new StringSprite(520, 410, "Total: " + donationSum.ToString() + " gp", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+            donationSumText = new StringSprite(520, 410, Constants.ChurchWindow.total + donationSum.ToString() + Constants.ChurchWindow.gp, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
             donationSumText.Hide();
 
             donationText = new StringSprite(500, 360, "Donate money to \r\n      the church", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
@@ -168,7 +168,7 @@ namespace OpenSea
             donationText.Hide();
 
             donationSum = 0;
-            donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
+            donationSumText.Text = Constants.ChurchWindow.total + donationSum.ToString() + Constants.ChurchWindow.gp;
         }
 
         public static void DonateDonationSum()
@@ -190,16 +190,16 @@ namespace OpenSea
             }
 
             donationSum = 0;
-            donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
+            donationSumText.Text = Constants.ChurchWindow.total + donationSum.ToString() + Constants.ChurchWindow.gp;
         }
 
         public static void IncreaseDonationSum()
         {
             // The sum grows only while the next 100 still fits in the balance.
-            if (donationSum + 100 <= MainDatabase.currentBalance)
+            if (donationSum + Constants.ChurchWindow.moneyDiff <= MainDatabase.currentBalance)
             {
-                donationSum += 100;
-                donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
+                donationSum += Constants.ChurchWindow.moneyDiff;
+                donationSumText.Text = Constants.ChurchWindow.total + donationSum.ToString() + Constants.ChurchWindow.gp;
             }
         }
 
@@ -208,8 +208,8 @@ namespace OpenSea
             // Steps are always 100 from 0, so the sum stays a non-negative multiple of 100.
             if (donationSum > 0)
             {
-                donationSum -= 100;
-                donationSumText.Text = "Total: " + donationSum.ToString() + " gp";
+                donationSum -= Constants.ChurchWindow.moneyDiff;
+                donationSumText.Text = Constants.ChurchWindow.total + donationSum.ToString() + Constants.ChurchWindow.gp;
             }
         }
     }

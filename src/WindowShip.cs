@@ -186,9 +186,9 @@ namespace OpenSea
 		public static void RefreshData()
 		{
 			MainDatabase.PlayerShip.ClaculateCurrentCargo();
-			crew.Text = MainDatabase.PlayerShip.currentCrew.ToString() + " / " + MainDatabase.PlayerShip.maxCrew.ToString();
-			health.Text = PlayerShip.Health.ToString() + " / " + MainDatabase.PlayerShip.maxHealth.ToString();
-			cargo.Text = MainDatabase.PlayerShip.currentCargo.ToString() + " / " + MainDatabase.PlayerShip.maxCargo.ToString();
+			crew.Text = MainDatabase.PlayerShip.currentCrew.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxCrew.ToString();
+			health.Text = PlayerShip.Health.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxHealth.ToString();
+			cargo.Text = MainDatabase.PlayerShip.currentCargo.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxCargo.ToString();
 			cannons.Text = MainDatabase.PlayerShip.cannonsPower.ToString();
 			shipType.Text = MainDatabase.PlayerShip.shipType;
 			// The icon is always set to the billander sprite, whatever the value of shipType.
@@ -206,11 +206,11 @@ namespace OpenSea
 			closeButton.Hide();
 			// The label texts are read from the player ship when the class is first used. The
 			// values shown later come from RefreshData.
-			crew = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.currentCrew.ToString() + " / " + MainDatabase.PlayerShip.maxCrew.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			crew = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.currentCrew.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxCrew.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			crew.Hide();
-			health = new StringSprite(0, windowImage.Y, PlayerShip.Health.ToString() + " / " + MainDatabase.PlayerShip.maxHealth.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			health = new StringSprite(0, windowImage.Y, PlayerShip.Health.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxHealth.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			health.Hide();
-			cargo = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.currentCargo.ToString() + " / " + MainDatabase.PlayerShip.maxCargo.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
+			cargo = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.currentCargo.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxCargo.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			cargo.Hide();
 			cannons = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.cannonsPower.ToString(), Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_2);
 			cannons.Hide();

@@ -414,7 +414,7 @@ namespace OpenSea
             windowImage.AssetName = "Sprites/interface/windowsBg/" + "shipyard";
             // Text is rebuilt on each entry, so values changed by a purchase appear after
             // returning from the trade view.
-            shipHealth.Text = "Ship's health: " + PlayerShip.Health + " / " + MainDatabase.PlayerShip.maxHealth;
+            shipHealth.Text = "Ship's health: " + PlayerShip.Health + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxHealth;
             repairCost.Text = "Repair cost: " + repairCostSum;
             shipHealth.Show();
             repairCost.Show();

@@ -181,7 +181,7 @@ namespace OpenSea
                             if (MainDatabase.Taverns.willingToServeSantoDomingo - hireNum > 0)
                             {
                                 hireNum++;
-                                hireMoneySum += 10;
+                                hireMoneySum += Constants.TavernWindow.hireCost;
                                 int number = MainDatabase.Taverns.willingToServeSantoDomingo - hireNum;
                                 // The labels show the pick just made, also when it takes the
                                 // last willing sailor and number is 0.
@@ -202,7 +202,7 @@ namespace OpenSea
                             if (MainDatabase.Taverns.willingToServePortRoyal - hireNum > 0)
                             {
                                 hireNum++;
-                                hireMoneySum += 10;
+                                hireMoneySum += Constants.TavernWindow.hireCost;
                                 int number = MainDatabase.Taverns.willingToServePortRoyal - hireNum;
                                 if (number >= 0)
                                 {
@@ -233,7 +233,7 @@ namespace OpenSea
                         if (hireNum > 0)
                         {
                             hireNum--;
-                            hireMoneySum -= 10;
+                            hireMoneySum -= Constants.TavernWindow.hireCost;
                             int number = MainDatabase.Taverns.willingToServeSantoDomingo - hireNum;
                             // Labels are refreshed only while sailors remain in the pool beyond
                             // the pick.
@@ -254,7 +254,7 @@ namespace OpenSea
                         if (hireNum > 0)
                         {
                             hireNum--;
-                            hireMoneySum -= 10;
+                            hireMoneySum -= Constants.TavernWindow.hireCost;
                             int number = MainDatabase.Taverns.willingToServePortRoyal - hireNum;
                             if (number > 0)
                             {
