@@ -167,7 +167,7 @@ namespace OpenSea
 
                     switch (functionNum)
                     {
-                        #region funcitonNums
+                        #region functionNums
 
                         case (byte)Constants.Buttons.CloseButton:
                             {
@@ -215,7 +215,7 @@ namespace OpenSea
                         case (byte)Constants.Buttons.KeepSailing:
                             {
                                 //escapeMeetingWindow
-                                WorldMapScene.ChangeContentToDefalut();
+                                WorldMapScene.ChangeContentToDefault();
                                 WorldMapScene.ContinueSailingRoute();
                                 WindowMeeting.Hide();
                                 break;
@@ -372,14 +372,14 @@ namespace OpenSea
                         case (byte)Constants.Buttons.Buy:
                             {
                                 //buy
-                                MainDatabase.PlayerShip.ClaculateCurrentCargo();
+                                MainDatabase.PlayerShip.CalculateCurrentCargo();
                                 WindowStore.Buy();
                                 break;
                             }
                         case (byte)Constants.Buttons.Sell:
                             {
                                 //sell
-                                MainDatabase.PlayerShip.ClaculateCurrentCargo();
+                                MainDatabase.PlayerShip.CalculateCurrentCargo();
                                 WindowStore.Sell();
                                 break;
                             }
@@ -476,14 +476,14 @@ namespace OpenSea
                             MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a french ship", "The governor of Santo Domingo\r\nasked me to sink a French ship.\r\nHe will pay me 1000 gold."));
                             GameInterface.AlertNewEntry();
                             WindowGovernor.Acquired();
-                            MainDatabase.Quests.destoryFrenchShip = true;
+                            MainDatabase.Quests.destroyFrenchShip = true;
                             break;
                         case (byte)Constants.Buttons.AcquireMissionEngland:
                             //sink a french ship for the governor of Port Royal
                             MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a french ship", "The governor of Port Royal\r\nasked me to sink a French ship.\r\nHe will pay me 1000 gold."));
                             GameInterface.AlertNewEntry();
                             WindowGovernor.Acquired();
-                            MainDatabase.Quests.destoryFrenchShip = true;
+                            MainDatabase.Quests.destroyFrenchShip = true;
                             break;
                         // The 1000 gold is taken without a balance check here, so the balance can
                         // go negative.

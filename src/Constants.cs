@@ -498,14 +498,14 @@ namespace OpenSea
 			public const string church1 = "Sprites/scenes/colonyObjects/buildings/church1";
 			public const string cityHall1 = "Sprites/scenes/colonyObjects/buildings/cityHall1";
 			public const string decoration1 = "Sprites/scenes/colonyObjects/buildings/decoration1";
-			public const string pirson1 = "Sprites/scenes/colonyObjects/buildings/prison1";
+			public const string prison1 = "Sprites/scenes/colonyObjects/buildings/prison1";
 			public const string shipyard1 = "Sprites/scenes/colonyObjects/buildings/shipyard1";
 			public const string store1 = "Sprites/scenes/colonyObjects/buildings/store1";
 			public const string tavern1 = "Sprites/scenes/colonyObjects/buildings/tavern1";
 			public const string bank2 = "Sprites/scenes/colonyObjects/buildings/bank2";
 			public const string church2 = "Sprites/scenes/colonyObjects/buildings/church2";
 			public const string cityHall2 = "Sprites/scenes/colonyObjects/buildings/cityHall2";
-			public const string pirson2 = "Sprites/scenes/colonyObjects/buildings/prison2";
+			public const string prison2 = "Sprites/scenes/colonyObjects/buildings/prison2";
 			public const string shipyard2 = "Sprites/scenes/colonyObjects/buildings/shipyard2";
 			public const string store2 = "Sprites/scenes/colonyObjects/buildings/store2";
 			public const string tavern2 = "Sprites/scenes/colonyObjects/buildings/tavern2";
@@ -520,7 +520,7 @@ namespace OpenSea
 			public const string shipyardSplashbox = "Sprites/scenes/colonyObjects/subinterface/shipyard";
 			public const string storeSplashbox = "Sprites/scenes/colonyObjects/subinterface/store";
 			public const string tavernSplashbox = "Sprites/scenes/colonyObjects/subinterface/tavern";
-			public const string pirsonSplashbox = "Sprites/scenes/colonyObjects/subinterface/prison";
+			public const string prisonSplashbox = "Sprites/scenes/colonyObjects/subinterface/prison";
 		}
 		public class WaterSurface
 		{
@@ -594,13 +594,13 @@ namespace OpenSea
 
 			//  Enemy ship cannon's range
 
-			public const int enemyShipCannonRageLOffsetX = 0;
+			public const int enemyShipCannonRangeLOffsetX = 0;
 			/// <summary>
 			/// Range marker offsets, 100 px to either side of the enemy ship.
 			/// </summary>
-			public const int enemyShipCannonRageLOffsetY = 100;
-			public const int enemyShipCannonRageROffsetX = 0;
-			public const int enemyShipCannonRageROffsetY = -100;
+			public const int enemyShipCannonRangeLOffsetY = 100;
+			public const int enemyShipCannonRangeROffsetX = 0;
+			public const int enemyShipCannonRangeROffsetY = -100;
 
 			// Enemy ship default appearance position
 			public const int enemyShipDefaultX = 200;

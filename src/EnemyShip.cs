@@ -204,14 +204,14 @@ namespace OpenSea
                         velocity.X = (float)Math.Cos((double)sprite.Rotation);
                         velocity.Y = (float)Math.Sin((double)sprite.Rotation);
 
-                        sprite.Rotation = MainDatabase.Nautre.windDirection;
+                        sprite.Rotation = MainDatabase.Nature.windDirection;
                     }
                     break;
             }
           
             sprite.Position += velocity * speed;
 
-            float diff = (float)Math.Abs(Math.IEEERemainder(MainDatabase.Nautre.windDirection - sprite.Rotation, MathHelper.TwoPi));
+            float diff = (float)Math.Abs(Math.IEEERemainder(MainDatabase.Nature.windDirection - sprite.Rotation, MathHelper.TwoPi));
             // Speed is divided by half the heading-wind difference, taken the short way round (0
             // to π): a difference of 1 radian doubles speed, over 2 radians reduces it, and zero
             // difference divides by zero; the clamps below bound the result to 1.5..maxSpeed.
@@ -241,12 +241,12 @@ namespace OpenSea
         private static void CheckForCollisionWithPlayer()
         {
             // Calculate the matrix for this ship
-            Matrix wheelMatrix = Matrix.CreateTranslation(-sprite.SpriteTexture.Width / 2, -sprite.SpriteTexture.Height / 2, 0) *
+            Matrix enemyShipMatrix = Matrix.CreateTranslation(-sprite.SpriteTexture.Width / 2, -sprite.SpriteTexture.Height / 2, 0) *
                                           Matrix.CreateRotationZ(sprite.Rotation) *
                                 Matrix.CreateTranslation(sprite.X, sprite.Y, 0);
 
             // Check collision with player ship
-            if (CollectionOfMethods.TexturesCollide(enemyShipColorArray, wheelMatrix, playerShipColorArray, PlayerShip.PlayerShipMatrix))
+            if (CollectionOfMethods.TexturesCollide(enemyShipColorArray, enemyShipMatrix, playerShipColorArray, PlayerShip.PlayerShipMatrix))
             {
                 // Ramming ends normal combat: the ship stops, HUD is hidden, firing is blocked and
                 // updates stop while the boarding window is open.
@@ -318,11 +318,11 @@ namespace OpenSea
         {
             // Range sprites sit 100 units to each side of the hull, rotated with it, so they track
             // the broadside arcs.
-            Vector2 shift = Vector2.Transform(new Vector2(GameObjects.enemyShipCannonRageLOffsetX, GameObjects.enemyShipCannonRageLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
+            Vector2 shift = Vector2.Transform(new Vector2(GameObjects.enemyShipCannonRangeLOffsetX, GameObjects.enemyShipCannonRangeLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
             cannonsRangeLeft.Position = sprite.Position + shift;
             cannonsRangeLeft.Rotation = sprite.Rotation;
 
-            shift = Vector2.Transform(new Vector2(GameObjects.enemyShipCannonRageROffsetX, GameObjects.enemyShipCannonRageROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
+            shift = Vector2.Transform(new Vector2(GameObjects.enemyShipCannonRangeROffsetX, GameObjects.enemyShipCannonRangeROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
             cannonsRangeRight.Position = sprite.Position + shift;
             cannonsRangeRight.Rotation = sprite.Rotation;
         }

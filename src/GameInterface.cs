@@ -18,7 +18,7 @@ namespace OpenSea
 
         #region NAVBAR BUTTONS
         //location name badge in the bottom
-        public static Sprite locationNameBagde;
+        public static Sprite locationNameBadge;
 
         //cargo button
         static Button cargoButton;
@@ -93,8 +93,8 @@ namespace OpenSea
             navbar.Hide();
 
             //location name badge
-            locationNameBagde = new Sprite(Constants.InterfaceConsts.nameBadgeX, Constants.InterfaceConsts.nameBadgeY, "Sprites/interface/names/Santo_Domingo", 0.09f);
-            locationNameBagde.Hide();
+            locationNameBadge = new Sprite(Constants.InterfaceConsts.nameBadgeX, Constants.InterfaceConsts.nameBadgeY, "Sprites/interface/names/Santo_Domingo", 0.09f);
+            locationNameBadge.Hide();
 
             //navbar buttons
             logbookButton = new Button("Sprites/interface/buttons/navbar/menu_logbook",
@@ -179,7 +179,7 @@ namespace OpenSea
         {
             //hide all buttons
             navbar.Hide();
-            locationNameBagde.Hide();
+            locationNameBadge.Hide();
             cargoButton.Hide();
             relationsButton.Hide();
             logbookButton.Hide();
@@ -199,7 +199,7 @@ namespace OpenSea
             navbar.Show();
             // The location badge appears only in a colony.
             if (MainDatabase.InterfaceStatus.placement == (byte)Constants.Placements.InColony)
-                locationNameBagde.Show();
+                locationNameBadge.Show();
             cargoButton.Show();
             relationsButton.Show();
             logbookButton.Show();
@@ -233,7 +233,7 @@ namespace OpenSea
             inventoryButton.Hide();
             menuButton.Hide();
             closeMapButton.Show();
-            locationNameBagde.Hide();
+            locationNameBadge.Hide();
 
             //move static date & money to the right
             navbar.X = 100;

@@ -156,13 +156,13 @@ namespace OpenSea
             /// </summary>
             public static bool englishLetterOfMarque;
             /// <summary>
-            /// Destory French ship state
+            /// Destroy French ship state
             /// </summary>
-            public static bool destoryFrenchShip;
+            public static bool destroyFrenchShip;
             /// <summary>
-            /// Have destoryed French ship state
+            /// Have destroyed French ship state
             /// </summary>
-            public static bool destoryedFrenchShip;
+            public static bool destroyedFrenchShip;
         }
 
         #endregion
@@ -612,7 +612,7 @@ namespace OpenSea
             /// Must be called after any change to CargoGoods. currentCargo is a stored sum and does
             /// not follow the quantities by itself.
             /// </summary>
-            public static void ClaculateCurrentCargo()
+            public static void CalculateCurrentCargo()
             {
                 // Any new cargo good has to be added both here and in the field initializer above,
                 // or the two totals will disagree.
@@ -993,7 +993,7 @@ namespace OpenSea
         /// <summary>
         /// Nature database
         /// </summary>
-        public struct Nautre
+        public struct Nature
         {
             /// <summary>
             /// Current wind direction

@@ -214,7 +214,7 @@ namespace OpenSea
             // round (0 to π). A gap under 2 radians raises speed, and a gap over 2 lowers it. For
             // example, a gap of 1 doubles speed and a gap of 3 takes a third off. A gap of exactly
             // 0 gives infinity, which the maxSpeed clamp below caps.
-            float difference = Math.Abs((float)Math.IEEERemainder(MainDatabase.Nautre.windDirection - sprite.Rotation, MathHelper.TwoPi));
+            float difference = Math.Abs((float)Math.IEEERemainder(MainDatabase.Nature.windDirection - sprite.Rotation, MathHelper.TwoPi));
             speed = speed / (difference / 2);
             // The floor of 1.5 means the ship never stops while sailing. Only CheckHealth and Hide
             // set speed to 0.
@@ -352,27 +352,27 @@ namespace OpenSea
             {
                 // The launch direction is the heading minus 1.4 radians at speed 10, so it points
                 // roughly perpendicular to the ship on its -Y side.
-                Vector2 middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
-                Vector2 offsetMatrix;
+                Vector2 fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
+                Vector2 fireStartPosition;
 
                 // The three balls leave from points 20 units apart along the ship's length (x = 0,
                 // 20 and -20) on the -Y side. These points are rotated with the ship, then moved
                 // to its position.
-                Vector2 mid = Vector2.Transform(new Vector2(GameObjects.firstBallLOffsetX, GameObjects.firstBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
-                offsetMatrix = sprite.Position + mid;
-                Cannonball t = new Cannonball(offsetMatrix, middle);
+                Vector2 sideShift = Vector2.Transform(new Vector2(GameObjects.firstBallLOffsetX, GameObjects.firstBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
+                fireStartPosition = sprite.Position + sideShift;
+                Cannonball t = new Cannonball(fireStartPosition, fireVelocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
-                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
-                mid = Vector2.Transform(new Vector2(GameObjects.secondBallLOffsetX, GameObjects.secondBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
-                offsetMatrix = sprite.Position + mid;
-                t = new Cannonball(offsetMatrix, middle);
+                fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
+                sideShift = Vector2.Transform(new Vector2(GameObjects.secondBallLOffsetX, GameObjects.secondBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
+                fireStartPosition = sprite.Position + sideShift;
+                t = new Cannonball(fireStartPosition, fireVelocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
-                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
-                mid = Vector2.Transform(new Vector2(GameObjects.thirdBallLOffsetX, GameObjects.thirdBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
-                offsetMatrix = sprite.Position + mid;
-                t = new Cannonball(offsetMatrix, middle);
+                fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
+                sideShift = Vector2.Transform(new Vector2(GameObjects.thirdBallLOffsetX, GameObjects.thirdBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
+                fireStartPosition = sprite.Position + sideShift;
+                t = new Cannonball(fireStartPosition, fireVelocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
                 // Starts the reload and deducts the ammunition. This only happens when the guard
@@ -390,26 +390,26 @@ namespace OpenSea
             {
                 // The right side uses heading - 1.65 + π, which is about heading + 1.49 radians.
                 // This mirrors the left side toward +Y.
-                Vector2 middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
-                Vector2 offsetMatrix;
+                Vector2 fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
+                Vector2 fireStartPosition;
 
                 // Uses the same three points as the left side, with y = +20 so they sit on the
                 // opposite side of the hull.
-                Vector2 mid = Vector2.Transform(new Vector2(GameObjects.firstBallROffsetX, GameObjects.firstBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
-                offsetMatrix = sprite.Position + mid;
-                Cannonball t = new Cannonball(offsetMatrix, middle);
+                Vector2 sideShift = Vector2.Transform(new Vector2(GameObjects.firstBallROffsetX, GameObjects.firstBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
+                fireStartPosition = sprite.Position + sideShift;
+                Cannonball t = new Cannonball(fireStartPosition, fireVelocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
-                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
-                mid = Vector2.Transform(new Vector2(GameObjects.secondBallROffsetX, GameObjects.secondBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
-                offsetMatrix = sprite.Position + mid;
-                t = new Cannonball(offsetMatrix, middle);
+                fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
+                sideShift = Vector2.Transform(new Vector2(GameObjects.secondBallROffsetX, GameObjects.secondBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
+                fireStartPosition = sprite.Position + sideShift;
+                t = new Cannonball(fireStartPosition, fireVelocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
-                middle = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
-                mid = Vector2.Transform(new Vector2(GameObjects.thirdBallROffsetX, GameObjects.thirdBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
-                offsetMatrix = sprite.Position + mid;
-                t = new Cannonball(offsetMatrix, middle);
+                fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
+                sideShift = Vector2.Transform(new Vector2(GameObjects.thirdBallROffsetX, GameObjects.thirdBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
+                fireStartPosition = sprite.Position + sideShift;
+                t = new Cannonball(fireStartPosition, fireVelocity);
                 MainDatabase.Cannonballs.cannonBalls.Add(t);
 
                 fireWaitRight = 0;

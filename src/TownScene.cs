@@ -25,7 +25,7 @@ namespace OpenSea
         /// Single hover label reused for every building; SplashBoxAndEntry moves it and swaps its
         /// asset to whichever building is under the mouse.
         /// </summary>
-        static Sprite shpashBox;
+        static Sprite splashBox;
 
         #endregion
         #region Fields
@@ -106,13 +106,13 @@ namespace OpenSea
 
             // Layer 0.07 is lower than the buildings' 0.1, so the label is given a different draw
             // depth from them.
-            shpashBox = new Sprite(0.07f);
+            splashBox = new Sprite(0.07f);
 
             #endregion
             #region Fields declararion
 
             noAccess = false;
-            shpashBox.Hide();
+            splashBox.Hide();
 
             waveTimer = 0;
             // In milliseconds; one wave step happens about every 19 ms of game time.
@@ -233,7 +233,7 @@ namespace OpenSea
                 SetSantoDomingoObjects();
                 // Label boxes must be set together with the objects; left alone, hover labels
                 // would keep the previous colony's positions.
-                SetDantoDomingoSplashBoxes();
+                SetSantoDomingoSplashBoxes();
                 UpdateSantoDomingoInfo();
                 SantoDomingoChangeBase();
                 Engine.GameUpdated -= SantoDomingoFadeWait;
@@ -259,8 +259,8 @@ namespace OpenSea
 
             GameInterface.ChangeToTownMode();
 
-            GameInterface.locationNameBagde.AssetName = "Sprites/interface/names/Santo_Domingo";
-            GameInterface.locationNameBagde.Show();
+            GameInterface.locationNameBadge.AssetName = "Sprites/interface/names/Santo_Domingo";
+            GameInterface.locationNameBadge.Show();
 
             ShowContent();
 
@@ -320,7 +320,7 @@ namespace OpenSea
         /// <summary>
         /// Top-left corners of each building's hover label in Santo Domingo, in screen pixels.
         /// </summary>
-        static void SetDantoDomingoSplashBoxes()
+        static void SetSantoDomingoSplashBoxes()
         {
             bankSplashBoxX = Constants.SplashBoxes.SantoDomingo.santoDomingoBankSplashBoxX;
             bankSplashBoxY = Constants.SplashBoxes.SantoDomingo.santoDomingoBankSplashBoxY;
@@ -412,8 +412,8 @@ namespace OpenSea
 
             GameInterface.ChangeToTownMode();
 
-            GameInterface.locationNameBagde.AssetName = "Sprites/interface/names/portRoyalBadge";
-            GameInterface.locationNameBagde.Show();
+            GameInterface.locationNameBadge.AssetName = "Sprites/interface/names/portRoyalBadge";
+            GameInterface.locationNameBadge.Show();
 
             ShowContent();
 
@@ -531,15 +531,15 @@ namespace OpenSea
                 if (bank.MouseOver())
                 { // Bank
 
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/bank";
-                    shpashBox.X = bankSplashBoxX;
-                    shpashBox.Y = bankSplashBoxY;
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/bank";
+                    splashBox.X = bankSplashBoxX;
+                    splashBox.Y = bankSplashBoxY;
 
                     // The freeze check here always passes because the outer if has already checked
                     // it.
-                    if (!shpashBox.Visible && !freezeSubinterface)
+                    if (!splashBox.Visible && !freezeSubinterface)
                     {
-                        shpashBox.Show();
+                        splashBox.Show();
                     }
 
                     // The active flag stops a second Show while the window is open, in case a
@@ -547,121 +547,121 @@ namespace OpenSea
                     if (bank.OnClick() && !MainDatabase.InterfaceStatus.windowBankActive)
                     {
                         WindowBank.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }
 
                 if (church.MouseOver())
                 { //Church
 
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/church";
-                    shpashBox.X = churchSplashBoxX;
-                    shpashBox.Y = churchSplashBoxY;
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/church";
+                    splashBox.X = churchSplashBoxX;
+                    splashBox.Y = churchSplashBoxY;
 
-                    if (!shpashBox.Visible && !freezeSubinterface)
+                    if (!splashBox.Visible && !freezeSubinterface)
                     {
-                        shpashBox.Show();
+                        splashBox.Show();
                     }
 
                     if (church.OnClick() && !MainDatabase.InterfaceStatus.windowChurchActive)
                     {
                         WindowChurch.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }
 
                 if (cityHall.MouseOver())
                 { // City hall
 
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/hall";
-                    shpashBox.X = cityHallSplashBoxX;
-                    shpashBox.Y = cityHallSplashBoxY;
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/hall";
+                    splashBox.X = cityHallSplashBoxX;
+                    splashBox.Y = cityHallSplashBoxY;
 
-                    if (!shpashBox.Visible && !freezeSubinterface)
+                    if (!splashBox.Visible && !freezeSubinterface)
                     {
-                        shpashBox.Show();
+                        splashBox.Show();
                     }
 
                     if (cityHall.OnClick() && !MainDatabase.InterfaceStatus.windowGovernorActive)
                     {
                         WindowGovernor.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }
 
                 if (shipyard.MouseOver())
                 { // Shipyard
 
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/shipyard";
-                    shpashBox.X = shipyardSplashBoxX;
-                    shpashBox.Y = shipyardSplashBoxY;
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/shipyard";
+                    splashBox.X = shipyardSplashBoxX;
+                    splashBox.Y = shipyardSplashBoxY;
 
-                    if (!shpashBox.Visible && !freezeSubinterface)
+                    if (!splashBox.Visible && !freezeSubinterface)
                     {
-                        shpashBox.Show();
+                        splashBox.Show();
                     }
 
                     if (shipyard.OnClick() && !MainDatabase.InterfaceStatus.windowShipyardActive)
                     {
                         WindowShipyard.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }
 
                 if (store.MouseOver())
                 { // Store
 
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/store";
-                    shpashBox.X = storeSplashBoxX;
-                    shpashBox.Y = storeSplashBoxY;
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/store";
+                    splashBox.X = storeSplashBoxX;
+                    splashBox.Y = storeSplashBoxY;
 
-                    if (!shpashBox.Visible && !freezeSubinterface)
+                    if (!splashBox.Visible && !freezeSubinterface)
                     {
-                        shpashBox.Show();
+                        splashBox.Show();
                     }
 
                     if (store.OnClick() && !MainDatabase.InterfaceStatus.windowStoreActive)
                     {
                         WindowStore.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }
 
                 if (tavern.MouseOver())
                 { // Tavern
 
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/tavern";
-                    shpashBox.X = tavernSplashBoxX;
-                    shpashBox.Y = tavernSplashBoxY;
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/tavern";
+                    splashBox.X = tavernSplashBoxX;
+                    splashBox.Y = tavernSplashBoxY;
 
-                    if (!shpashBox.Visible && !freezeSubinterface)
+                    if (!splashBox.Visible && !freezeSubinterface)
                     {
-                        shpashBox.Show();
+                        splashBox.Show();
                     }
 
                     if (tavern.OnClick() && !MainDatabase.InterfaceStatus.windowTavernActive)
                     {
                         WindowTavern.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }
 
                 if (prison.MouseOver())
                 { // Prison
 
-                    shpashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/prison";
-                    shpashBox.X = prisonSplashBoxX;
-                    shpashBox.Y = prisonSplashBoxY;
+                    splashBox.AssetName = "Sprites/scenes/colonyObjects/subinterface/prison";
+                    splashBox.X = prisonSplashBoxX;
+                    splashBox.Y = prisonSplashBoxY;
 
-                    if (!shpashBox.Visible && !freezeSubinterface)
+                    if (!splashBox.Visible && !freezeSubinterface)
                     {
-                        shpashBox.Show();
+                        splashBox.Show();
                     }
 
                     if (prison.OnClick() && !MainDatabase.InterfaceStatus.windowPrisonActive)
                     {
                         WindowPrison.Show();
-                        shpashBox.Hide();
+                        splashBox.Hide();
                     }
                 }
 
@@ -672,10 +672,10 @@ namespace OpenSea
                     WorldMapScene.ChangeSceneToWorldMap();
                 }
                 //Hide splash box
-                if (!church.MouseOver() && !prison.MouseOver() && !tavern.MouseOver() && !store.MouseOver() && !shipyard.MouseOver() && !bank.MouseOver() && !cityHall.MouseOver() && shpashBox.Visible)
+                if (!church.MouseOver() && !prison.MouseOver() && !tavern.MouseOver() && !store.MouseOver() && !shipyard.MouseOver() && !bank.MouseOver() && !cityHall.MouseOver() && splashBox.Visible)
                 {
 
-                    shpashBox.Hide();
+                    splashBox.Hide();
                 }
             }
         }

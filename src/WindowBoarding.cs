@@ -143,14 +143,14 @@ namespace OpenSea
         static void AttackEachOther()
         {
             //player attacks
-            int j = KilledPositiveNumPlayer();
-            // The same count j is taken from both crew and weapons. Weapons are clamped at zero so
+            int playerKilled = KilledPositiveNumPlayer();
+            // The same count is taken from both crew and weapons. Weapons are clamped at zero so
             // they never go negative.
-            MainDatabase.PlayerShip.currentCrew -= j;
+            MainDatabase.PlayerShip.currentCrew -= playerKilled;
 
             //decrease weapons quantity
-            if (MainDatabase.CargoGoods.weaponsQuantity - j >= 0)
-                MainDatabase.CargoGoods.weaponsQuantity -= j;
+            if (MainDatabase.CargoGoods.weaponsQuantity - playerKilled >= 0)
+                MainDatabase.CargoGoods.weaponsQuantity -= playerKilled;
             else //if decreased the value, and not achieved zero, zero the weapons quantity
                 MainDatabase.CargoGoods.weaponsQuantity = 0;
 

@@ -129,13 +129,13 @@ namespace OpenSea
             //write news log
             int newsLogLootingValue = rumQuantityInt + tobaccoQuantityInt + beefQuantityInt + coconutQuantityInt + bricksQuantityInt + fruitsQuantityInt + boardingWeaponsQuantityInt + cannonWeaponsQuantityInt;
 
-            //if destory ship, and the enemy is... FRANCE, confirm it
-            if (MainDatabase.Quests.destoryFrenchShip)
+            //if destroy ship, and the enemy is... FRANCE, confirm it
+            if (MainDatabase.Quests.destroyFrenchShip)
             {
                 switch(nationality)
                 {
                     case "French":
-                        MainDatabase.Quests.destoryedFrenchShip = true;
+                        MainDatabase.Quests.destroyedFrenchShip = true;
                         //logbook entry about destroying a ship
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a ship", "Mission done!"));
                         GameInterface.AlertNewEntry();
@@ -181,13 +181,13 @@ namespace OpenSea
             // The camera is stopped while the loot window is open.
             Camera2D.Deactivate();
 
-            //if destory ship, and the enemy is... FRANCE, confirm it
-            if (MainDatabase.Quests.destoryFrenchShip)
+            //if destroy ship, and the enemy is... FRANCE, confirm it
+            if (MainDatabase.Quests.destroyFrenchShip)
             {
                 switch (nationality)
                 {
                     case "French":
-                        MainDatabase.Quests.destoryedFrenchShip = true;
+                        MainDatabase.Quests.destroyedFrenchShip = true;
                         //logbook entry about destroying a ship
                         MainDatabase.Logbook.noteBase.Add(new LogbookSubject("Sink a ship", "Mission done!"));
                         GameInterface.AlertNewEntry();

@@ -166,7 +166,7 @@ namespace OpenSea
 
             // Cargo is recalculated before the labels are refreshed so they show current
             // quantities.
-            MainDatabase.PlayerShip.ClaculateCurrentCargo();
+            MainDatabase.PlayerShip.CalculateCurrentCargo();
             RefreshData();
 
             MainDatabase.InterfaceStatus.windowCargoActive = true;

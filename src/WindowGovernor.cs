@@ -95,7 +95,7 @@ namespace OpenSea
             WindowGovernor.acquireText.Show();
 
             // The state is read from three quest flags: the colony's letter of marque,
-            // destoryFrenchShip (mission taken) and destoryedFrenchShip (ship sunk).
+            // destroyFrenchShip (mission taken) and destroyedFrenchShip (ship sunk).
             switch (MainDatabase.currentColony)
             {
                 case (byte)Constants.Locations.SantoDomingo:
@@ -113,10 +113,10 @@ namespace OpenSea
                         {
                             WindowGovernor.issueSpain.Hide();
                             WindowGovernor.issueText.Text = "You have the letter of marque.\r\nNow you are a privateer.";
-                            if (MainDatabase.Quests.destoryedFrenchShip == false) //mission not completed
+                            if (MainDatabase.Quests.destroyedFrenchShip == false) //mission not completed
                             {
                                 WindowGovernor.acquireText.Text = "I will pay you 1000 gold pieces\r\nif you sink a French ship.";
-                                if (MainDatabase.Quests.destoryFrenchShip == false) //no acquired
+                                if (MainDatabase.Quests.destroyFrenchShip == false) //no acquired
                                 {
                                     WindowGovernor.acquireSpain.Show();
                                 }
@@ -136,8 +136,8 @@ namespace OpenSea
                                 // taken again.
                                 MainDatabase.currentBalance += 1000;
                                 MoneyStatus.UpdateBalance();
-                                MainDatabase.Quests.destoryedFrenchShip = false;
-                                MainDatabase.Quests.destoryFrenchShip = false;
+                                MainDatabase.Quests.destroyedFrenchShip = false;
+                                MainDatabase.Quests.destroyFrenchShip = false;
                             }
                         }
                         break;
@@ -157,10 +157,10 @@ namespace OpenSea
                             WindowGovernor.issueText.Text = "You have the letter of marque.\r\nNow you are a privateer.";
                             // Mission flags are shared by both colonies, so a mission taken in one
                             // colony can be rewarded by either governor.
-                            if (MainDatabase.Quests.destoryedFrenchShip == false) //mission not completed
+                            if (MainDatabase.Quests.destroyedFrenchShip == false) //mission not completed
                             {
                                 WindowGovernor.acquireText.Text = "I will pay you 1000 gold pieces\r\nif you sink a French ship.";
-                                if (MainDatabase.Quests.destoryFrenchShip == false) //no acquired
+                                if (MainDatabase.Quests.destroyFrenchShip == false) //no acquired
                                 {
                                     WindowGovernor.acquireEngland.Show();
                                 }
@@ -174,8 +174,8 @@ namespace OpenSea
                                 WindowGovernor.acquireText.Text = "Well done! Here is your reward.";
                                 MainDatabase.currentBalance += 1000;
                                 MoneyStatus.UpdateBalance();
-                                MainDatabase.Quests.destoryedFrenchShip = false;
-                                MainDatabase.Quests.destoryFrenchShip = false;
+                                MainDatabase.Quests.destroyedFrenchShip = false;
+                                MainDatabase.Quests.destroyFrenchShip = false;
                             }
                         }
                         break;

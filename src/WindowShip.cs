@@ -139,7 +139,7 @@ namespace OpenSea
 			RegisterEvents();
 			// RefreshData recalculates cargo on the next line as well, so this earlier call only
 			// matters if something between the two depends on it.
-			MainDatabase.PlayerShip.ClaculateCurrentCargo();
+			MainDatabase.PlayerShip.CalculateCurrentCargo();
 			RefreshData();
 			MainDatabase.InterfaceStatus.windowShipActive = true;
 			// Freezes the town's sub-interface so that clicks do not reach it while this window is
@@ -185,7 +185,7 @@ namespace OpenSea
 
 		public static void RefreshData()
 		{
-			MainDatabase.PlayerShip.ClaculateCurrentCargo();
+			MainDatabase.PlayerShip.CalculateCurrentCargo();
 			crew.Text = MainDatabase.PlayerShip.currentCrew.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxCrew.ToString();
 			health.Text = PlayerShip.Health.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxHealth.ToString();
 			cargo.Text = MainDatabase.PlayerShip.currentCargo.ToString() + Constants.SpecialCharacters.slash + MainDatabase.PlayerShip.maxCargo.ToString();

@@ -137,7 +137,7 @@ namespace OpenSea
                 BattleScene.Hide();
                 TownScene.Hide();
                 GameInterface.ChangeToSeaMapMode();
-                ChangeContentToDefalut();
+                ChangeContentToDefault();
                 sceneBg.Show();
                 freezeWorldMap = false;
                 lockButtons = false;
@@ -152,7 +152,7 @@ namespace OpenSea
             }
         }
 
-        public static void ChangeContentToDefalut()
+        public static void ChangeContentToDefault()
         {
             sceneBg.AssetName = "Sprites/scenes/worldMap";
             markPortRoyal.Show();
