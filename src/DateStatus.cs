@@ -107,7 +107,7 @@ namespace OpenSea
             {
                 while (c > 0)
                 {
-                    digitArray[i] = (int)(c % 10);
+                    digitArray[i] = c % 10;
                     c /= 10;
                     i++;
                 }
@@ -175,7 +175,7 @@ namespace OpenSea
             {
                 while (c > 0)
                 {
-                    digitArray[i] = (int)(c % 10);
+                    digitArray[i] = c % 10;
                     c /= 10;
                     i++;
                 }

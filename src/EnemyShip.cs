@@ -143,7 +143,7 @@ namespace OpenSea
 
             // Initial heading with rotation 0 points up the screen; Move later replaces this with
             // a cos/sin form whose 0 points along +X.
-            velocity = new Vector2(speed * (float)Math.Sin((double)sprite.Rotation), -speed * (float)Math.Cos((double)sprite.Rotation));
+            velocity = new Vector2(speed * (float)Math.Sin(sprite.Rotation), -speed * (float)Math.Cos(sprite.Rotation));
 
             rangeLeftColorArray = CollectionOfMethods.TextureTo2DArray(cannonsRangeLeft.SpriteTexture);
             rangeRightColorArray = CollectionOfMethods.TextureTo2DArray(cannonsRangeRight.SpriteTexture);
@@ -201,8 +201,8 @@ namespace OpenSea
                     break;
                 case (byte)EnemyShipStates.RunningAway:
                     {
-                        velocity.X = (float)Math.Cos((double)sprite.Rotation);
-                        velocity.Y = (float)Math.Sin((double)sprite.Rotation);
+                        velocity.X = (float)Math.Cos(sprite.Rotation);
+                        velocity.Y = (float)Math.Sin(sprite.Rotation);
 
                         sprite.Rotation = MainDatabase.Nature.windDirection;
                     }
@@ -229,13 +229,13 @@ namespace OpenSea
 
         private static void SetDirectionAndGo(int indentX, int indentY, float rotation)
         {
-            Vector2 aim = new Vector2(PlayerShip.Position.X, PlayerShip.Position.Y) + Vector2.Transform(new Vector2((float)indentX, (float)indentY), Matrix.CreateRotationZ(rotation));
+            Vector2 aim = new Vector2(PlayerShip.Position.X, PlayerShip.Position.Y) + Vector2.Transform(new Vector2(indentX, indentY), Matrix.CreateRotationZ(rotation));
 
             // Atan2 gives the heading in radians, with 0 along +X, matching the cos/sin velocity
             // below.
-            sprite.Rotation = (float)Math.Atan2((double)(aim.Y - sprite.Y), (double)(aim.X - sprite.X));
+            sprite.Rotation = (float)Math.Atan2(aim.Y - sprite.Y, aim.X - sprite.X);
 
-            velocity = new Vector2((float)Math.Cos((double)sprite.Rotation), (float)Math.Sin((double)sprite.Rotation));
+            velocity = new Vector2((float)Math.Cos(sprite.Rotation), (float)Math.Sin(sprite.Rotation));
         }
 
         private static void CheckForCollisionWithPlayer()
@@ -373,19 +373,19 @@ namespace OpenSea
             {
                 // Three balls leave the same side 20 units apart along the hull, all with speed 10
                 // at heading minus 1.4 plus pi radians.
-                Vector2 fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * BasicShip.cannonBallSpeed;
+                Vector2 fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + (float)Math.PI), (float)Math.Sin(sprite.Rotation - 1.4f + (float)Math.PI)) * BasicShip.cannonBallSpeed;
 
                 Vector2 sideShift =  Vector2.Transform(new Vector2(GameObjects.firstBallROffsetX, GameObjects.firstBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 Vector2 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
-                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * BasicShip.cannonBallSpeed;
+                fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + (float)Math.PI), (float)Math.Sin(sprite.Rotation - 1.4f + (float)Math.PI)) * BasicShip.cannonBallSpeed;
 
                 sideShift = Vector2.Transform(new Vector2(GameObjects.secondBallROffsetX, GameObjects.secondBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
-                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.4f + (float)Math.PI)), (float)Math.Sin((double)(sprite.Rotation - 1.4f + (float)Math.PI))) * BasicShip.cannonBallSpeed;
+                fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f + (float)Math.PI), (float)Math.Sin(sprite.Rotation - 1.4f + (float)Math.PI)) * BasicShip.cannonBallSpeed;
 
                 sideShift = Vector2.Transform(new Vector2(GameObjects.thirdBallROffsetX, GameObjects.thirdBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
@@ -403,21 +403,21 @@ namespace OpenSea
             {
                 // Other broadside: heading minus 1.65 radians, balls offset to the opposite side
                 // of the hull.
-                Vector2 fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * BasicShip.cannonBallSpeed;
+                Vector2 fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * BasicShip.cannonBallSpeed;
 
                 Vector2 sideShift = Vector2.Transform(new Vector2(GameObjects.firstBallLOffsetX, GameObjects.firstBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 Vector2 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
 
-                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * BasicShip.cannonBallSpeed;
+                fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * BasicShip.cannonBallSpeed;
 
                 sideShift = Vector2.Transform(new Vector2(GameObjects.secondBallLOffsetX, GameObjects.secondBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
                 MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
 
-                fireVelocity = new Vector2((float)Math.Cos((double)(sprite.Rotation - 1.65f)), (float)Math.Sin((double)(sprite.Rotation - 1.65f))) * BasicShip.cannonBallSpeed;
+                fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f), (float)Math.Sin(sprite.Rotation - 1.65f)) * BasicShip.cannonBallSpeed;
 
                 sideShift = Vector2.Transform(new Vector2(GameObjects.thirdBallLOffsetX, GameObjects.thirdBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;

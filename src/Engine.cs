@@ -97,8 +97,7 @@ namespace OpenSea
             MainDatabase.Items.RemoveFromBase("Map");
             MainDatabase.Items.AddToBase("Map", "The map of the Caribbean Sea.", "Sprites/interface/items/map", "Sprites/interface/items/mapOverlay");
             MainDatabase.News.AddToBase("I see that you are\r\nnew here.");
-            Viewport viewport = base.GraphicsDevice.Viewport;
-            Camera2D.Initialize(viewport.Width, base.GraphicsDevice.Viewport.Height);
+            Camera2D.Initialize(base.GraphicsDevice.Viewport.Width, base.GraphicsDevice.Viewport.Height);
             cameraSpriteBatch2D = new SpriteBatch(base.GraphicsDevice);
             spriteBatch2D = new SpriteBatch(base.GraphicsDevice);
             Constants.ContentConsts.viewport = graphics.GraphicsDevice.Viewport;
@@ -160,9 +159,8 @@ namespace OpenSea
             {
                 // Hides the 2D game interface on every frame while the 3D scene is active.
                 GameInterface.Hide();
-                Matrix identity = Matrix.Identity;
                 Engine3D.Effect3D.CurrentTechnique = Engine3D.Effect3D.Techniques["Textured"];
-                Engine3D.Effect3D.Parameters["xWorld"].SetValue(identity);
+                Engine3D.Effect3D.Parameters["xWorld"].SetValue(Matrix.Identity);
                 Engine3D.Effect3D.Parameters["xView"].SetValue(Engine3D.ViewMatrix);
                 Engine3D.Effect3D.Parameters["xProjection"].SetValue(Engine3D.ProjectionMatrix);
                 // Copies the current matrices so that other code can use them, for example for

@@ -104,8 +104,7 @@ namespace OpenSea
             {
                 while (_money > 0)
                 {
-                    int dig = _money % 10;
-                    array[position] = dig;
+                    array[position] = _money % 10;
                     _money /= 10;
                     position++;
                 }

@@ -360,20 +360,17 @@ namespace OpenSea
                 // to its position.
                 Vector2 sideShift = Vector2.Transform(new Vector2(GameObjects.firstBallLOffsetX, GameObjects.firstBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
-                Cannonball t = new Cannonball(fireStartPosition, fireVelocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(t);
+                MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
                 fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
                 sideShift = Vector2.Transform(new Vector2(GameObjects.secondBallLOffsetX, GameObjects.secondBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
-                t = new Cannonball(fireStartPosition, fireVelocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(t);
+                MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
                 fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.4f), (float)Math.Sin(sprite.Rotation - 1.4f)) * BasicShip.cannonBallSpeed;
                 sideShift = Vector2.Transform(new Vector2(GameObjects.thirdBallLOffsetX, GameObjects.thirdBallLOffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
-                t = new Cannonball(fireStartPosition, fireVelocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(t);
+                MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
                 // Starts the reload and deducts the ammunition. This only happens when the guard
                 // above lets the shot through, so a held key cannot fire again during a reload.
@@ -397,20 +394,17 @@ namespace OpenSea
                 // opposite side of the hull.
                 Vector2 sideShift = Vector2.Transform(new Vector2(GameObjects.firstBallROffsetX, GameObjects.firstBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
-                Cannonball t = new Cannonball(fireStartPosition, fireVelocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(t);
+                MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
                 fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
                 sideShift = Vector2.Transform(new Vector2(GameObjects.secondBallROffsetX, GameObjects.secondBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
-                t = new Cannonball(fireStartPosition, fireVelocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(t);
+                MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
                 fireVelocity = new Vector2((float)Math.Cos(sprite.Rotation - 1.65f + MathHelper.Pi), (float)Math.Sin(sprite.Rotation - 1.65f + MathHelper.Pi)) * BasicShip.cannonBallSpeed;
                 sideShift = Vector2.Transform(new Vector2(GameObjects.thirdBallROffsetX, GameObjects.thirdBallROffsetY), Matrix.CreateRotationZ(sprite.Rotation));
                 fireStartPosition = sprite.Position + sideShift;
-                t = new Cannonball(fireStartPosition, fireVelocity);
-                MainDatabase.Cannonballs.cannonBalls.Add(t);
+                MainDatabase.Cannonballs.cannonBalls.Add(new Cannonball(fireStartPosition, fireVelocity));
 
                 fireWaitRight = 0;
                 GameInterface.RightCannonsBar.SetToZero();

@@ -177,14 +177,14 @@ namespace OpenSea
             {
                 // Draws around the texture centre, so position is the sprite's middle rather than
                 // its top-left corner.
-                cameraSpriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)), rotation, new Vector2(image.Width / 2, image.Height / 2), scale, SpriteEffects.None, layer);
+                cameraSpriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, new Vector2(image.Width / 2, image.Height / 2), scale, SpriteEffects.None, layer);
             }
         }
         void DrawCameraAdditive2D(SpriteBatch cameraSpriteBatch)
         {
             if (image != null)
             {
-                cameraSpriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)), rotation, new Vector2(image.Width / 2, image.Height / 2), scale, SpriteEffects.None, layer);
+                cameraSpriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, new Vector2(image.Width / 2, image.Height / 2), scale, SpriteEffects.None, layer);
             }
         }
         protected void Draw(SpriteBatch spriteBatch)
@@ -194,7 +194,7 @@ namespace OpenSea
                 // The destination size works out to widthLimit by heightLimit; for example a 200
                 // wide image with widthLimit 80 is drawn 80 wide using the left 80 source columns.
                 spriteBatch.Draw(image, new Rectangle(
-                    (int)position.X, (int)position.Y, image.Width - (image.Width - widthLimit), heightLimit), new Rectangle(0, 0, widthLimit, heightLimit), new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
+                    (int)position.X, (int)position.Y, widthLimit, heightLimit), new Rectangle(0, 0, widthLimit, heightLimit), new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
             }
         }
 
@@ -202,7 +202,7 @@ namespace OpenSea
         {
             if (image != null)
             {
-                spriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)), rotation, origin, scale, SpriteEffects.None, layer);
+                spriteBatch.Draw(image, position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, scale, SpriteEffects.None, layer);
             }
         }
 
@@ -234,7 +234,7 @@ namespace OpenSea
         {
             if (visible && image != null)
             {
-                if ((double)Mouse.GetState().X <= (double)this.X + (double)this.image.Width && (double)Mouse.GetState().X >= (double)this.X && (double)Mouse.GetState().Y >= (double)this.Y && (double)Mouse.GetState().Y <= (double)this.Y + (double)this.image.Height)
+                if (Mouse.GetState().X <= X + image.Width && Mouse.GetState().X >= X && Mouse.GetState().Y >= Y && Mouse.GetState().Y <= Y + image.Height)
                 {
                     if (HitAlpha(X, Y, image, Mouse.GetState().X, Mouse.GetState().Y))
                         return true;
@@ -252,7 +252,7 @@ namespace OpenSea
             tex.GetData<uint>(colArray);
             // Index is column plus row times width; the top byte of each packed pixel is alpha,
             // and it must exceed 20 to count as a hit.
-            return (double)(x - (int)tx + (y - (int)ty) * tex.Width) < (double)(tex.Width * tex.Height) && ((colArray[x - (int)tx + (y - (int)ty) * tex.Width] & 4278190080U) >> 24 > 20);
+            return x - (int)tx + (y - (int)ty) * tex.Width < tex.Width * tex.Height && ((colArray[x - (int)tx + (y - (int)ty) * tex.Width] & 0xFF000000) >> 24 > 20);
         }
 
     }

@@ -43,7 +43,7 @@ namespace OpenSea
         private void Draw(SpriteBatch spriteBatch)
         {
             // Alpha is clamped to 0..255 before the byte cast so values out of range do not wrap.
-            spriteBatch.DrawString(font, text, position, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Clamp((float)alphaValue, 0f, 255f)));
+            spriteBatch.DrawString(font, text, position, new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)));
         }
 
         private void Engine_GameUpdated()

@@ -97,7 +97,7 @@ namespace OpenSea
                 Constants.ContentConsts.device.VertexDeclaration = this.texturedVertexDeclaration;
                 Constants.ContentConsts.device.Vertices[0].SetSource(this.vertexBuffer, 0, VertexPositionTexture.SizeInBytes);
                 // Triangle count comes from the buffer size: 6 vertices / 3 = 2 triangles.
-                Constants.ContentConsts.device.DrawPrimitives(PrimitiveType.TriangleList, 0, (int)this.vertexBuffer.SizeInBytes / VertexPositionTexture.SizeInBytes / 3);
+                Constants.ContentConsts.device.DrawPrimitives(PrimitiveType.TriangleList, 0, this.vertexBuffer.SizeInBytes / VertexPositionTexture.SizeInBytes / 3);
 
                 pass.End();
             }

@@ -16,7 +16,7 @@ namespace OpenSea
 
         //constructor
         public WaterSprite(int x, int y, string assetName, byte drawType)
-            : base(assetName, new Vector2((float)x, (float)y))
+            : base(assetName, new Vector2(x, y))
         {
             speed = 0.0f;
             this.drawType = drawType;

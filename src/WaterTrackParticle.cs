@@ -26,8 +26,8 @@ namespace OpenSea
         {
             // The track is placed 42 px behind the ship by rotating (-42, 0) by the ship's
             // rotation. At rotation 0 it sits at x minus 42 on the same y.
-            Vector2 relativeTrackPosition = Vector2.Transform(new Vector2(-(float)42, (float)0), Matrix.CreateRotationZ(rotation));
-            Vector2 playerShipPosition = new Vector2((float)x, (float)y);
+            Vector2 relativeTrackPosition = Vector2.Transform(new Vector2(-42, 0), Matrix.CreateRotationZ(rotation));
+            Vector2 playerShipPosition = new Vector2(x, y);
             playerShipPosition += relativeTrackPosition;
 
             //create a new one wave inytance, to left from the player ship

@@ -169,8 +169,8 @@ namespace OpenSea
         {
             // This is the weapons per crew ratio. For example, 30 weapons for 40 crew gives 0.75,
             // which is rate 2.
-            float weapons = (float)MainDatabase.CargoGoods.weaponsQuantity;
-            float crew = (float)MainDatabase.PlayerShip.currentCrew;
+            float weapons = MainDatabase.CargoGoods.weaponsQuantity;
+            float crew = MainDatabase.PlayerShip.currentCrew;
 
             //if enough weapons, the player loses the fewest mates
             if ((weapons / crew) >= 1)

@@ -170,7 +170,7 @@ namespace OpenSea
 			}
 			shipType.Text = MainDatabase.EnemyShip.shipType + ".";
 			// Gives each battle a random wind direction over a full circle, 0 to 2π radians.
-			MainDatabase.Nature.windDirection = (float)CollectionOfMethods.RandomRationalNumber() * 3.14159274f * 2f;
+			MainDatabase.Nature.windDirection = (float)CollectionOfMethods.RandomRationalNumber() * MathHelper.Pi * 2f;
 			// The player may flee only when strictly stronger. With equal cannon power the player
 			// has to attack.
 			if (MainDatabase.PlayerShip.cannonsPower > MainDatabase.EnemyShip.cannonsPower)

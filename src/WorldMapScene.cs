@@ -213,7 +213,7 @@ namespace OpenSea
                 if (routeCount <= 7)
                 {
                     GameInterface.DisableCloseMapButton();
-                    SantoDomingoToPortRoyalRoute.AssetName = "Sprites/scenes/map/routes/SantoDomingoToPortRoyal/sd2pr" + (int)routeCount;
+                    SantoDomingoToPortRoyalRoute.AssetName = "Sprites/scenes/map/routes/SantoDomingoToPortRoyal/sd2pr" + routeCount;
                     routeCount++;
                     MainDatabase.currentDay++;
 
@@ -225,7 +225,7 @@ namespace OpenSea
                     GameInterface.EnableCloseMapButton();
                     SantoDomingoToPortRoyalRoute.Hide();
                     routeCount = 0;
-                    SantoDomingoToPortRoyalRoute.AssetName = "Sprites/scenes/map/routes/SantoDomingoToPortRoyal/sd2pr" + (int)routeCount;
+                    SantoDomingoToPortRoyalRoute.AssetName = "Sprites/scenes/map/routes/SantoDomingoToPortRoyal/sd2pr" + routeCount;
                     Engine.GameUpdated -= new Engine.DelegateGameUpdated(FromSantoDomingoToPortRoyal);
                     TownScene.ChangeSceneToPortRoyal();
                 }
@@ -250,7 +250,7 @@ namespace OpenSea
                 if (routeCount <= 7)
                 {
                     GameInterface.DisableCloseMapButton();
-                    PortRoyalToSantoDomingoRoute.AssetName = "Sprites/scenes/map/routes/PortRoyalToSantoDomingo/pr2sd" + (int)routeCount;
+                    PortRoyalToSantoDomingoRoute.AssetName = "Sprites/scenes/map/routes/PortRoyalToSantoDomingo/pr2sd" + routeCount;
                     routeCount++;
                     MainDatabase.currentDay++;
 
@@ -262,7 +262,7 @@ namespace OpenSea
                     GameInterface.EnableCloseMapButton();
                     PortRoyalToSantoDomingoRoute.Hide();
                     routeCount = 0;
-                    PortRoyalToSantoDomingoRoute.AssetName = "Sprites/scenes/map/routes/PortRoyalToSantoDomingo/pr2sd" + (int)routeCount;
+                    PortRoyalToSantoDomingoRoute.AssetName = "Sprites/scenes/map/routes/PortRoyalToSantoDomingo/pr2sd" + routeCount;
                     Engine.GameUpdated -= new Engine.DelegateGameUpdated(FromPortRoyalToSantoDomingo);
                     TownScene.ChangeSceneToSantoDomingo();
                 }
