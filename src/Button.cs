@@ -103,7 +103,7 @@ namespace OpenSea
             this.activeLoc = activeLoc;
             this.idleLoc = idleLoc;
 
-            buttonImage = new Sprite(x, y, this.idleLoc, 0.06f);
+            buttonImage = new Sprite(x, y, this.idleLoc, Constants.Layers.Layer6);
             mouseLock = false;
             // The literal "null" marks "no hover image"; ClickHandler compares against this
             // string, not against a null reference.
@@ -115,7 +115,7 @@ namespace OpenSea
             this.activeLoc = activeLoc;
             this.idleLoc = idleLoc;
 
-            buttonImage = new Sprite(x, y, this.idleLoc, 0.06f);
+            buttonImage = new Sprite(x, y, this.idleLoc, Constants.Layers.Layer6);
             mouseLock = false;
             this.overlayLoc = overlayLoc;
         }

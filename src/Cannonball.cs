@@ -27,7 +27,7 @@ namespace OpenSea
 
         private void InitDataMembers(Vector2 position, Vector2 velocity)
         {
-            cannonballSprite = new Sprite((int)position.X, (int)position.Y, "Textures/cannonball", 0.05f, (byte)Draws.Camera2D);
+            cannonballSprite = new Sprite((int)position.X, (int)position.Y, "Textures/cannonball", Layers.Layer7, (byte)Draws.Camera2D);
             this.velocity = velocity;
             
             // Pixel arrays are copied once per cannonball so each frame's collision test reads

@@ -46,13 +46,13 @@ namespace OpenSea
             // Drift per update is 0.3 along the heading. For example, heading 0 moves +0.3 in X
             // each update.
             speed = 0.3F;
-            cloudSprite = new Sprite(x, y, "Textures/cloud" + codeNum, 0.04F, (byte)Constants.Draws.Camera2D);
+            cloudSprite = new Sprite(x, y, "Textures/cloud" + codeNum, Constants.Layers.Layer8, (byte)Constants.Draws.Camera2D);
             // The heading is taken once from windDirection at creation. Later wind changes do not
             // turn an existing cloud.
             cloudSprite.Rotation = OpenSea.MainDatabase.Nature.windDirection;
             // The shadow starts 25 units right and 25 down from the cloud. It uses the same
             // heading and speed, so the offset holds while drifting.
-            cloudShadowSprite = new Sprite(x + Constants.GameObjects.cloudShadowIndent, y + Constants.GameObjects.cloudShadowIndent, "Textures/cloud" + codeNum + "Shadow", 0.05F, (byte)Constants.Draws.Camera2D);
+            cloudShadowSprite = new Sprite(x + Constants.GameObjects.cloudShadowIndent, y + Constants.GameObjects.cloudShadowIndent, "Textures/cloud" + codeNum + "Shadow", Constants.Layers.Layer7, (byte)Constants.Draws.Camera2D);
             cloudShadowSprite.Rotation = OpenSea.MainDatabase.Nature.windDirection;
         }
 

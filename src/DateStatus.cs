@@ -57,7 +57,7 @@ namespace OpenSea
                 MainDatabase.currentMonth = 1;
                 MainDatabase.currentYear++;
             }
-            monthN = new Sprite(Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + Constants.InterfaceConsts.monthInfoIndentX + indentX, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/months/" + MainDatabase.currentMonth, 0.09f);
+            monthN = new Sprite(Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + Constants.InterfaceConsts.monthInfoIndentX + indentX, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/months/" + MainDatabase.currentMonth, Constants.Layers.Layer3);
 
             year = ConvertYearNumToArray(MainDatabase.currentYear);
             SetDigitsYear(year[0], year[1], year[2], year[3]);
@@ -73,10 +73,10 @@ namespace OpenSea
                 yearDigitN3.Hide();
             }
             // Year digits start 11 pixels past the month, after both day digits.
-            yearDigitN0 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + Constants.InterfaceConsts.yearInfoIndentX, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[0], 0.09f);
-            yearDigitN1 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + Constants.InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[1], 0.09f);
-            yearDigitN2 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + Constants.InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width + yearDigitN1.SpriteTexture.Width, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[2], 0.09f);
-            yearDigitN3 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + Constants.InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width + yearDigitN1.SpriteTexture.Width + yearDigitN2.SpriteTexture.Width, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[3], 0.09f);
+            yearDigitN0 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + Constants.InterfaceConsts.yearInfoIndentX, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[0], Constants.Layers.Layer3);
+            yearDigitN1 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + Constants.InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[1], Constants.Layers.Layer3);
+            yearDigitN2 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + Constants.InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width + yearDigitN1.SpriteTexture.Width, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[2], Constants.Layers.Layer3);
+            yearDigitN3 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width + dayDigitN1.SpriteTexture.Width + monthN.SpriteTexture.Width + Constants.InterfaceConsts.yearInfoIndentX + yearDigitN0.SpriteTexture.Width + yearDigitN1.SpriteTexture.Width + yearDigitN2.SpriteTexture.Width, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + year[3], Constants.Layers.Layer3);
         }
         public static void SetDigitsDay(int n0, int n1)
         {
@@ -85,8 +85,8 @@ namespace OpenSea
                 dayDigitN0.Hide();
                 dayDigitN1.Hide();
             }
-            dayDigitN0 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + day[0], 0.09f);
-            dayDigitN1 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + day[1], 0.09f);
+            dayDigitN0 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + day[0], Constants.Layers.Layer3);
+            dayDigitN1 = new Sprite(indentX + Constants.InterfaceConsts.dateInfoX + dayDigitN0.SpriteTexture.Width, Constants.InterfaceConsts.dateInfoY, "Sprites/interface/numbers/" + day[1], Constants.Layers.Layer3);
         }
 
         /// <summary>

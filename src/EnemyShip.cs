@@ -129,16 +129,16 @@ namespace OpenSea
             battleState =(byte) EnemyShipStates.ReachingOpponent;
             speed = MainDatabase.EnemyShip.maxSpeed;
 
-            sprite = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
+            sprite = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/ship", Layers.Layer3, (byte)Draws.Camera2D);
             sprite.Hide();
 
             timer = 0f;
             interval = 10f;
             trackList = new List<WaterTrackParticle>();
 
-            cannonsRangeLeft = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
+            cannonsRangeLeft = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/enemyCannonsRange", Layers.Layer8, (byte)Draws.Camera2D);
             cannonsRangeLeft.Hide();
-            cannonsRangeRight = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/enemyCannonsRange", 0.04f, (byte)Draws.Camera2D);
+            cannonsRangeRight = new Sprite(GameObjects.enemyShipDefaultX, GameObjects.enemyShipDefaultY, "Textures/enemyCannonsRange", Layers.Layer8, (byte)Draws.Camera2D);
             cannonsRangeRight.Hide();
 
             // Initial heading with rotation 0 points up the screen; Move later replaces this with

@@ -78,7 +78,7 @@ namespace OpenSea
             viewAngle = (float)Math.PI / 4;
 
             // Shown only once the camera dolly finishes in MoveCamera.
-            pressEnter = new Sprite(100, 100 * 6, "Textures/" + "enter", 0.04f);
+            pressEnter = new Sprite(100, 100 * 6, "Textures/" + "enter", Constants.Layers.Layer8);
             pressEnter.Hide();
 
             terrain = new List<Ground>();

@@ -47,7 +47,7 @@ namespace OpenSea
             // exactly.
             particleSprite = new Sprite(x + CollectionOfMethods.RandomNumber(0, 20), y +
                 CollectionOfMethods.RandomNumber(0, 20), "Particles/" +
-                "explosion", 0.06f, (byte)Constants.Draws.CameraAddiviteBlending2D, (float)CollectionOfMethods.RandomRationalNumber() * 0.4f,
+                "explosion", Constants.Layers.Layer6, (byte)Constants.Draws.CameraAddiviteBlending2D, (float)CollectionOfMethods.RandomRationalNumber() * 0.4f,
                 2 * (float)Math.PI * (float)CollectionOfMethods.RandomRationalNumber());
             // Growth stops at double the random start scale. Example: start 0.3 stops at 0.6.
             newScale = particleSprite.Scale * 2;

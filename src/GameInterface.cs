@@ -89,11 +89,11 @@ namespace OpenSea
         static GameInterface()
         {
             // Every element starts hidden and is shown by Show or a mode change.
-            navbar = new Sprite(0, 0, "Sprites/interface/menu", 0.1f);
+            navbar = new Sprite(0, 0, "Sprites/interface/menu", Constants.Layers.Layer2);
             navbar.Hide();
 
             //location name badge
-            locationNameBadge = new Sprite(Constants.InterfaceConsts.nameBadgeX, Constants.InterfaceConsts.nameBadgeY, "Sprites/interface/names/Santo_Domingo", 0.09f);
+            locationNameBadge = new Sprite(Constants.InterfaceConsts.nameBadgeX, Constants.InterfaceConsts.nameBadgeY, "Sprites/interface/names/Santo_Domingo", Constants.Layers.Layer3);
             locationNameBadge.Hide();
 
             //navbar buttons
@@ -128,11 +128,11 @@ namespace OpenSea
             closeMapButton.Hide();
             
             //gameover window
-            gameOver = new Sprite(300, 300, "Sprites/interface/gameOver", 0.04f);
+            gameOver = new Sprite(300, 300, "Sprites/interface/gameOver", Constants.Layers.Layer8);
             gameOver.Hide();
 
             //cannon stat window
-            stat = new Sprite(100, 600, "Textures/stat", 0.06f);
+            stat = new Sprite(100, 600, "Textures/stat", Constants.Layers.Layer6);
             stat.Hide();
 
             #region BARS

@@ -30,20 +30,20 @@ namespace OpenSea
         {
             lighthouseReflection = new WaterSprite(0, 540, "MainMenu/lh2", (byte)Constants.WaterSpriteDraws.ImmediateSorting);
 
-            mainMenuBg = new Sprite(0, 0, "MainMenu/bg", 0.11f);
+            mainMenuBg = new Sprite(0, 0, "MainMenu/bg", Constants.Layers.Layer1);
             mainMenuBg.Hide();
 
-            lighthouse = new Sprite(410, 70, "MainMenu/lh", 0.09f);
+            lighthouse = new Sprite(410, 70, "MainMenu/lh", Constants.Layers.Layer3);
             lighthouse.Hide();
 
             cloudX = 540;
-            logo = new Sprite(50, 50, "MainMenu/logo", 0.1f);
+            logo = new Sprite(50, 50, "MainMenu/logo", Constants.Layers.Layer2);
             logo.Hide();
 
             lockButtons = false;
 
             // StaticScale2D draws with scale and origin.
-            cloud = new Sprite((int)cloudX, 180, "MainMenu/cloud", 0.1f, (byte)Constants.Draws.StaticScale2D);
+            cloud = new Sprite((int)cloudX, 180, "MainMenu/cloud", Constants.Layers.Layer2, (byte)Constants.Draws.StaticScale2D);
             cloud.Hide();
 
             startGameButton = new Button("Sprites/interface/buttons/mainMenu/newGame", "Sprites/interface/buttons/mainMenu/newGame", 70, 260, (byte)Constants.Buttons.StartGame);

@@ -36,12 +36,12 @@ namespace OpenSea
             // This conversion can clamp MainDatabase.currentBalance as a side effect.
             money = ConvertMoneyNumToArray(MainDatabase.currentBalance);
 
-            DigitN0 = new Sprite(Constants.InterfaceConsts.moneyInfoX, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[0].ToString(), 0.09f);
-            DigitN1 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[1].ToString(), 0.09f);
-            DigitN2 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[2].ToString(), 0.09f);
-            DigitN3 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[3].ToString(), 0.09f);
-            DigitN4 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[4].ToString(), 0.09f);
-            DigitN5 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width + DigitN4.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[5].ToString(), 0.09f);
+            DigitN0 = new Sprite(Constants.InterfaceConsts.moneyInfoX, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[0].ToString(), Constants.Layers.Layer3);
+            DigitN1 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[1].ToString(), Constants.Layers.Layer3);
+            DigitN2 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[2].ToString(), Constants.Layers.Layer3);
+            DigitN3 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[3].ToString(), Constants.Layers.Layer3);
+            DigitN4 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[4].ToString(), Constants.Layers.Layer3);
+            DigitN5 = new Sprite(Constants.InterfaceConsts.moneyInfoX + DigitN0.SpriteTexture.Width + DigitN1.SpriteTexture.Width + DigitN2.SpriteTexture.Width + DigitN3.SpriteTexture.Width + DigitN4.SpriteTexture.Width, Constants.InterfaceConsts.moneyInfoY, "Sprites/interface/numbers/" + money[5].ToString(), Constants.Layers.Layer3);
         }
 
         public static void UpdateBalance() //Обновляет значение денег

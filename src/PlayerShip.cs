@@ -25,7 +25,7 @@ namespace OpenSea
             stopFiringRight = false;
             health = MainDatabase.PlayerShip.maxHealth;
             velocity = Vector2.Zero;
-            sprite = new Sprite(0, 0, "Textures/ship", 0.09f, (byte)Draws.Camera2D);
+            sprite = new Sprite(0, 0, "Textures/ship", Layers.Layer3, (byte)Draws.Camera2D);
             sprite.Hide();
         }
 

@@ -10,9 +10,9 @@ namespace OpenSea
 
         public ProgressBar(string leftSideLoc, string rightSideLoc, string middleLoc, int x, int y)
         {
-            leftSide = new Sprite(x, y, leftSideLoc, 0.05f);
-            middle = new Sprite(x + leftSide.SpriteTexture.Width, y, middleLoc, 0.05f);
-            rightSide = new Sprite(x + leftSide.SpriteTexture.Width + middle.SpriteTexture.Width,y , rightSideLoc, 0.05f);
+            leftSide = new Sprite(x, y, leftSideLoc, Constants.Layers.Layer7);
+            middle = new Sprite(x + leftSide.SpriteTexture.Width, y, middleLoc, Constants.Layers.Layer7);
+            rightSide = new Sprite(x + leftSide.SpriteTexture.Width + middle.SpriteTexture.Width,y , rightSideLoc, Constants.Layers.Layer7);
         }
 
         public void Decrease()

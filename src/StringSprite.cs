@@ -96,7 +96,7 @@ namespace OpenSea
 
         private void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.DrawString(font, text, position, color, 0, Vector2.Zero, 1f, SpriteEffects.None, 0.05f);
+            spriteBatch.DrawString(font, text, position, color, 0, Vector2.Zero, 1f, SpriteEffects.None, Layers.Layer7);
 
         }
 
@@ -104,7 +104,7 @@ namespace OpenSea
         {
             // alphaValue is clamped to 0..255 before the byte cast so an out-of-range value cannot
             // wrap, e.g. 300 draws as 255 rather than 44.
-            spriteBatch.DrawString(font, text, position, new Color(color.R, color.G, color.B, (byte)MathHelper.Clamp(alphaValue, 0, 255)), 0, Vector2.Zero, 1f, SpriteEffects.None, 0.05f);
+            spriteBatch.DrawString(font, text, position, new Color(color.R, color.G, color.B, (byte)MathHelper.Clamp(alphaValue, 0, 255)), 0, Vector2.Zero, 1f, SpriteEffects.None, Layers.Layer7);
         }
     }
 }

@@ -86,27 +86,27 @@ namespace OpenSea
             #region Instancies
 
             //Sprites:
-            townBg = new Sprite(0.11f);
+            townBg = new Sprite(Constants.Layers.Layer1);
 
-            bank = new Sprite(0.1f);
-            church = new Sprite(0.1f);
-            cityHall = new Sprite(0.1f);
-            decoration = new Sprite(0.1f);
-            prison = new Sprite(0.1f);
-            shipyard = new Sprite(0.1f);
-            store = new Sprite(0.1f);
-            tavern = new Sprite(0.1f);
+            bank = new Sprite(Constants.Layers.Layer2);
+            church = new Sprite(Constants.Layers.Layer2);
+            cityHall = new Sprite(Constants.Layers.Layer2);
+            decoration = new Sprite(Constants.Layers.Layer2);
+            prison = new Sprite(Constants.Layers.Layer2);
+            shipyard = new Sprite(Constants.Layers.Layer2);
+            store = new Sprite(Constants.Layers.Layer2);
+            tavern = new Sprite(Constants.Layers.Layer2);
 
             // The 1 passed to AnimatedSprite is kept as given; both flags share the same settings
             // and only differ by position.
-            nationFlag1 = new AnimatedSprite(0.09f, 1);
-            nationFlag2 = new AnimatedSprite(0.09f, 1);
+            nationFlag1 = new AnimatedSprite(Constants.Layers.Layer3, 1);
+            nationFlag2 = new AnimatedSprite(Constants.Layers.Layer3, 1);
 
-            waves = new Sprite(0.1f);
+            waves = new Sprite(Constants.Layers.Layer2);
 
             // Layer 0.07 is lower than the buildings' 0.1, so the label is given a different draw
             // depth from them.
-            splashBox = new Sprite(0.07f);
+            splashBox = new Sprite(Constants.Layers.Layer5);
 
             #endregion
             #region Fields declararion

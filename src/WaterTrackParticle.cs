@@ -31,7 +31,7 @@ namespace OpenSea
             playerShipPosition += relativeTrackPosition;
 
             //create a new one wave inytance, to left from the player ship
-            trackTexture = new Sprite((int)playerShipPosition.X, (int)playerShipPosition.Y, "Textures/track", 0.1f, (byte)Constants.Draws.Camera2D);
+            trackTexture = new Sprite((int)playerShipPosition.X, (int)playerShipPosition.Y, "Textures/track", Constants.Layers.Layer2, (byte)Constants.Draws.Camera2D);
         }
 
         //events

@@ -41,7 +41,7 @@ namespace OpenSea
 
         static WindowBank()
         {
-            WindowBank.windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/bank", 0.08f);
+            WindowBank.windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/bank", Constants.Layers.Layer4);
             WindowBank.windowImage.Hide();
             WindowBank.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/xOverlay", 630, 230, (byte)Constants.Buttons.CloseButton);
             WindowBank.closeButton.Hide();

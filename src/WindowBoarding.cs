@@ -23,7 +23,7 @@ namespace OpenSea
         static WindowBoarding()
         {
             //window base image
-            windowImage = new Sprite(241, 195, "Sprites/interface/windowsBg/boarding", 0.06f, (byte)Constants.Draws.StaticScale2D);
+            windowImage = new Sprite(241, 195, "Sprites/interface/windowsBg/boarding", Constants.Layers.Layer6, (byte)Constants.Draws.StaticScale2D);
             windowImage.Hide();
 
             //set window start some data

@@ -59,7 +59,7 @@ namespace OpenSea
         static WindowBooty()
         {
             // The window and every label start hidden, and only the open methods show them.
-            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/booty", 0.09f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/booty", Constants.Layers.Layer3);
             windowImage.Hide();
 
             text = new StringSprite(340, 330, "",

@@ -31,7 +31,7 @@ namespace OpenSea
 
         static WindowGovernor()
         {
-            WindowGovernor.windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/governor", 0.08f);
+            WindowGovernor.windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/governor", Constants.Layers.Layer4);
             WindowGovernor.windowImage.Hide();
             WindowGovernor.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             WindowGovernor.closeButton.Hide();

@@ -218,9 +218,9 @@ namespace OpenSea
 		// Constructors
 		static WindowMeeting()
 		{
-			flag = new Sprite(300, 310, "Textures/franceMeeting", 0.07f);
+			flag = new Sprite(300, 310, "Textures/franceMeeting", Constants.Layers.Layer5);
 			flag.Hide();
-			windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/meeting", 0.1f);
+			windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/meeting", Constants.Layers.Layer2);
 			windowImage.Hide();
 			keepSailingButton = new Button("Sprites/interface/buttons/window/keepSailing", "Sprites/interface/buttons/window/keepSailing", 420, 500, (byte)Constants.Buttons.KeepSailing);
 			keepSailingButton.Hide();

@@ -61,7 +61,7 @@ namespace OpenSea
 
         static WindowPrison()
         {
-            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/prison", 0.08f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/prison", Constants.Layers.Layer4);
             windowImage.Hide();
             // The CloseButton function also sets TownScene.NoAccess when the button is clicked.
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);

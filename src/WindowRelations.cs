@@ -28,7 +28,7 @@ namespace OpenSea
             windowMode = (byte)Constants.WindowModes.Closed;
 
             // Starts at Y 650, below the visible area, so opening slides it up from there.
-            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/relations", 0.07f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/relations", Constants.Layers.Layer5);
             windowImage.Hide();
 
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);

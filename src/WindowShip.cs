@@ -200,7 +200,7 @@ namespace OpenSea
 		{
 			// Starts hidden (mode 3). Handlers are only hooked up when Show runs.
 			windowMode = (byte)Constants.WindowModes.Closed;
-			windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/ship", 0.07f);
+			windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowY, "Sprites/interface/windowsBg/ship", Constants.Layers.Layer5);
 			windowImage.Hide();
 			closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
 			closeButton.Hide();
@@ -224,7 +224,7 @@ namespace OpenSea
 			cannonsText.Hide();
 			shipType = new StringSprite(0, windowImage.Y, MainDatabase.PlayerShip.shipType, Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), Constants.InterfaceConsts.colorInfo_1);
 			shipType.Hide();
-			shipIcon = new Sprite(0, windowImage.Y, "Sprites/interface/ships/billander", 0.06f);
+			shipIcon = new Sprite(0, windowImage.Y, "Sprites/interface/ships/billander", Constants.Layers.Layer6);
 			shipIcon.Hide();
 		}
 	}

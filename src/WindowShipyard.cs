@@ -131,7 +131,7 @@ namespace OpenSea
         /// </summary>
         static WindowShipyard()
         {
-            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/" + "shipyard", 0.08f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/" + "shipyard", Constants.Layers.Layer4);
             windowImage.Hide();
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
@@ -181,7 +181,7 @@ namespace OpenSea
             goBack.Hide();
             // The asset given here is replaced by every *TradeMode method before the icon is
             // shown.
-            shipBigIcon = new Sprite(windowImage.X + 45, windowImage.Y + 145, "Sprites/interface/ships/" + "billander", 0.04f);
+            shipBigIcon = new Sprite(windowImage.X + 45, windowImage.Y + 145, "Sprites/interface/ships/" + "billander", Constants.Layers.Layer8);
             shipBigIcon.Hide();
             // Name labels are placed from each button's image position, so the buttons must exist
             // before these labels.

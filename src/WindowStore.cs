@@ -31,7 +31,7 @@ namespace OpenSea
         /// </summary>
         static WindowStore()
         {
-            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/store", 0.07f);
+            windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/store", Constants.Layers.Layer5);
             windowImage.Hide();
             closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             closeButton.Hide();
@@ -63,7 +63,7 @@ namespace OpenSea
             // The icon and the number labels start with coconut values from Santo Domingo. These
             // are placeholders until a *TradeMode method overwrites them, which always happens
             // before they are shown.
-            tradeIcon = new Sprite(343, 308, "Sprites/interface/buttons/window/tradeWindow/coconutBigIcon", 0.04f);
+            tradeIcon = new Sprite(343, 308, "Sprites/interface/buttons/window/tradeWindow/coconutBigIcon", Constants.Layers.Layer8);
             tradeIcon.Hide();
             priceText = new StringSprite(465, 310, "Price", Constants.ContentConsts.theContentManager.Load<SpriteFont>("Fonts/DefaultFont"), 
                                          Constants.InterfaceConsts.colorInfo_2);

@@ -44,7 +44,7 @@ namespace OpenSea
 
         static WindowTavern()
         {
-            WindowTavern.windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/tavern", 0.08f);
+            WindowTavern.windowImage = new Sprite(Constants.InterfaceConsts.windowX, Constants.InterfaceConsts.windowMinY, "Sprites/interface/windowsBg/tavern", Constants.Layers.Layer4);
             WindowTavern.windowImage.Hide();
             WindowTavern.closeButton = new Button("Sprites/interface/buttons/window/x", "Sprites/interface/buttons/window/x", 630, 230, (byte)Constants.Buttons.CloseButton);
             WindowTavern.closeButton.Hide();

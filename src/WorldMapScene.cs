@@ -33,19 +33,19 @@ namespace OpenSea
 
         static WorldMapScene()
         {
-            sceneBg = new Sprite(0.11f);
+            sceneBg = new Sprite(Constants.Layers.Layer1);
 
             //marks
-            markPortRoyal = new Sprite(400, 492, "Sprites/interface/windows/components/mark", 0.09f);
+            markPortRoyal = new Sprite(400, 492, "Sprites/interface/windows/components/mark", Constants.Layers.Layer3);
             markPortRoyal.Hide();
-            markSantoDomingo = new Sprite(511, 470, "Sprites/interface/windows/components/mark", 0.09f);
+            markSantoDomingo = new Sprite(511, 470, "Sprites/interface/windows/components/mark", Constants.Layers.Layer3);
             markSantoDomingo.Hide();
 
             //routes
-            PortRoyalToSantoDomingoRoute = new Sprite(0.1f);
+            PortRoyalToSantoDomingoRoute = new Sprite(Constants.Layers.Layer2);
             PortRoyalToSantoDomingoRoute.X = 408;
             PortRoyalToSantoDomingoRoute.Y = 500;
-            SantoDomingoToPortRoyalRoute = new Sprite(0.1f);
+            SantoDomingoToPortRoyalRoute = new Sprite(Constants.Layers.Layer2);
             SantoDomingoToPortRoyalRoute.X = 408;
             SantoDomingoToPortRoyalRoute.Y = 500;
 
