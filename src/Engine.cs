@@ -50,14 +50,14 @@ namespace OpenSea
         {
             graphics = new GraphicsDeviceManager(this);
             // Content paths such as "Sprites/..." are relative to this directory.
-            base.Content.RootDirectory = "Content";
+            Content.RootDirectory = "Content";
             Constants.ContentConsts.graphics = graphics;
         }
 
         protected override void Initialize()
         {
             device = graphics.GraphicsDevice;
-            base.IsMouseVisible = true;
+            IsMouseVisible = true;
             graphics.PreferredBackBufferWidth = 946;
             graphics.PreferredBackBufferHeight = 731;
             // Applies the 946x731 back buffer before base.Initialize, which leads to LoadContent.
@@ -73,8 +73,8 @@ namespace OpenSea
             EventsBugFix.Activate();
             // Static content users such as WindowShip call theContentManager when they are first
             // used, so this must be set before any of them is touched.
-            Constants.ContentConsts.theContentManager = base.Content;
-            Constants.ContentConsts.services = base.Services;
+            Constants.ContentConsts.theContentManager = Content;
+            Constants.ContentConsts.services = Services;
             MainDatabase.PlayerShip.ChangePlayerShipToBarque();
             MainDatabase.Stores.SantoDomingoStore.Update();
             MainDatabase.Taverns.Update();
@@ -97,9 +97,9 @@ namespace OpenSea
             MainDatabase.Items.RemoveFromBase("Map");
             MainDatabase.Items.AddToBase("Map", "The map of the Caribbean Sea.", "Sprites/interface/items/map", "Sprites/interface/items/mapOverlay");
             MainDatabase.News.AddToBase("I see that you are\r\nnew here.");
-            Camera2D.Initialize(base.GraphicsDevice.Viewport.Width, base.GraphicsDevice.Viewport.Height);
-            cameraSpriteBatch2D = new SpriteBatch(base.GraphicsDevice);
-            spriteBatch2D = new SpriteBatch(base.GraphicsDevice);
+            Camera2D.Initialize(GraphicsDevice.Viewport.Width, GraphicsDevice.Viewport.Height);
+            cameraSpriteBatch2D = new SpriteBatch(GraphicsDevice);
+            spriteBatch2D = new SpriteBatch(GraphicsDevice);
             Constants.ContentConsts.viewport = graphics.GraphicsDevice.Viewport;
             // QuitGame only sets this flag. The loop exits at the start of the next Update.
             quit = false;
@@ -111,7 +111,7 @@ namespace OpenSea
         {
             if (quit)
             {
-                base.Exit();
+                Exit();
             }
             Constants.ContentConsts.gameTime = gameTime;
             Constants.ContentConsts.gameTimeMilleseconds = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
@@ -123,7 +123,7 @@ namespace OpenSea
 
         protected override void Draw(GameTime gameTime)
         {
-            base.GraphicsDevice.Clear(Color.CornflowerBlue);
+            GraphicsDevice.Clear(Color.CornflowerBlue);
             if (!MainDatabase.is3DSceneActive)
             {
                 if (MainDatabase.is2DCameraActive)
@@ -169,9 +169,9 @@ namespace OpenSea
                 MainDatabase.viewMatrix = Engine3D.ViewMatrix;
                 // The depth buffer is turned on and blending turned off so that 3D geometry is not
                 // affected by blend state the sprite batches left behind.
-                base.GraphicsDevice.RenderState.DepthBufferEnable = true;
-                base.GraphicsDevice.RenderState.AlphaBlendEnable = false;
-                base.GraphicsDevice.RenderState.AlphaTestEnable = false;
+                GraphicsDevice.RenderState.DepthBufferEnable = true;
+                GraphicsDevice.RenderState.AlphaBlendEnable = false;
+                GraphicsDevice.RenderState.AlphaTestEnable = false;
                 Draw3D();
                 // SaveStateMode.None means the 3D render states are not restored after this batch.
                 // The next frame sets them again before Draw3D.
