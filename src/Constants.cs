@@ -570,7 +570,7 @@ namespace OpenSea
 			/// </summary>
 			public const float minimalShipSpeed = 1.5f;
 
-			// Left-side cannons offset
+			// Right-side cannons offsets
 
 			public const int firstBallROffsetX = 0;
 			/// <summary>
@@ -583,7 +583,7 @@ namespace OpenSea
 			public const int thirdBallROffsetX = -20;
 			public const int thirdBallROffsetY = 20;
 
-			// Right-side cannons offsets
+			// Left-side cannons offsets
 
 			public const int firstBallLOffsetX = 0;
 			public const int firstBallLOffsetY = -20;
