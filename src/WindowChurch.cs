@@ -92,14 +92,20 @@ namespace OpenSea
 
             stopPraying = true;
 
-            // Tavern willingness is kept as a multiple of playerRespect: divide by the old value,
-            // change respect, multiply by the new one. Integer division loses the remainder, and a
-            // respect of zero would divide by zero.
+            // Respect rises by one, capped at 10.
+            ChangeRespect(MainDatabase.playerRespect + 1 < 11 ? MainDatabase.playerRespect + 1 : 10);
+        }
+
+        /// <summary>
+        /// Tavern willingness is kept as a multiple of playerRespect: divide by the old value,
+        /// change respect, multiply by the new one. Integer division loses the remainder, and a
+        /// respect of zero would divide by zero.
+        /// </summary>
+        private static void ChangeRespect(int respect)
+        {
             MainDatabase.Taverns.willingToServePortRoyal /= MainDatabase.playerRespect;
             MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
-            // Respect rises by one, capped at 10.
-            if (MainDatabase.playerRespect + 1 < 11) MainDatabase.playerRespect ++;
-            else MainDatabase.playerRespect = 10;
+            MainDatabase.playerRespect = (byte)respect;
             MainDatabase.Taverns.willingToServePortRoyal *= MainDatabase.playerRespect;
             MainDatabase.Taverns.willingToServeSantoDomingo *= MainDatabase.playerRespect;
         }
@@ -112,13 +118,7 @@ namespace OpenSea
                 // Respect only drops while it stays above 1. Taverns are rescaled as in Pray, so
                 // willingness stays a multiple of the new respect.
                 if (MainDatabase.playerRespect - 1 > 0)
-                {
-                    MainDatabase.Taverns.willingToServePortRoyal /= MainDatabase.playerRespect;
-                    MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
-                    MainDatabase.playerRespect --;
-                    MainDatabase.Taverns.willingToServePortRoyal *= MainDatabase.playerRespect;
-                    MainDatabase.Taverns.willingToServeSantoDomingo *= MainDatabase.playerRespect;
-                }
+                    ChangeRespect(MainDatabase.playerRespect - 1);
             }
         }
 
@@ -179,14 +179,9 @@ namespace OpenSea
                 MainDatabase.currentBalance -= donationSum;
                 MoneyStatus.UpdateBalance();
 
-                MainDatabase.Taverns.willingToServePortRoyal /= MainDatabase.playerRespect;
-                MainDatabase.Taverns.willingToServeSantoDomingo /= MainDatabase.playerRespect;
                 // Each full 100 adds one respect, capped at 10; e.g. 350 adds 3. The sum is compared
                 // before the byte cast, so a large one still reaches the cap.
-                if (MainDatabase.playerRespect + donationSum / 100 < 11) MainDatabase.playerRespect += ((byte)(donationSum / 100));
-                else MainDatabase.playerRespect = 10;
-                MainDatabase.Taverns.willingToServePortRoyal *= MainDatabase.playerRespect;
-                MainDatabase.Taverns.willingToServeSantoDomingo *= MainDatabase.playerRespect;
+                ChangeRespect(MainDatabase.playerRespect + donationSum / 100 < 11 ? MainDatabase.playerRespect + donationSum / 100 : 10);
             }
 
             donationSum = 0;
