@@ -191,8 +191,8 @@ namespace OpenSea
         {
             if (image != null)
             {
-                // The destination size works out to widthLimit by heightLimit; for example a 200
-                // wide image with widthLimit 80 is drawn 80 wide using the left 80 source columns.
+                // Destination and source are both cropped to widthLimit by heightLimit; for example a
+                // 200 wide image with widthLimit 80 is drawn 80 wide using the left 80 source columns.
                 spriteBatch.Draw(image, new Rectangle(
                     (int)position.X, (int)position.Y, widthLimit, heightLimit), new Rectangle(0, 0, widthLimit, heightLimit), new Color(255, 255, 255, (byte)MathHelper.Clamp(alphaValue, 0f, 255f)), rotation, origin, SpriteEffects.None, layer);
             }
